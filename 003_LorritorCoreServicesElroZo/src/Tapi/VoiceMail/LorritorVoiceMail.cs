@@ -1,0 +1,179 @@
+using System;
+
+namespace Lorritor.CoreServices.ElroZo.Tapi.VoiceMail
+{
+    /// <summary>
+    /// Static entry point for voicemail control; playback commands go out as VMControl passthrough
+    /// messages keyed by message ID.
+    /// </summary>
+    public class LorritorVoiceMail
+    {
+        /// <summary>
+        /// Backing delegates are kept explicitly so the Process methods can inspect Target and
+        /// marshal to the UI thread.
+        /// </summary>
+        private static VoiceMailNotificationEventHandler voiceMailNotificationEvent = null;
+
+        private static VoiceMailDownloadEventHandler voiceMailDownloadEvent = null;
+
+        public static event VoiceMailNotificationEventHandler VoiceMailNotificationEvent
+        {
+            add { voiceMailNotificationEvent += value; }
+            remove { voiceMailNotificationEvent -= value; }
+        }
+
+        public static event VoiceMailDownloadEventHandler VoiceMailDownloadEvent
+        {
+            add { voiceMailDownloadEvent += value; }
+            remove { voiceMailDownloadEvent -= value; }
+        }
+
+        /// <summary>
+        /// Returns the result of the core save call unchanged.
+        /// </summary>
+        public static bool SaveWaveFile(string fileLocation, string msgID) {
+            bool ret = ElroZoTapi.CoreTapi.SaveWaveFile(fileLocation, msgID);
+            return ret;
+        }
+
+        public static void CancelSaveWaveFile()
+        {
+            ElroZoTapi.CoreTapi.CancelSaveWaveFile();
+        }
+
+        /// <summary>
+        /// Refresh failures are logged rather than rethrown, so callers get no signal that the
+        /// refresh failed.
+        /// </summary>
+        public static void Refresh(bool fetch)
+        {
+            try
+            {
+                ElroZoTapi.CoreTapi.RefreshVoiceMail(fetch);
+            }
+            catch (Exception ex)
+            {
+                Lorritor.CoreServices.ElroZo.Logging.Log.OutputError("RefreshVoiceMail Failed " + ex.Message + " - " + ex.StackTrace);
+            }
+        }
+
+        public static void Play(string msgID)
+        {
+            // Each command sends the same name/value pairs; "[LOCALIP]" is sent as literal text in
+            // the IP slot.
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] {"CMD", "Play", "VMID", msgID, "IP", "[LOCALIP]"});           
+        }
+
+        public static void Stop(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Stop", "VMID", msgID, "IP", "[LOCALIP]" });           
+        }
+
+        public static void Pause(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Pause", "VMID", msgID, "IP", "[LOCALIP]" });           
+        }
+
+        public static void Rewind(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Rewind", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        public static void FastFwd(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "FastFwd", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        public static void Delete(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Delete", "VMID", msgID, "IP", "[LOCALIP]" });         
+        }
+
+        public static void Purge(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Purge", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        public static void Undelete(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Undelete", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        public static void Reply(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Reply", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        public static void Save(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] {"CMD", "Save", "VMID", msgID, "IP", "[LOCALIP]"});
+        }
+
+        public static void Callback(string msgID)
+        {
+            ElroZoTapi.SendJuniperPassthroughMessage(PassthroughMessageType.VMControl,
+                new string[] { "CMD", "Callback", "VMID", msgID, "IP", "[LOCALIP]" });
+        }
+
+        /// <summary>
+        /// Only the delegate's Target is checked, which for a multicast delegate is the last
+        /// subscriber; if that is a Control, every subscriber runs on that control's thread.
+        /// </summary>
+        internal static void ProcessVoiceMailDownloadEvent(VoiceMailDownloadEventArg lorritorEventArg)
+        {
+            if (voiceMailDownloadEvent != null)
+                if (voiceMailDownloadEvent.Target != null && voiceMailDownloadEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                {
+                    // This forces the event to be handled on the thread that created the calling control
+                    System.Windows.Forms.Control target = (System.Windows.Forms.Control)voiceMailDownloadEvent.Target;
+                    Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                    {
+                        voiceMailDownloadEvent(lorritorEventArg);
+                    });
+                }
+                else
+                {
+                    // This is a non-UI thread, let it do its calling directly
+                    voiceMailDownloadEvent(lorritorEventArg);
+                }
+        }
+
+        /// <summary>
+        /// Same dispatch rule as the download event: the last subscriber decides whether all
+        /// handlers are marshalled to a UI thread.
+        /// </summary>
+        internal static void ProcessVoiceMailNotificationEvent(VoiceMailNotificationEventArg lorritorEventArg)
+        {            
+            if (voiceMailNotificationEvent != null)
+            {
+                Lorritor.CoreServices.ElroZo.Logging.Log.OutputDebug("Voicemail Notification Event");
+                if (voiceMailNotificationEvent.Target != null && voiceMailNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                {
+                    // This forces the event to be handled on the thread that created the calling control
+                    System.Windows.Forms.Control target = (System.Windows.Forms.Control)voiceMailNotificationEvent.Target;
+                    // The field is read again inside the delegate when it runs, so a handler
+                    // removed before then may not be called, and a cleared field would throw.
+                    Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                    {
+                        voiceMailNotificationEvent(lorritorEventArg);
+                    });
+                }
+                else
+                {
+                    // This is a non-UI thread, let it do its calling directly
+                    voiceMailNotificationEvent(lorritorEventArg);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+#region using
+using System;
+using System.Net.Sockets;
+
+using lorritor.Collections;
+
+#endregion using
+namespace Lorritor.CoreServices.BrivaZo.Sockets {
+	/// <summary>
+	/// Summary description for SocketData.
+	/// </summary>
+	public class SocketData : IDisposable {
+		/// <summary>
+		/// Holds a socket together with its byte buffer.
+		/// </summary>
+		private Socket socket;
+		private byte[] buffer;
+
+		public SocketData(Socket socket, byte[] buffer) {
+			this.socket = socket;
+			this.buffer = buffer;
+		}
+
+		public void Dispose() {
+			buffer = null;
+
+			// Shutdown and Close happen only while the socket is connected. The reference is
+			// dropped either way.
+			if (socket.Connected) {
+				socket.Shutdown(SocketShutdown.Both);
+				socket.Close();
+			}
+
+			socket = null;
+		}
+
+		public Socket Socket {
+			get { return socket; }
+		}
+
+		public byte[] Buffer {
+			get { return buffer; }
+			set { buffer = value; }
+		}
+	}
+}
