@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
-using Lorritor.CoreServices.ElroZo.RegistryObjects;
 
 namespace Lorritor.CoreServices.ElroZo
 {

@@ -4,7 +4,6 @@ using System.Runtime.Remoting;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.AccountCodes;
-using Lorritor.CoreServices.ElroZo.Tapi.Calls;
 using Lorritor.CoreServices.ElroZo.Tapi.Contacts;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Lorritor.CoreServices.ElroZo.NamedPipesClient;
-using Lorritor.Shared.Files;
 
 namespace Lorritor.CoreServices.ElroZo.Logging
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Lorritor.CoreServices.ElroZo.NamedPipesClient;
-using Lorritor.Shared.Files;
 
 namespace Lorritor.CoreServices.ElroZo.Logging
 {

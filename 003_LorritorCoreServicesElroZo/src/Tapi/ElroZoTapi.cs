@@ -431,7 +431,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         #region Extension Settings
 
-        public static bool UpdateExtensionSettings(ExtensionSettings extensionSettings, out string errorMessage)
+        public static bool UpdateExtensionSettings(ExtensionSettings extensionSettings, ref string errorMessage)
         {
             return CoreTapi.UpdateExtensionSettings(extensionSettings, out errorMessage);
         }
@@ -570,7 +570,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         #region String Dialing
 
-        public static bool GetDialNumber(string number, out string dialNumber, out string lac)
+        public static bool GetDialNumber(string number, ref string dialNumber, ref string lac)
         {
             bool flag = false;
             lac = "";
@@ -644,11 +644,11 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                 {
                     if (string.IsNullOrEmpty(name))
                     {
-                        SendJuniperPassthroughMessage(PassthroughMessageType.C3Conference, new string[] { "IP", "[LOCALIP]", "NUMBER", number });
+                        SendJuniperPassthroughMessage(PassthroughMessageType.PlaceCoCall, new string[] { "IP", "[LOCALIP]", "NUMBER", number });
                     }
                     else
                     {
-                        SendJuniperPassthroughMessage(PassthroughMessageType.C3Conference, new string[] { "IP", "[LOCALIP]", "NUMBER", number, "CALLED", name.ToUpper() });
+                        SendJuniperPassthroughMessage(PassthroughMessageType.PlaceCoCall, new string[] { "IP", "[LOCALIP]", "NUMBER", number, "CALLED", name.ToUpper() });
                     }
                 }
             }
@@ -673,11 +673,11 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                 {
                     if (string.IsNullOrEmpty(callerName))
                     {
-                        SendPassthroughMessage(PassthroughMessageType.MakeCall, new string[] { "DIAL_ST", number });
+                        SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "DIAL_ST", number });
                     }
                     else
                     {
-                        SendPassthroughMessage(PassthroughMessageType.MakeCall, new string[] { "DIAL_ST", number, "CALLER", callerName.ToUpper() });
+                        SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "DIAL_ST", number, "CALLER", callerName.ToUpper() });
                     }
                 }
             }
@@ -750,19 +750,19 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         {
             if (string.IsNullOrEmpty(number) || callFwdType == CallFwdType.None)
             {
-                SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "LOGOFF", "TRUE" });
+                SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "LOGOFF", "TRUE" });
             }
             else if (callFwdType == CallFwdType.Extension)
             {
-                SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CF_EXT", number });
+                SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CF_EXT", number });
             }
             else if (callFwdType == CallFwdType.Mailbox)
             {
-                SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CF_MB", number });
+                SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CF_MB", number });
             }
             else if (callFwdType == CallFwdType.External)
             {
-                SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CF_NUMBER", number });
+                SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CF_NUMBER", number });
             }
         }
 
@@ -770,17 +770,17 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         {
             if (string.IsNullOrEmpty(number))
             {
-                SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CFNA", "CLEAR" });
+                SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CFNA", "CLEAR" });
             }
             else
             {
                 if (enable)
                 {
-                    SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CFNA_NUMBER", number, "CFNA", "ENABLED" });
+                    SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CFNA_NUMBER", number, "CFNA", "ENABLED" });
                 }
                 else
                 {
-                    SendPassthroughMessage(PassthroughMessageType.CallFwd, new string[] { "CFNA_NUMBER", number, "CFNA", "DISABLED" });
+                    SendPassthroughMessage(PassthroughMessageType.CallForward, new string[] { "CFNA_NUMBER", number, "CFNA", "DISABLED" });
                 }
             }
         }

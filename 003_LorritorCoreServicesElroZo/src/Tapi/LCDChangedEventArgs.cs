@@ -1,6 +1,5 @@
 using System;
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.ElroZo.Phone.Files;
 using Lorritor.CoreServices.ElroZo.Tapi;
 
 namespace Lorritor.CoreServices.ElroZo.Tapi

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Collections;
 using System.Collections.Generic;
-using Lorritor.CoreServices.CommonObjects;
 using Lorritor.CoreServices.ElroZo.Tapi;
 
 namespace Lorritor.CoreServices.ElroZo.Tapi

@@ -309,7 +309,7 @@ namespace Lorritor.Applications.BrireNia.TestClient
                     string errorMsg = "";
                     // errorMsg is filled through ref only when validation fails; it starts empty
                     // so the failure message is never null.
-                    if (!extensionSettings.ValidateExtensionSettings(ref errorMsg))
+                    if (!extensionSettings.ValidateExtensionSettings(out errorMsg))
                     {
                         System.Windows.Forms.MessageBox.Show("Extension Settings Error:\r\r" + errorMsg);
                         Log.OutputError("Extension Settings Error:\r\r" + errorMsg);

@@ -298,7 +298,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                     foreach (string key in arg.DynamicList.DynamicListDataDictionary.Keys)
                     {
                         DynamicListRow da = (DynamicListRow)arg.DynamicList.DynamicListDataDictionary[key];
-                        AgentListDynamicListRow row = new AgentListDynamicListRow(da);
+                        AgentLoggedInDynamicListRow row = new AgentLoggedInDynamicListRow(da);
 
                         foreach (string ext in row.AgentItems)
                         {

@@ -1,5 +1,4 @@
 using System;
-using Lorritor.CoreServices.ElroZo.Tapi.TapiMessages.AccountCodes;
 
 
 namespace Lorritor.CoreServices.ElroZo.Tapi.AccountCodes

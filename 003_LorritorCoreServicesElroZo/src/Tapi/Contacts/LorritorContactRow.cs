@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Lorritor.CoreServices.ElroZo.Util;
 using Lorritor.CoreServices.ElroZo.Logging;
 
 namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts

@@ -361,7 +361,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
                         return;
                     }
 
-                    bool success = ElroZoTapi.UpdateExtensionSettings(extensionSettings, out errorString);
+                    bool success = ElroZoTapi.UpdateExtensionSettings(extensionSettings, ref errorString);
 
                     if (success)
                     {

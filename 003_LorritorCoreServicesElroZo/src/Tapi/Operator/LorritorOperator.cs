@@ -46,12 +46,12 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Operator
 			if (exclusiveHold)
 			{
 				ElroZoTapi.SendPassthroughMessage
-					(PassthroughMessageType.OperatorHold,new string[6] {"CALL_ID",callID,"LINE",coLine,"HOLD_TYP","EXCL"});
+					(PassthroughMessageType.OperatorHoldExclHold,new string[6] {"CALL_ID",callID,"LINE",coLine,"HOLD_TYP","EXCL"});
 			}
 			else
 			{
 				ElroZoTapi.SendPassthroughMessage
-					(PassthroughMessageType.OperatorHold,new string[6] {"CALL_ID",callID,"LINE",coLine,"HOLD_TYP","SYS"});
+					(PassthroughMessageType.OperatorHoldExclHold,new string[6] {"CALL_ID",callID,"LINE",coLine,"HOLD_TYP","SYS"});
 			}
 		}
 

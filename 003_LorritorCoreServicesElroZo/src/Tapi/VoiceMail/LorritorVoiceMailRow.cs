@@ -1,5 +1,4 @@
 using System;
-using Lorritor.CoreServices.ElroZo.Tapi.TapiMessages.DynamicLists;
 using Lorritor.CoreServices.ElroZo.Logging;
 
 
