@@ -279,6 +279,9 @@ namespace TalvoTo.TalvoTo
 			if(aRetVal >= 0)
 			{
 				nIndex = aRetVal;
+				// Mono's Find does not select the match as Windows' does.
+				if(bNoHighlight == false)
+					Select(aRetVal, strSelection.Length);
 			}else
 			{
 				// No match wraps around once: forward restarts at 0, reverse at the end. The
