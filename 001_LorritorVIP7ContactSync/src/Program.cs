@@ -75,7 +75,7 @@ namespace Lorritor.VIP7.ContactSync
                                             string filePath = args[0].Replace("/yahooCSV-", "");
                                             if (System.IO.File.Exists(filePath))
                                             {
-                                                objSync.ImportCSV(LorritorContactsImportSyncType.Yahoo, filePath);
+                                                objSync.ImportCSV(LorritorContactsImportSyncType.YahooCSV, filePath);
                                             }
                                         }
                                         else if (args[0].StartsWith("/googleCSV-"))
@@ -83,7 +83,7 @@ namespace Lorritor.VIP7.ContactSync
                                             string filePath = args[0].Replace("/googleCSV-", "");
                                             if (System.IO.File.Exists(filePath))
                                             {
-                                                objSync.ImportCSV(LorritorContactsImportSyncType.Google, filePath);
+                                                objSync.ImportCSV(LorritorContactsImportSyncType.GoogleCSV, filePath);
                                             }
                                         }
                                         else if (args[0].StartsWith("/ESICSV-"))
@@ -91,7 +91,7 @@ namespace Lorritor.VIP7.ContactSync
                                             string filePath = args[0].Replace("/ESICSV-", "");
                                             if (System.IO.File.Exists(filePath))
                                             {
-                                                objSync.ImportCSV(LorritorContactsImportSyncType.LorritorCSV, filePath);
+                                                objSync.ImportCSV(LorritorContactsImportSyncType.LORRITORImport, filePath);
                                             }
                                         }
 
@@ -307,7 +307,7 @@ namespace Lorritor.VIP7.ContactSync
         /// existing process was attached to or when connecting failed. In either false case,
         /// application may be null.
         /// </summary>
-        private static bool GetApplicationObject(out Microsoft.Office.Interop.Outlook.Application application)
+        internal static bool GetApplicationObject(out Microsoft.Office.Interop.Outlook.Application application)
         {
             bool blnWasAlreadyRunning = false;
             application = null;
@@ -426,5 +426,99 @@ namespace Microsoft.Office.Interop.Outlook
         [DispId(95)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Add([In][Optional][MarshalAs(UnmanagedType.Struct)] object Type);
+    }
+
+    //
+    // Summary:
+    //     Represents the items of a folder (the coclass interface of _Items).
+    [ComImport, Guid("00063041-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Items : _Items
+    {
+    }
+
+    //
+    // Summary:
+    //     Represents the entire Outlook application.
+    [ComImport, Guid("00063001-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface _Application
+    {
+        //
+        // Summary:
+        //     Returns a NameSpace object of the specified type ("MAPI" is the only one).
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DispId(8448)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        NameSpace GetNamespace([In][MarshalAs(UnmanagedType.BStr)] string Type);
+
+        //
+        // Summary:
+        //     Closes Outlook.
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DispId(275)]
+        void Quit();
+    }
+
+    [ComImport, Guid("00063001-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Application : _Application
+    {
+    }
+
+    //
+    // Summary:
+    //     Represents the messaging (MAPI) namespace of Outlook.
+    [ComImport, Guid("00063002-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface _NameSpace
+    {
+        //
+        // Summary:
+        //     Returns the default folder of the given type for the current profile.
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DispId(8459)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        MAPIFolder GetDefaultFolder([In] OlDefaultFolders FolderType);
+    }
+
+    [ComImport, Guid("00063002-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface NameSpace : _NameSpace
+    {
+    }
+
+    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlDefaultFolders")]
+    public enum OlDefaultFolders
+    {
+        olFolderContacts = 10
+    }
+
+    //
+    // Summary:
+    //     Represents a contact in a Contacts folder. Each DispId is the MAPI property the field is kept in.
+    [ComImport, Guid("00063021-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface _ContactItem
+    {
+        [DispId(61470)]
+        string EntryID { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(61470)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14854)]
+        string FirstName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14854)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14865)]
+        string LastName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14865)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14870)]
+        string CompanyName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14870)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(32899)]
+        string Email1Address { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(32899)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14857)]
+        string HomeTelephoneNumber { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14857)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14895)]
+        string Home2TelephoneNumber { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14895)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14856)]
+        string BusinessTelephoneNumber { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14856)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14875)]
+        string Business2TelephoneNumber { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14875)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        [DispId(14876)]
+        string MobileTelephoneNumber { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(14876)][return: MarshalAs(UnmanagedType.BStr)] get; }
+    }
+
+    [ComImport, Guid("00063021-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface ContactItem : _ContactItem
+    {
     }
 }

@@ -597,7 +597,14 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         public static void SetLastSyncError(string lastError)
         {
-            CoreTapi.SetLastSyncError(lastError);
+            try
+            {
+                CoreTapi.SetLastSyncError(lastError);
+            }
+            catch (Exception exception)
+            {
+                Log.OutputError("SetLastSyncError Failed " + exception.Message + " - " + exception.StackTrace);
+            }
         }
 
         public static string DialNumber(string number, string name)
