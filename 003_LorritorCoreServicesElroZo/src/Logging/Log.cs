@@ -2,10 +2,12 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Pipes;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using Lorritor.CoreServices.ElroZo.NamedPipesClient;
 
 namespace Lorritor.CoreServices.ElroZo.Logging
 {
@@ -40,9 +42,15 @@ namespace Lorritor.CoreServices.ElroZo.Logging
         public static bool RethrowExceptions = false;
 
         /// <summary>
-        /// Named pipes have no implementation here: with UseNamedPipes entries only go to Trace.
+        /// With UseNamedPipes the entries go to the logging service's pipe; the other calls stay on
+        /// remoting.
         /// </summary>
         public static LoggingProtocol LogMessagingProtocol = LoggingProtocol.UseRemoting;
+
+        /// <summary>
+        /// The logging service's pipe is this name followed by its ConnectionLogging port.
+        /// </summary>
+        public const string LoggingPipeName = "LORRITORLoggingPipe";
 
         private static string loggingApplicationName = null;
 
@@ -51,6 +59,7 @@ namespace Lorritor.CoreServices.ElroZo.Logging
         /// </summary>
         private const int RetryInterval = 10000;
         private static Logging logging = null;
+        private static PipeConnection pipeConnection = null;
         private static DateTime retryTime = DateTime.MinValue;
         private static bool serviceReported = false;
         private static int sessionID = 0;
@@ -248,11 +257,6 @@ namespace Lorritor.CoreServices.ElroZo.Logging
 
         private static void SendLogEntry(LogEntry logEntry, bool rethrow)
         {
-            if (LogMessagingProtocol != LoggingProtocol.UseRemoting)
-            {
-                return;
-            }
-
             try
             {
                 Logging service = GetLogging(rethrow);
@@ -269,7 +273,14 @@ namespace Lorritor.CoreServices.ElroZo.Logging
                         }
                         sessionKnown = true;
                     }
-                    service.LogNotification(logEntry);
+                    if (LogMessagingProtocol == LoggingProtocol.UseNamedPipes)
+                    {
+                        SendByNamedPipe(logEntry);
+                    }
+                    else
+                    {
+                        service.LogNotification(logEntry);
+                    }
                     serviceReported = false;
                 }
             }
@@ -278,6 +289,39 @@ namespace Lorritor.CoreServices.ElroZo.Logging
                 LoggingFailed(exception);
                 if (rethrow)
                 {
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the entry's line to the logging service's pipe and waits for its answer; a
+        /// broken connection is dropped and made again for the next entry.
+        /// </summary>
+        private static void SendByNamedPipe(LogEntry logEntry)
+        {
+            lock (syncRoot)
+            {
+                try
+                {
+                    if (pipeConnection == null)
+                    {
+                        pipeConnection = new PipeConnection(new NamedPipeClientStream(".", LoggingPipeName + GetLogSettings().ConnectionLogging, PipeDirection.InOut));
+                        pipeConnection.Connect();
+                    }
+                    pipeConnection.Write(logEntry.ToString());
+                    if (pipeConnection.Read() == null)
+                    {
+                        throw new NamedPipeIOException("Logging service closed the pipe");
+                    }
+                }
+                catch
+                {
+                    if (pipeConnection != null)
+                    {
+                        pipeConnection.Dispose();
+                        pipeConnection = null;
+                    }
                     throw;
                 }
             }
@@ -398,20 +442,30 @@ namespace Lorritor.CoreServices.ElroZo.Logging
         }
 
         /// <summary>
-        /// Reads LogSettings.xml from the RunLocal folder beside the program if there is one, else
-        /// from the common application data folder; a missing file is written with the defaults.
+        /// The folder of LogSettings.xml: the RunLocal folder beside the program if there is one,
+        /// else the common application data folder.
+        /// </summary>
+        public static string GetLogSettingsDirectory()
+        {
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\LORRITOR\LorritorLogging";
+            string fullPath = Application.StartupPath + Path.DirectorySeparatorChar + "RunLocal";
+            if (Directory.Exists(fullPath))
+            {
+                path = fullPath;
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// Reads LogSettings.xml from GetLogSettingsDirectory(); a missing file is written with
+        /// the defaults.
         /// </summary>
         private static LogSettings GetLogSettings()
         {
             LogSettings settings = new LogSettings();
             try
             {
-                string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\LORRITOR\LorritorLogging";
-                string fullPath = Application.StartupPath + Path.DirectorySeparatorChar + "RunLocal";
-                if (Directory.Exists(fullPath))
-                {
-                    path = fullPath;
-                }
+                string path = GetLogSettingsDirectory();
 
                 string filename = path + Path.DirectorySeparatorChar + "LogSettings.xml";
 
