@@ -123,6 +123,15 @@ namespace Lorritor.CoreServices.ElroZo
         }
 
         /// <summary>
+        /// As above; hidePassword shows the typed text as password characters.
+        /// </summary>
+        public TextEntryDlg(string caption, string label, string text, int ntextLimit, bool hidePassword)
+            : this(caption, label, text, ntextLimit)
+        {
+            this.txtEntryText.UseSystemPasswordChar = hidePassword;
+        }
+
+        /// <summary>
         /// Gets the text value.
         /// </summary>
         /// <value>The text value.</value>

@@ -11,20 +11,15 @@ using System.Threading;
 using System.Timers;
 using Lorritor.CoreServices.ElroZo;
 using Lorritor.CoreServices.ElroZo.ClientServer;
-using Lorritor.CoreServices.ElroZo.ClientServer.Data;
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.ElroZo.PhoneDirectory;
 using Lorritor.CoreServices.ElroZo.Tapi;
-using Lorritor.CoreServices.ElroZo.Tapi.Acd;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
-using Lorritor.CoreServices.ElroZo.Utility;
 using Lorritor.CoreServices.BrivaZo.Sockets;
 using Lorritor.CoreServices.ElroZo.Tapi.CallLog;
 using Lorritor.CoreServices.ElroZo.Tapi.AccountCodes;
 using Lorritor.CoreServices.ElroZo.Tapi.Contacts;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.CoreServices.ElroZo.Tapi.VoiceMail;
-using Lorritor.CoreServices.ElroZo.Telephony.Acd;
 using System.Windows.Forms;
 
 namespace Lorritor.CoreServices.BrivaZo
@@ -257,16 +252,16 @@ namespace Lorritor.CoreServices.BrivaZo
         {
             if (force || stationSettings.LorritorDSSConsoles == null)
             {
-                SendPassthroughMessage(PassthroughMessageType.FeaturePassthrough, new[] { "FUNC", "2" });
+                SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new[] { "FUNC", "2" });
                 if (lorritorSystemConfig != null && lorritorSystemConfig.Dss1)
                 {
-                    SendPassthroughMessage(PassthroughMessageType.FeaturePassthrough, new[] { "FUNC", "DSS1" });
-                    SendPassthroughMessage(PassthroughMessageType.FeaturePassthrough, new[] { "FUNC", "DSS2" });
+                    SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new[] { "FUNC", "DSS1" });
+                    SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new[] { "FUNC", "DSS2" });
                 }
                 if (lorritorSystemConfig != null && lorritorSystemConfig.Dss1 && lorritorSystemConfig.Dss2)
                 {
-                    SendPassthroughMessage(PassthroughMessageType.FeaturePassthrough, new[] { "FUNC", "DSS3" });
-                    SendPassthroughMessage(PassthroughMessageType.FeaturePassthrough, new[] { "FUNC", "DSS4"}); 
+                    SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new[] { "FUNC", "DSS3" });
+                    SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new[] { "FUNC", "DSS4"}); 
                 }
             }
             else
@@ -274,7 +269,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 if (stationSettings.LorritorDSSConsoles != null)
                 {
                     StationProgrammingEventArgs stationProgrammingEventArgs = new StationProgrammingEventArgs();
-                    stationProgrammingEventArgs.InitializeMessage(PribeLorNotificationType.Current, stationSettings.LorritorDSSConsoles); 
+                    stationProgrammingEventArgs.InitializeMessage(PribeLorNotificationType.PhoneDSS, stationSettings.LorritorDSSConsoles); 
                     clientEventQ.Enqueue(stationProgrammingEventArgs);
                     clientEventQHandle.Set();
                 }
@@ -417,7 +412,7 @@ namespace Lorritor.CoreServices.BrivaZo
             contactsNotificationEventArg.Contacts = this.contacts;
             // The list type is set on the shared instance after it is attached, so the object sent
             // to clients is marked as Local.
-            this.contacts.ContactsListType = LorritorContactsListType.Local;
+            this.contacts.ContactsListType = LorritorContactsListType.User;
             clientEventQ.Enqueue(contactsNotificationEventArg);
             clientEventQHandle.Set();
             Log.OutputInfo("Refresh Contacts List");
@@ -510,7 +505,7 @@ namespace Lorritor.CoreServices.BrivaZo
         {
             ContactsNotificationEventArg contactsNotificationEventArg = new ContactsNotificationEventArg();
             LorritorContacts syncContacts = LoadSyncContacts();
-            syncContacts.ContactsListType = LorritorContactsListType.Sync;
+            syncContacts.ContactsListType = LorritorContactsListType.LocalSync;
             contactsNotificationEventArg.Contacts = syncContacts;
             clientEventQ.Enqueue(contactsNotificationEventArg);
             clientEventQHandle.Set();
@@ -572,7 +567,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         this.currentMsgID = msgID;
                         this.wavFileLocation = fileLocation;
                         VspMessage vspMessage = (VspMessage) vspWaveCommandMessage.Clone();
-                        vspMessage.VspMsgType = VspMsgType.RegisterLogOn;
+                        vspMessage.VspMsgType = VspMsgType.WaveHdr;
                         vspMessage.SetMessageValue("MSG_TYP",
                                                    ((int) VMServiceRequestTypes.VM_WAVE_XFER_FROM_NSP).ToString());
                         vspMessage.AppendParameters(new[] {"EXT", "[EXT]", "PW", "[PWD]", "VM_MSG_ID", msgID.ToString()},
@@ -580,6 +575,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                         vmXferQ.Enqueue(vspMessage);
                         vmXferQHandle.Set();
+                        waveTimeoutTimer.Enabled = true;
                         returnVal = true;
                         // The file is opened after the request is queued, so the receive handler
                         // may run before fsOutput and srOutput are assigned.
@@ -815,7 +811,7 @@ namespace Lorritor.CoreServices.BrivaZo
         /// Each message is built from a cloned template, so the parameters appended here never
         /// change the shared template.
         /// </summary>
-        public void SendPassthroughMessage(PassthroughMessageType passthroughMessageTypes, string[] parameters)
+        public void SendPassthroughMessage(PassthroughMessageType passthroughMessageTypes, params string[] parameters)
         {
             VspMessage vspMessage = (VspMessage)vspPassThroughMessage.Clone();
             VspMessage passThroughMessage = (VspMessage)vspMessage.Clone();

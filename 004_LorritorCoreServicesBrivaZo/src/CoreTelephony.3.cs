@@ -19,7 +19,7 @@ namespace Lorritor.CoreServices.BrivaZo
             bool isLineKey = false;
             number = "";
             keyType = LorritorDssKeyType.Unknown;
-            featureKeyType = LorritorFeatureKeyType.Unused;
+            featureKeyType = LorritorFeatureKeyType.None;
 
             if ( lorritorSystemConfig.NumberingPlan != null )
             {
@@ -55,48 +55,48 @@ namespace Lorritor.CoreServices.BrivaZo
                     // left at Unused.
                     if ( codeValue.StartsWith( "PZ" ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         if ( codeValue.ToUpper() == "PZ0" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone0;
+                            featureKeyType = LorritorFeatureKeyType.PageZone0;
                         }
                         else if ( codeValue.ToUpper() == "PZ1" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone1;
+                            featureKeyType = LorritorFeatureKeyType.PageZone1;
                         }
                         else if ( codeValue.ToUpper() == "PZ2" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone2;
+                            featureKeyType = LorritorFeatureKeyType.PageZone2;
                         }
                         else if ( codeValue.ToUpper() == "PZ3" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone3;
+                            featureKeyType = LorritorFeatureKeyType.PageZone3;
                         }
                         else if ( codeValue.ToUpper() == "PZ4" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone4;
+                            featureKeyType = LorritorFeatureKeyType.PageZone4;
                         }
                         else if ( codeValue.ToUpper() == "PZ5" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone5;
+                            featureKeyType = LorritorFeatureKeyType.PageZone5;
                         }
                         else if ( codeValue.ToUpper() == "PZ6" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone6;
+                            featureKeyType = LorritorFeatureKeyType.PageZone6;
                         }
                         else if ( codeValue.ToUpper() == "PZ8" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone8;
+                            featureKeyType = LorritorFeatureKeyType.PageZone8;
                         }
                         else if ( codeValue.ToUpper() == "PZ9" )
                         {
-                            featureKeyType = LorritorFeatureKeyType.PersonalZone9;
+                            featureKeyType = LorritorFeatureKeyType.PageZone9;
                         }
                     }
                     else if ( codeValue.StartsWith( lorritorSystemConfig.NumberingPlan.AcctCode.ToString() ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.AcdAccountCode;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.AcctCode;
                         // The account code's number is taken from the text after the first ':'.
                         // For "88:1234" the number is "1234". Without a ':', the number stays as
                         // set above: empty, or the starred code for a monitor key.
@@ -109,121 +109,121 @@ namespace Lorritor.CoreServices.BrivaZo
                     else if ( codeValue.StartsWith( lorritorSystemConfig.NumberingPlan.AcdAdmin.ToString() )
                              && coreTelephonyDefinitions.IsValidDepartment( codeValue.Substring( 3 ) ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.DepartmentAdminister;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.AcdAdmin;
                         number = codeValue.Substring( lorritorSystemConfig.NumberingPlan.AcdAdmin.ToString().Length );
                     }
                     else if ( codeValue.StartsWith( "5" ) 
                              && coreTelephonyDefinitions.IsValidDepartment( codeValue.Substring( 1 ) ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.AcdLogOn;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.AcdLogOnOff;
                         number = codeValue.Substring( lorritorSystemConfig.NumberingPlan.LogOnAcdPrefix.ToString().Length );
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.BackgroundAnnounce )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.BackgroundAnnounce;
                     }
                     else if ( codeValue.StartsWith( lorritorSystemConfig.NumberingPlan.CallForward.ToString() ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.CallForwardVariable;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.CallForward;
                         number = codeValue.Substring( lorritorSystemConfig.NumberingPlan.CallForward.ToString().Length );
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.CallForwardNoAnswer )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.CallForwardNoAnswer;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.CallerId )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.CallerId;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Conference )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.Conference;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.DoorUnlock )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.DoorUnlock;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Headset )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.Headset;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.LoopKey )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.LoopHookswitchFlash;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.LoopKey;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.ManualDayNight )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.ManualDayNight;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Monitor )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.MonitorCall;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.Monitor;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.MuteDnd )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.MuteDnd;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Overhead )
                     {
-                        keyType = LorritorDssKeyType.Feature;
-                        featureKeyType = LorritorFeatureKeyType.Overhead;
+                        keyType = LorritorDssKeyType.FeatureKey;
+                        featureKeyType = LorritorFeatureKeyType.OverHeadPage;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.OverrideRing )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.OverrideRing;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.PersonalGtg1 )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.PersonalGtg1;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.PersonalGtg2 )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.PersonalGtg2;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.PersonalGtg3 )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.PersonalGtg3;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.QuickPage )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.QuickPage;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.QuickSwitch )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.QuickSwitch;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Redial )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.Redial;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.ServiceObserve )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.ServiceObserve;
                     }
                     else if ( codeValue.StartsWith( lorritorSystemConfig.NumberingPlan.VideoAdaptor.ToString() ) )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.VideoAdaptor;
                         string[] codes = codeValue.Split( new char[] { ':' } );
                         if ( codes.Length > 1 )
@@ -233,22 +233,22 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.VirtualAnswer1 )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.VirtualAnswer1;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.VirtualAnswer2 )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.VirtualAnswer2;
                     }
                     else if ( keyValue == lorritorSystemConfig.NumberingPlan.Voicemail )
                     {
-                        keyType = LorritorDssKeyType.Feature;
+                        keyType = LorritorDssKeyType.FeatureKey;
                         featureKeyType = LorritorFeatureKeyType.Voicemail;
                     }
                     else if ( keyValue <= lorritorSystemConfig.NumberingPlan.CoLineEnd && keyValue >= lorritorSystemConfig.NumberingPlan.CoLineStart )
                     {
-                        keyType = LorritorDssKeyType.Co;
+                        keyType = LorritorDssKeyType.COLine;
                         number = codeValue;
                         isLineKey = true;
                     }
@@ -263,7 +263,7 @@ namespace Lorritor.CoreServices.BrivaZo
                             // above. Plain variants overwrite it with the bare code.
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredExtension;
+                                keyType = LorritorDssKeyType.VirtualUserMailBox;
                             }
                             else
                             {
@@ -282,11 +282,11 @@ namespace Lorritor.CoreServices.BrivaZo
                         {
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredGuestInfo;
+                                keyType = LorritorDssKeyType.VirtualGuestMailBox;
                             }
                             else
                             {
-                                keyType = LorritorDssKeyType.GuestInfo;
+                                keyType = LorritorDssKeyType.GuestInfoMailBox;
                                 number = codeValue;
                             }
                             isLineKey = true;
@@ -295,11 +295,11 @@ namespace Lorritor.CoreServices.BrivaZo
                         {
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredBroadcast;
+                                keyType = LorritorDssKeyType.VirtualBroadcastMailBox;
                             }
                             else
                             {
-                                keyType = LorritorDssKeyType.Broadcast;
+                                keyType = LorritorDssKeyType.BroadcastMailBox;
                                 number = codeValue;
                             }
                             isLineKey = true;
@@ -308,11 +308,11 @@ namespace Lorritor.CoreServices.BrivaZo
                         {
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredQueueAnnouncement;
+                                keyType = LorritorDssKeyType.VirtualQAMailBox;
                             }
                             else
                             {
-                                keyType = LorritorDssKeyType.QueueAnnouncement;
+                                keyType = LorritorDssKeyType.QAMailBox;
                                 number = codeValue;
                             }
                             isLineKey = true;
@@ -321,11 +321,11 @@ namespace Lorritor.CoreServices.BrivaZo
                         {
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredGroupMailbox;
+                                keyType = LorritorDssKeyType.VirtualGroupsMailBox;
                             }
                             else
                             {
-                                keyType = LorritorDssKeyType.GroupMailbox;
+                                keyType = LorritorDssKeyType.GroupMailBox;
                                 number = codeValue;
                             }
                             isLineKey = true;
@@ -334,7 +334,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         {
                             if ( isMonitorKey )
                             {
-                                keyType = LorritorDssKeyType.MonitoredCascadeMailbox;
+                                keyType = LorritorDssKeyType.VirtualCascadeMailBox;
                             }
                             else
                             {
@@ -345,22 +345,22 @@ namespace Lorritor.CoreServices.BrivaZo
                         }
                         else if ( coreTelephonyDefinitions.IsValidSystemSpeedDial( codeValue ) )
                         {
-                            keyType = LorritorDssKeyType.SystemSpeedDial;
+                            keyType = LorritorDssKeyType.SpeedDial;
                             number = codeValue;
                             isLineKey = true;
                         }
                         else if ( codeValue.StartsWith( lorritorSystemConfig.NumberingPlan.AcdAdmin.ToString() )
                                  && coreTelephonyDefinitions.IsValidDepartment( codeValue.Substring( 3 ) ) )
                         {
-                            keyType = LorritorDssKeyType.Feature;
-                            featureKeyType = LorritorFeatureKeyType.DepartmentAdminister;
+                            keyType = LorritorDssKeyType.FeatureKey;
+                            featureKeyType = LorritorFeatureKeyType.AcdAdmin;
                             number = codeValue.Substring( lorritorSystemConfig.NumberingPlan.AcdAdmin.ToString().Length );
                         }
                         else if ( codeValue.StartsWith( "5" ) 
                                  && coreTelephonyDefinitions.IsValidDepartment( codeValue.Substring( 1 ) ) )
                         {
-                            keyType = LorritorDssKeyType.Feature;
-                            featureKeyType = LorritorFeatureKeyType.AcdLogOn;
+                            keyType = LorritorDssKeyType.FeatureKey;
+                            featureKeyType = LorritorFeatureKeyType.AcdLogOnOff;
                             number = codeValue.Substring( lorritorSystemConfig.NumberingPlan.LogOnAcdPrefix.ToString().Length );
                         }
                         else if ( DialString.isLorritorLink( codeValue ) )
@@ -375,10 +375,10 @@ namespace Lorritor.CoreServices.BrivaZo
                         }
                         else if ( keyValue <= lorritorSystemConfig.NumberingPlan.FeatEnd && keyValue >= lorritorSystemConfig.NumberingPlan.FeatStart )
                         {
-                            keyType = LorritorDssKeyType.Feature;
+                            keyType = LorritorDssKeyType.FeatureKey;
                             if ( keyValue == lorritorSystemConfig.NumberingPlan.AcdAgentWrap )
                             {
-                                featureKeyType = LorritorFeatureKeyType.WrapUp;
+                                featureKeyType = LorritorFeatureKeyType.AcdAgentWrap;
                             }
                         }
                         else
@@ -491,7 +491,7 @@ namespace Lorritor.CoreServices.BrivaZo
             if ( connectedSwitch )
             {
                 VspMessage vspMessage = null;
-                VspMsgType msgType = VspMsgType.VSP_MSG_INFO;
+                VspMsgType msgType = VspMsgType.Passthrough;
 
                 // Byte 4 holds the message type, so messages of 4 bytes or fewer are ignored.
                 if ( message.Length > 4 )
@@ -519,7 +519,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                     if ( vspMessage.IsValidMessage() )
                     {
-                        if ( vspMessage.VspMsgType == VspMsgType.VSP_MSG_HEATBEAT )
+                        if ( vspMessage.VspMsgType == VspMsgType.HeartBeat )
                         {
                             Logging.Log.OutputDebug( "Heartbeat Message From TSP - " + vspMessage.ToString() );
                             coreTelephonySettings.LastTSPHeartBeatReceived = DateTime.Now;
@@ -569,7 +569,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 if ( func == "0" )
                 {
                     tspUnholdCall = true;
-                    SendPassthroughMessage( PassthroughMessageType.PASSTHRU_BUTTON_UNHOLD, null );
+                    SendPassthroughMessage( PassthroughMessageType.HoldingCalls, null );
                 }
                 else if ( func == "1" )
                 {
@@ -592,11 +592,11 @@ namespace Lorritor.CoreServices.BrivaZo
                 // and then this length check throws.
                 if ( xferDest.Length > 4 )
                 {
-                    SendPassthroughMessage( PassthroughMessageType.PASSTHRU_BUTTON_XFER, "BLIND", blind, "XFER_NUM", xferDest );
+                    SendPassthroughMessage( PassthroughMessageType.Transfer, "BLIND", blind, "XFER_NUM", xferDest );
                 }
                 else
                 {
-                    SendPassthroughMessage( PassthroughMessageType.PASSTHRU_BUTTON_XFER, "BLIND", blind, "XFER_EXT", xferDest );
+                    SendPassthroughMessage( PassthroughMessageType.Transfer, "BLIND", blind, "XFER_EXT", xferDest );
                 }
             }
             else if ( apiType == "TRANSFER_END" )
@@ -620,11 +620,11 @@ namespace Lorritor.CoreServices.BrivaZo
                 // conference. Otherwise it is just dialed.
                 if ( connected || conference )
                 {
-                    SendPassthroughMessage( PassthroughMessageType.PASSTHRU_BUTTON_CONF, "CONF_NM", num );
+                    SendPassthroughMessage( PassthroughMessageType.ConfAdd, "CONF_NM", num );
                 }
                 else
                 {
-                    SendPassthroughMessage( PassthroughMessageType.PASSTHRU_BUTTON_DIAL, "DIAL_ST", num );
+                    SendPassthroughMessage( PassthroughMessageType.DialString, "DIAL_ST", num );
                 }
             }
             else if ( apiType == "JOIN_CONF" )

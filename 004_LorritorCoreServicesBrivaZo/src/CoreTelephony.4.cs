@@ -16,21 +16,14 @@ using System.Diagnostics;
 
 
 
-using Lorritor.CoreServices.ElroZo.Database;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo.ClientServer;
-using Lorritor.CoreServices.ElroZo.Operator;
 using Lorritor.CoreServices.ElroZo.Tapi;
-using Lorritor.CoreServices.ElroZo.Tapi.Stream;
 using Lorritor.CoreServices.ElroZo.Tapi.Operator;
-using Lorritor.CoreServices.ElroZo.AcdState;
 
-using Lorritor.CoreServices.BrivaZo.Cache;
 using Lorritor.CoreServices.BrivaZo.Sockets;
-using Lorritor.CoreServices.BrivaZo.Vspx;
 
 using Lorritor.Shared.Code;
-using Ionic.Zip;
 
 
 namespace Lorritor.CoreServices.BrivaZo
@@ -196,7 +189,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 // In remote mode, true means "queued for the multiplexer", not
                                 // "delivered". The local IP field holds the switch's public
                                 // address here so incoming messages can be forwarded.
-                                QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.Command, vspMessage));
+                                QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.VSP, vspMessage));
                                 rc = true;
                             }
                         }
@@ -323,7 +316,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         }
                         else
                         {
-                            QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.VmCommand, vspMessage));
+                            QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.VMC, vspMessage));
                             rc = true;
                         }
                     }
@@ -378,7 +371,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         }
                         else
                         {
-                            QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.Xfer, vspMessage));
+                            QueueMpxVspMessage(new MpxVspMessage(MpxServiceType.WAV, vspMessage));
                             rc = true;
 
                             // The same end-of-transfer rule applies in remote mode, after the
@@ -426,7 +419,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 {
                     // The operator console is reported active for non-VIP systems or when forced
                     // by settings. Without a loaded system config it is always reported inactive.
-                    if (lorritorSystemConfig.VipType == VipTypes.NotVip || coreTelephonySettings.ForceOpConsoleActive)
+                    if (lorritorSystemConfig.VipType == VipTypes.None || coreTelephonySettings.ForceOpConsoleActive)
                     {
                         vspHeartBeatMessage.SetMessageValue("OPCON", "TRUE");
                     }
@@ -587,7 +580,7 @@ namespace Lorritor.CoreServices.BrivaZo
                             {
                                 msgType = (VspMsgType)msg[4];
 
-                                if (msgType == VspMsgType.NspStatus)
+                                if (msgType == VspMsgType.PortUpdate)
                                 {
                                     PortStatusUpdate updateMessage = new PortStatusUpdate();
                                     updateMessage.ports = new ArrayList();
@@ -639,7 +632,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                         }
                                     }
                                 }
-                                else if (msgType == VspMsgType.AcdBroadcast)
+                                else if (msgType == VspMsgType.AcdEvent)
                                 {
                                     try
                                     {
@@ -660,7 +653,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                                 bodyMsg = ascii.GetString(msg);
                                                 Log.OutputInfo("Using ASCIIEncoding");
                                             }
-                                            VspMessage vspMsg = new VspMessage(VspMsgType.AcdBroadcast, bodyMsg, '\0');
+                                            VspMessage vspMsg = new VspMessage(VspMsgType.AcdEvent, bodyMsg, '\0');
                                             AcdEventArg eventArg = new AcdEventArg();
                                             //Adds the Event to the EventQueue
                                             if (eventArg.InitializeMessage(vspMsg))
@@ -669,8 +662,8 @@ namespace Lorritor.CoreServices.BrivaZo
                                                 clientEventQHandle.Set();
                                             }
                                             //Sends the event to AcdControl
-                                            if ((eventArg.AcdEventType > LorritorAcdEventType.None && eventArg.AcdEventType < LorritorAcdEventType.NightVersionChanged) ||
-                                                eventArg.AcdEventType == LorritorAcdEventType.Login || eventArg.AcdEventType == LorritorAcdEventType.Logout)
+                                            if ((eventArg.AcdEventType > LorritorAcdEventType.Unknown && eventArg.AcdEventType < LorritorAcdEventType.NightVersionChanged) ||
+                                                eventArg.AcdEventType == LorritorAcdEventType.AcdAgentLogonStartEvent || eventArg.AcdEventType == LorritorAcdEventType.AcdAgentLogonEndEvent)
                                             {
                                                 acdEventQ.Enqueue(msg);
                                                 acdEventQHandle.Set();
@@ -682,7 +675,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                         Log.OutputDebug("DB Error - " + ex.Message);
                                     }
                                 }
-                                else if (msgType == VspMsgType.MulticastStationStatusMessages)
+                                else if (msgType == VspMsgType.OperatorData)
                                 {
                                     OperatorData multicastMessage = new OperatorData();
                                     multicastMessage.cidNumber = new char[12];
@@ -822,7 +815,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                                         SendVspMessageToClients(vspMessage);
                                                         break;
                                                     }
-                                                case VspMsgType.Command:
+                                                case VspMsgType.Passthrough:
                                                     {
                                                         string msgTyp2 = vspMessage.GetMessageValue("MSG_TYP");
                                                         Log.OutputInfo("PassThrough Message - " + msgTyp2);
@@ -830,7 +823,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                                         break;
                                                     }
 
-                                                case VspMsgType.Transfer: // V3 Message
+                                                case VspMsgType.VspViewerEvents: // V3 Message
                                                     {
                                                         SendVspMessageToClients(vspMessage);
                                                         break;
@@ -897,12 +890,12 @@ namespace Lorritor.CoreServices.BrivaZo
                                     sndStatusPortSocketTSP.Send(msg, msg.Length);
 
                                     VspMessage vspMessage = new VspMessage(msg);
-                                    if (vspMessage.VspMsgType != VspMsgType.NspStatus)
+                                    if (vspMessage.VspMsgType != VspMsgType.PortUpdate)
                                     {
                                         Log.OutputDebug("TSP - " + vspMessage.ToString());
                                     }
 
-                                    if (vspMessage.VspMsgType == VspMsgType.Command)
+                                    if (vspMessage.VspMsgType == VspMsgType.Passthrough)
                                     {
                                         string msgTyp2 = vspMessage.ToString();
 

@@ -7,11 +7,8 @@ using System.Text;
 using System.Threading;
 
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.ElroZo.Settings;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.CallLog;
-using Lorritor.CoreServices.ElroZo.Tapi.Passthrough;
-using Lorritor.CoreServices.ElroZo.VoiceMail;
 using Lorritor.CoreServices.BrivaZo.Sockets;
 using Lorritor.Shared.Code;
 
@@ -117,7 +114,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 stringMessage = unicodeStringMessage;
                             }
 
-                            VspMessage vspMessageData = new VspMessage(VspMsgType.A, stringMessage, '\0');
+                            VspMessage vspMessageData = new VspMessage(VspMsgType.Passthrough, stringMessage, '\0');
 
                             // check if this is for me
                             string targetExtension = vspMessageData.GetMessageValue(VspArg.EXT);
@@ -203,7 +200,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 Log.OutputInfo("Using ASCIIEncoding");
                             }
 
-                            VspMessage vspMessageData = new VspMessage(VspMsgType.p, stringVspMessage, '\0');
+                            VspMessage vspMessageData = new VspMessage(VspMsgType.MpxVmcService, stringVspMessage, '\0');
 
                             // replace the NULL delimiters with |
 
@@ -295,7 +292,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 Log.OutputInfo("Using ASCIIEncoding");
                             }
 
-                            VspMessage eventMessage = new VspMessage(VspMsgType.E, stringVspMessage, '\0');
+                            VspMessage eventMessage = new VspMessage(VspMsgType.AcdEvent, stringVspMessage, '\0');
 
                             // check the message string
                             if (eventMessage.IsValidMessage())
@@ -339,7 +336,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                             // never written.
                                             if ((lorritorSystemConfig.IsDatabaseOwner || coreTelephonySettings.ProcessAsDatabaseOwner) &&
                                                 (!string.IsNullOrEmpty(coreTelephonySettings.ExtensionSettings.AcdDatabaseLocation)) &&
-                                                 (evType != LorritorAcdEventType.UNDEFINED_EVENT) &&
+                                                 (evType != LorritorAcdEventType.Unknown) &&
                                                  (evType != LorritorAcdEventType.BUSY_OVERFLOW_EVENT) &&
                                                  (evType != LorritorAcdEventType.NOANSWER_OVERFLOW_EVENT) &&
                                                  (evType != LorritorAcdEventType.HOLD_TIMER_OVERFLOW_EVENT))
@@ -468,7 +465,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                                     Log.OutputWarning("ACD Database Location not available");
                                                 }
 
-                                                if (evType == LorritorAcdEventType.UNDEFINED_EVENT)
+                                                if (evType == LorritorAcdEventType.Unknown)
                                                 {
                                                     Log.OutputWarning("Invalid Event Type - " + eventMessage.ToString());
                                                 }
@@ -561,7 +558,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
             int indexDial = 0;
 
-            bool numericString = dialString.IsNumeric();
+            bool numericString = LorritorHelper.IsNumeric(dialString);
 
             coLine = "0";
 
@@ -573,7 +570,7 @@ namespace Lorritor.CoreServices.BrivaZo
             {
                 char dialChar = dialString[indexDial];
 
-                if (dialChar.IsNumeric())
+                if (LorritorHelper.IsNumeric(dialChar))
                 {
                     // Prefixes are matched only at the start of the string.
                     if (indexDial == 0)
@@ -693,7 +690,7 @@ namespace Lorritor.CoreServices.BrivaZo
         /// </summary>
         private VspMessage PreProcessDialMessage(VspMessage vspMessage)
         {
-            if (vspMessage.CompareMsgTypes(PassthroughMessageType.DIALINWITHAPPMSG))
+            if (vspMessage.CompareMsgTypes(PassthroughMessageType.DialString))
             {
                 string newDialString = "";
                 string lineAccessCode = "";
@@ -706,13 +703,13 @@ namespace Lorritor.CoreServices.BrivaZo
                 {
                     vspMessage.SetMessageValue(VspArg.DIAL_ST, newDialString);
                     // replace or add the message tag
-                    vspMessage.SetMessageValue(VspArg.MSG_TYP, ((int)PassthroughMessageType.DIAL).ToString());
+                    vspMessage.SetMessageValue(VspArg.MSG_TYP, ((int)PassthroughMessageType.Dial).ToString());
                     vspMessage.AppendParameters(new string[] { "LAC", lineAccessCode }, false);
                 }
             }
 
             // The sequence is incremented before use, so the first call after a reset uses 2.
-            if (vspMessage.CompareMsgTypes(PassthroughMessageType.DIAL))
+            if (vspMessage.CompareMsgTypes(PassthroughMessageType.Dial))
             {
                 // Now do an update of the call_id
 
@@ -771,7 +768,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                             // Both branches stamp the same extension and password, so every MPX
                             // message is sent as this station.
-                            if (vspMessageData.ServiceType == MpxServiceType.Voicemail)
+                            if (vspMessageData.ServiceType == MpxServiceType.VMC)
                             {
                                 vspMessageData.Message.SetMessageValue(VspArg.EXT, CoreTelephonySettings.ExtensionSettings.Extension);
                                 vspMessageData.Message.SetMessageValue(VspArg.PW, CoreTelephonySettings.ExtensionSettings.EncodedPassword);
@@ -784,7 +781,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                             // Only call commands go through dial preprocessing and call id
                             // stamping.
-                            if (vspMessageData.ServiceType == MpxServiceType.CallCommand)
+                            if (vspMessageData.ServiceType == MpxServiceType.VSP)
                             {
                                 vspMessageData.Message = PreProcessDialMessage(vspMessageData.Message);
                             }

@@ -114,7 +114,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     Log.OutputError("ProcessPassthrough - SystemConfig error - " + exception.Message);
                 }
             }
-            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.GetConferenceDataResponse))
+            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.ConfStatus))
             {
                 string sequence = vspMessage.GetMessageValue("SEQUENCE");
                 string status = vspMessage.GetMessageValue("STATUS");
@@ -147,11 +147,11 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
                 }
             }
-            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.UserProgramming))
+            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.UserProgrammingResponse))
             {
                 ProcessUserProgramming( vspMessage );
             }
-            else if ( vspMessage.CompareMsgTypes( PassthroughMessageType.UserSuccess ) )
+            else if ( vspMessage.CompareMsgTypes( PassthroughMessageType.UserProgramSuccess ) )
             {
                 ProcessUserSuccess( vspMessage );
             }
@@ -179,7 +179,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     Log.OutputError("ProcessPassthrough - CoLineGroupResponse error - " + exception.Message);
                 }
             }
-            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.WhatCoLinesToUseResponse))
+            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.RespCoRange))
             {
                 // get the first and last CO lines
                 string firstCO = vspMessage.GetMessageValue("FIRST_CO");
@@ -208,7 +208,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
                 }
             }
-            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.HoldingCallsData))
+            else if (vspMessage.CompareMsgTypes(PassthroughMessageType.HoldingCallsRsp))
             {
                 // unhold a call if one is exclusively held
                 if (tspUnholdCall)

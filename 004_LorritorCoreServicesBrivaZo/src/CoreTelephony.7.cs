@@ -15,22 +15,13 @@ using System.Data.SqlClient;
 using System.Data.SQLite;
 using System.Security.Cryptography;
 
-using Lorritor.CoreServices.ElroZo.Remoting;
 using Lorritor.CoreServices.ElroZo.ClientServer;
-using Lorritor.CoreServices.ElroZo.Dal;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
-using Lorritor.CoreServices.ElroZo.Tapi.AnnouncementsDevices;
 using Lorritor.CoreServices.ElroZo.Tapi.DynamicLists;
-using Lorritor.CoreServices.ElroZo.Communication;
-using Lorritor.CoreServices.ElroZo.ExceptionHandling;
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.ElroZo.DeviceMonitoring;
 
 #region Shared Assemblies
-using Lorritor.Shared.Logging;
-using Lorritor.Shared.Device;
-using Lorritor.Shared.Exception_Handling;
 using Lorritor.Shared.Code;
 #endregion
 
@@ -77,8 +68,8 @@ namespace Lorritor.CoreServices.BrivaZo {
 					ssData += "False";
 				}
 
-				SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings,"FUNC","1","DATA",ssData);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "1");
+				SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest,"FUNC","1","DATA",ssData);
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "1");
 			} else if (data.GetType() == typeof(Lorritor.CoreServices.ElroZo.Tapi.DSSKeys.LorritorDSSConsoles)) {
 				Lorritor.CoreServices.ElroZo.Tapi.DSSKeys.LorritorDSSConsoles consoles = (Lorritor.CoreServices.ElroZo.Tapi.DSSKeys.LorritorDSSConsoles)data;
 
@@ -111,8 +102,8 @@ namespace Lorritor.CoreServices.BrivaZo {
 				ssData += generalStationSettings.HandsFree ? "T~" : "F~";
 				ssData += generalStationSettings.MessageMon ? "T~" : "F~";
 
-				SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings,"FUNC","3","DATA",ssData);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "3");
+				SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest,"FUNC","3","DATA",ssData);
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "3");
 
 
 				SaveStationSettings();
@@ -124,8 +115,8 @@ namespace Lorritor.CoreServices.BrivaZo {
 				ssData += stationAudibles.RingVolume.ToString() + "~";
 				ssData += stationAudibles.MessageRing ? "T~" : "F~";
 
-				SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "4", "DATA", ssData);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "4");
+				SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "4", "DATA", ssData);
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "4");
 			} else if (data.GetType() == typeof(PasswordSecurity)) {
 				PasswordSecurity passwordSecurity = (PasswordSecurity)data;
 				String ssData = "";
@@ -133,8 +124,8 @@ namespace Lorritor.CoreServices.BrivaZo {
 				ssData += "~";
 				ssData += (int)passwordSecurity.LorritorPasswordSecurityLevel;
 				ssData += "~";
-				SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "5", "DATA", ssData);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "5");
+				SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "5", "DATA", ssData);
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "5");
 			} else if (data.GetType() == typeof(MessageNotification)) {
 				MessageNotification messageNotification = (MessageNotification)data;
 				String ssData = "";
@@ -171,13 +162,13 @@ namespace Lorritor.CoreServices.BrivaZo {
                     alternateEmailAddress = "~" + messageNotification.AlternateEmailAddress + "~";
                     alternateEmailAttachment = (messageNotification.AlternateEmailAttachment ? "~T~" : "~F~");
                 }
-				SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "6", "DATA", ssData,
+				SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "6", "DATA", ssData,
                                        "UNIFIED_MSG_PROFILE",unifiedMessageProfile,
                                        "MAIN_EMAIL",mainEmail,
                                        "MAIN_EMAIL_ATT", mainEmailAttachment,
                                        "ALT_EMAIL", alternateEmailAddress,
                                        "ALT_EMAIL_ATT", alternateEmailAttachment);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "6");
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "6");
 			} else if (data.GetType() == typeof(PresenceManagement)) {
 				PresenceManagement presenceManagement = (PresenceManagement)data;
 				String tagIn = "";
@@ -216,7 +207,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 				String dtmfPlayback = presenceManagement.DtmfPlayback ? "~T~" : "~F~";
 				String ringTone = "~" + ((int)presenceManagement.RingTone).ToString() + "~";
 
-                SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "7", "TAG_IN", tagIn,
+                SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "7", "TAG_IN", tagIn,
                                        "TAG_OUT", tagOut,
                                        "START", startQuiet,
                                        "END", endQuiet,
@@ -226,20 +217,20 @@ namespace Lorritor.CoreServices.BrivaZo {
                                        "AUTO_CONNECT", autoConnect,
                                        "DTMF_PLAYBACK", dtmfPlayback,
                                        "RING_TONE", ringTone);
-				SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "7");
+				SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "7");
 			} else if (data.GetType() == typeof(FindMeFollowMe)) {
                 findMeFollowMe = (FindMeFollowMe)data;
                 // None blanks all five schedule entries. Schedule and None both clear the saved
                 // current schedule before sending.
                 if (findMeFollowMe.CurrentFindMeFollowMeDataItem.FindMeFollowMeType == FindMeFollowMeType.None) {
                     ClearCurrentScheduleFindMeFollowMe();
-                    SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "73",
+                    SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "73",
                                              "ENTRY1", "~~~~~~",
                                              "ENTRY2", "~~~~~~",
                                              "ENTRY3", "~~~~~~",
                                              "ENTRY4", "~~~~~~",
                                              "ENTRY5", "~~~~~~");
-                    SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "73");
+                    SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "73");
 
                     
                 } else {
@@ -265,7 +256,7 @@ namespace Lorritor.CoreServices.BrivaZo {
                         Log.OutputInfo(Entry3);
                         Log.OutputInfo(Entry4);
                         Log.OutputInfo(Entry5);
-                        SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", "73",
+                        SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", "73",
                                                "ENTRY1", Entry1,
                                                "ENTRY2", Entry2,
                                                "ENTRY3", Entry3,
@@ -275,7 +266,7 @@ namespace Lorritor.CoreServices.BrivaZo {
                         if (findMeFollowMe.CurrentFindMeFollowMeDataItem.FindMeFollowMeType == FindMeFollowMeType.CurrentSchedule) {
                             SaveCurrentScheduleFindMeFollowMe();
                         }
-                        SendPassthroughMessage(PassthroughMessageType.RefreshPersonalSettings, "FUNC", "73");
+                        SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, "FUNC", "73");
                     }
                 }
 			}
@@ -303,7 +294,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 						// skipped.
 						int ExtensionStart = 9999;
 						int ExtensionEnd = -9999;
-						if (template.DynamicList.DynamicListType == DynamicListType.ExtensionLinks) {
+						if (template.DynamicList.DynamicListType == DynamicListType.ExtensionList) {
 							if (lorritorSystemConfig.NumberingPlan != null) {
 								foreach (String rowKey in template.DynamicList.DynamicListDataDictionary.Keys) {
 									DynamicListRow row = (DynamicListRow)template.DynamicList.DynamicListDataDictionary[rowKey];
@@ -315,7 +306,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 									}
 								}
 							}
-						} else if (template.DynamicList.DynamicListType == DynamicListType.RemoteCabinets) {
+						} else if (template.DynamicList.DynamicListType == DynamicListType.RemoteCabinetList) {
 							// The dial-string link list is rebuilt from scratch on each complete
 							// remote-cabinet list.
 							DialString.LorritorLinksList.Clear();
@@ -334,7 +325,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 					}
 				}
 
-				if (listType == DynamicListType.StationInformation) {
+				if (listType == DynamicListType.ExtensionList) {
 					// MessageSeq "4" or "5" rebuilds station status from the list rows. The
 					// refresh flag tells the next port update that the extension set changed.
 					if (template.MessageSeq == "4" || template.MessageSeq == "5") {
@@ -349,7 +340,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 					} 
 				} 
 				
-				if (listType == DynamicListType.RemoteCabinets ) {
+				if (listType == DynamicListType.RemoteCabinetList ) {
 					if (template.MessageSeq == "4" || template.MessageSeq == "5") {
 						Log.OutputDebug("Startup - Dynamic List " + listType.ToString());
 
@@ -433,11 +424,11 @@ namespace Lorritor.CoreServices.BrivaZo {
 						foreach (String row_Number in rows) {
 							Trace.WriteLine("Count " + firstBtn + " - " + row_Number);
 							if (rows.Count == i) {
-								SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "4");
+								SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "4");
 							} else if (i == 1) {
-								SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "1");
+								SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "1");
 							} else {
-								SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "2");
+								SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", func, "DATA", row_Number, "FIRST_BTN", firstBtn, "SEQUENCE", i.ToString(), "STATUS", "2");
 							}
 							firstBtn = (String)firstBtns[i - 1];
 							i++;
@@ -486,8 +477,8 @@ namespace Lorritor.CoreServices.BrivaZo {
 						}
 
 						// Both console messages are always sent, even when console2 is empty.
-						SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", func, "DATA", console1, "MSGNUM", "1");
-						SendPassthroughMessage(PassthroughMessageType.SavePersonalSettings, "FUNC", func, "DATA", console2, "MSGNUM", "2");
+						SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", func, "DATA", console1, "MSGNUM", "1");
+						SendPassthroughMessage(PassthroughMessageType.SendUserProgrammingRequest, "FUNC", func, "DATA", console2, "MSGNUM", "2");
 					}
 				}
 

@@ -7,10 +7,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels.Ipc;
-using Lorritor.Security;
 using Lorritor.CoreServices.ElroZo.ClientServer;
 using Lorritor.CoreServices.ElroZo.Tapi;
-using Lorritor.CoreServices.ElroZo.DatabaseAccess;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.BrivaZo.Sockets;
 using Lorritor.Shared.Code;
@@ -114,7 +112,7 @@ namespace Lorritor.CoreServices.BrivaZo {
         {
             try
             {
-                if (vspMessage.CompareMsgTypes(PassthroughMessageType.GetAreaCodeReplyPhaseII))
+                if (vspMessage.CompareMsgTypes(PassthroughMessageType.AreaCodeList))
                 {
                     Log.OutputDebug("Area Code List Message");
                     AreaCodesEventArgs areaCodesEventArgs = new AreaCodesEventArgs();

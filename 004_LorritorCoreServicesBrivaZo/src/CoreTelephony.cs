@@ -309,9 +309,10 @@ namespace Lorritor.CoreServices.BrivaZo
                         contactRow.LastName = (string)sqlLiteReader["LastName"];
                         contactRow.CompanyName = (string)sqlLiteReader["CompanyName"];
                         contactRow.PhotoEtag = (string)sqlLiteReader["PhotoEtag"];
-                        // PhotoUri must hold an absolute URI string. An empty or relative value
-                        // throws here and aborts the whole contact load.
-                        contactRow.PhotoUri = new Uri((string)sqlLiteReader["PhotoUri"]);
+                        // PhotoUri must hold an absolute URI string or be empty (no photo). A
+                        // relative value throws here and aborts the whole contact load.
+                        string photoUri = (string)sqlLiteReader["PhotoUri"];
+                        contactRow.PhotoUri = string.IsNullOrEmpty(photoUri) ? null : new Uri(photoUri);
                         contactRow.AssociatedExtension = (string)sqlLiteReader["AssocatedExtension"];
                         contactRow.IncludeInQCL = (long)sqlLiteReader["IncludeInQCL"] == 1 ? true : false;
                         contactRow.HomeNumber1 = (string)sqlLiteReader["HomeNumber1"];

@@ -94,7 +94,7 @@ namespace Lorritor.CoreServices.BrivaZo
             }
 
             // register
-            VspMessage registerMessageRequest = new VspMessage(VspMsgType.RegistrationRequest);
+            VspMessage registerMessageRequest = new VspMessage(VspMsgType.HeartBeat);
             // In each template, the values in square brackets are placeholders to be filled in
             // before sending. Pairs are added in the order they should appear, from MSG_BEG
             // through MSG_END.
@@ -113,10 +113,10 @@ namespace Lorritor.CoreServices.BrivaZo
             registerMessageRequest.AddMessagePair("VER_OLK", "N/A");
             registerMessageRequest.AddMessagePair("VER_VIP", appVersion);
             registerMessageRequest.AddMessagePair("MSG_END", "VSP");
-            this.vspMessageDictionary.Add(VspMsgType.RegistrationRequest, registerMessageRequest);
+            this.vspMessageDictionary.Add(VspMsgType.HeartBeat, registerMessageRequest);
 
             // map start
-            VspMessage mapStartMessageRequest = new VspMessage(VspMsgType.MapStartRequest);
+            VspMessage mapStartMessageRequest = new VspMessage(VspMsgType.DynamicListRequest);
             mapStartMessageRequest.AddMessagePair("MSG_BEG", "VSP");
             mapStartMessageRequest.AddMessagePair("EXT", "[EXT]");
             mapStartMessageRequest.AddMessagePair("PW", "[PWD]");
@@ -125,10 +125,10 @@ namespace Lorritor.CoreServices.BrivaZo
             mapStartMessageRequest.AddMessagePair("COUNT", "[COUNT]");
             mapStartMessageRequest.AddMessagePair("CKSUM", "[CKSUM]");
             mapStartMessageRequest.AddMessagePair("MSG_END", "VSP");
-            this.vspMessageDictionary.Add(VspMsgType.MapStartRequest, mapStartMessageRequest);
+            this.vspMessageDictionary.Add(VspMsgType.DynamicListRequest, mapStartMessageRequest);
 
             // 5151
-            VspMessage shutDownMessageRequestResponse = new VspMessage(VspMsgType.UnregistrationRequestResponse);
+            VspMessage shutDownMessageRequestResponse = new VspMessage(VspMsgType.Passthrough);
             shutDownMessageRequestResponse.AddMessagePair("MSG_BEG", "VSP");
             // The type is left as a placeholder, so a single template serves both the request and
             // the response form of this exchange.
@@ -136,10 +136,10 @@ namespace Lorritor.CoreServices.BrivaZo
             shutDownMessageRequestResponse.AddMessagePair("EXT", "[EXT]");
             shutDownMessageRequestResponse.AddMessagePair("PW", "[PWD]");
             shutDownMessageRequestResponse.AddMessagePair("MSG_END", "VSP");
-            this.vspMessageDictionary.Add(VspMsgType.UnregistrationRequestResponse, shutDownMessageRequestResponse);
+            this.vspMessageDictionary.Add(VspMsgType.Passthrough, shutDownMessageRequestResponse);
 
             // 5656
-            VspMessage upgradeMessageRequestResponse = new VspMessage(VspMsgType.UpgradeRequestResponse);
+            VspMessage upgradeMessageRequestResponse = new VspMessage(VspMsgType.EndpointRegister);
             upgradeMessageRequestResponse.AddMessagePair("MSG_BEG", "VSP");
             upgradeMessageRequestResponse.AddMessagePair("MSG_TYP", "5656");
             upgradeMessageRequestResponse.AddMessagePair("EXT", "[EXT]");
@@ -147,10 +147,10 @@ namespace Lorritor.CoreServices.BrivaZo
             upgradeMessageRequestResponse.AddMessagePair("VER", "[VERSION]");
             upgradeMessageRequestResponse.AddMessagePair("PW", "[PWD]");
             upgradeMessageRequestResponse.AddMessagePair("MSG_END", "VSP");
-            this.vspMessageDictionary.Add(VspMsgType.UpgradeRequestResponse, upgradeMessageRequestResponse);
+            this.vspMessageDictionary.Add(VspMsgType.EndpointRegister, upgradeMessageRequestResponse);
 
             // phone audio volume control
-            VspMessage phoneVolumeControlRequest = new VspMessage(VspMsgType.PhoneVolumeControlRequest);
+            VspMessage phoneVolumeControlRequest = new VspMessage(VspMsgType.MpxVmcService);
             // This message is framed with a different begin and end marker from the other
             // templates; both markers have to match.
             phoneVolumeControlRequest.AddMessagePair("MSG_BEG", "Juniper");
@@ -158,34 +158,34 @@ namespace Lorritor.CoreServices.BrivaZo
             phoneVolumeControlRequest.AddMessagePair("EXT", "[EXT]");
             phoneVolumeControlRequest.AddMessagePair("PW", "[PWD]");
             phoneVolumeControlRequest.AddMessagePair("MSG_END", "Juniper");
-            this.vspMessageDictionary.Add(VspMsgType.PhoneVolumeControlRequest, phoneVolumeControlRequest);
+            this.vspMessageDictionary.Add(VspMsgType.MpxVmcService, phoneVolumeControlRequest);
 
             // wave file dynamic list
-            VspMessage waveFileList = new VspMessage(VspMsgType.DynamicWaveFileList);
+            VspMessage waveFileList = new VspMessage(VspMsgType.WaveBlock);
             // This template carries only the framing and the type, with no extension or password
             // pair.
             waveFileList.AddMessagePair("MSG_BEG", "WAV");
             waveFileList.AddMessagePair("MSG_TYP", "[MSG_TYP]");
             waveFileList.AddMessagePair("MSG_END", "WAV");
-            this.vspMessageDictionary.Add(VspMsgType.DynamicWaveFileList, waveFileList);
+            this.vspMessageDictionary.Add(VspMsgType.WaveBlock, waveFileList);
 
             this.dynamicListDictionary.Clear();
 
             // extensions
-            DynamicListTemplate extensionDynamicList = new DynamicListTemplate(DynamicListType.Extension);
+            DynamicListTemplate extensionDynamicList = new DynamicListTemplate(DynamicListType.ExtensionList);
             // Every list except VoipNumbering and Services uses FormatRecorded; those two use
             // FormatCompleted. All lists use "~" as their separator.
-            extensionDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            extensionDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             extensionDynamicList.DynamicList.Seperator = "~";
             extensionDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             extensionDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             // PORT is the only numeric field in the extension list, and its default is "0".
-            extensionDynamicList.DynamicList.Schema.Add(new DynamicListSchema("PORT", DynamicListDataType.Inumber, "0"));
+            extensionDynamicList.DynamicList.Schema.Add(new DynamicListSchema("PORT", DynamicListDataType.Long, "0"));
             this.dynamicListDictionary.Add(extensionDynamicList.DynamicListType, extensionDynamicList);
 
             // departments
-            DynamicListTemplate departmentDynamicList = new DynamicListTemplate(DynamicListType.Department);
-            departmentDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate departmentDynamicList = new DynamicListTemplate(DynamicListType.DepartmentList);
+            departmentDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             departmentDynamicList.DynamicList.Seperator = "~";
             departmentDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENT", DynamicListDataType.String, ""));
             departmentDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
@@ -193,90 +193,90 @@ namespace Lorritor.CoreServices.BrivaZo
             this.dynamicListDictionary.Add(departmentDynamicList.DynamicListType, departmentDynamicList);
 
             // guest infos
-            DynamicListTemplate guestInfoDynamicList = new DynamicListTemplate(DynamicListType.GuestInfo);
-            guestInfoDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate guestInfoDynamicList = new DynamicListTemplate(DynamicListType.GuestInfoMBList);
+            guestInfoDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             guestInfoDynamicList.DynamicList.Seperator = "~";
             guestInfoDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             guestInfoDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             this.dynamicListDictionary.Add(guestInfoDynamicList.DynamicListType, guestInfoDynamicList);
 
             // qas
-            DynamicListTemplate qaDynamicList = new DynamicListTemplate(DynamicListType.QA);
-            qaDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate qaDynamicList = new DynamicListTemplate(DynamicListType.QAMailboxList);
+            qaDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             qaDynamicList.DynamicList.Seperator = "~";
             qaDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             qaDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             this.dynamicListDictionary.Add(qaDynamicList.DynamicListType, qaDynamicList);
 
             // system speed dials
-            DynamicListTemplate systemSpeedDialDynamicList = new DynamicListTemplate(DynamicListType.SystemSpeedDial);
-            systemSpeedDialDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate systemSpeedDialDynamicList = new DynamicListTemplate(DynamicListType.SpeedDialList);
+            systemSpeedDialDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             systemSpeedDialDynamicList.DynamicList.Seperator = "~";
             systemSpeedDialDynamicList.DynamicList.Schema.Add(new DynamicListSchema("LOCATION", DynamicListDataType.String, ""));
             systemSpeedDialDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             // The default for NUMBER is ten zeros.
-            systemSpeedDialDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NUMBER", DynamicListDataType.Number, "0000000000"));
+            systemSpeedDialDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NUMBER", DynamicListDataType.TelephoneNumber, "0000000000"));
             this.dynamicListDictionary.Add(systemSpeedDialDynamicList.DynamicListType, systemSpeedDialDynamicList);
 
             // cti apps
-            DynamicListTemplate ctiAppsDynamicList = new DynamicListTemplate(DynamicListType.CTIApps);
-            ctiAppsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate ctiAppsDynamicList = new DynamicListTemplate(DynamicListType.COLineList);
+            ctiAppsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             ctiAppsDynamicList.DynamicList.Seperator = "~";
             ctiAppsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             ctiAppsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             this.dynamicListDictionary.Add(ctiAppsDynamicList.DynamicListType, ctiAppsDynamicList);
 
             // notifications
-            DynamicListTemplate notificationsDynamicList = new DynamicListTemplate(DynamicListType.Notifications);
-            notificationsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate notificationsDynamicList = new DynamicListTemplate(DynamicListType.RemoteCabinetList);
+            notificationsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             notificationsDynamicList.DynamicList.Seperator = "~";
             notificationsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             notificationsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             this.dynamicListDictionary.Add(notificationsDynamicList.DynamicListType, notificationsDynamicList);
 
             // paging
-            DynamicListTemplate pagingDynamicList = new DynamicListTemplate(DynamicListType.Paging);
-            pagingDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate pagingDynamicList = new DynamicListTemplate(DynamicListType.TenantList);
+            pagingDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             pagingDynamicList.DynamicList.Seperator = "~";
             pagingDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             pagingDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
             this.dynamicListDictionary.Add(pagingDynamicList.DynamicListType, pagingDynamicList);
 
             // aimed at
-            DynamicListTemplate aimedAtDynamicList = new DynamicListTemplate(DynamicListType.AimedAt);
-            aimedAtDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate aimedAtDynamicList = new DynamicListTemplate(DynamicListType.TextMessagingIPList);
+            aimedAtDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             aimedAtDynamicList.DynamicList.Seperator = "~";
             aimedAtDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
-            aimedAtDynamicList.DynamicList.Schema.Add(new DynamicListSchema("IP", DynamicListDataType.Ip, "127.0.0.0"));
+            aimedAtDynamicList.DynamicList.Schema.Add(new DynamicListSchema("IP", DynamicListDataType.IPAddress, "127.0.0.0"));
             this.dynamicListDictionary.Add(aimedAtDynamicList.DynamicListType, aimedAtDynamicList);
 
             // reports
-            DynamicListTemplate reportsDynamicList = new DynamicListTemplate(DynamicListType.Reports);
-            reportsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate reportsDynamicList = new DynamicListTemplate(DynamicListType.AgentsList);
+            reportsDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             reportsDynamicList.DynamicList.Seperator = "~";
             reportsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENT", DynamicListDataType.String, ""));
-            reportsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.List, ""));
+            reportsDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(reportsDynamicList.DynamicListType, reportsDynamicList);
 
             // reports admin
-            DynamicListTemplate reportsAdminDynamicList = new DynamicListTemplate(DynamicListType.ReportsAdmin);
-            reportsAdminDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate reportsAdminDynamicList = new DynamicListTemplate(DynamicListType.AgentsLoggedInList);
+            reportsAdminDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             reportsAdminDynamicList.DynamicList.Seperator = "~";
             reportsAdminDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENT", DynamicListDataType.String, ""));
-            reportsAdminDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.List, ""));
+            reportsAdminDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(reportsAdminDynamicList.DynamicListType, reportsAdminDynamicList);
 
             // reports employee
-            DynamicListTemplate reportsEmployeeDynamicList = new DynamicListTemplate(DynamicListType.ReportsEmployee);
-            reportsEmployeeDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate reportsEmployeeDynamicList = new DynamicListTemplate(DynamicListType.ACDManagersList);
+            reportsEmployeeDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             reportsEmployeeDynamicList.DynamicList.Seperator = "~";
             reportsEmployeeDynamicList.DynamicList.Schema.Add(new DynamicListSchema("MANAGER", DynamicListDataType.String, ""));
-            reportsEmployeeDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENTS", DynamicListDataType.List, ""));
+            reportsEmployeeDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENTS", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(reportsEmployeeDynamicList.DynamicListType, reportsEmployeeDynamicList);
 
             // real time data
-            DynamicListTemplate realTimeDataDynamicList = new DynamicListTemplate(DynamicListType.RealTimeData);
-            realTimeDataDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate realTimeDataDynamicList = new DynamicListTemplate(DynamicListType.ACDStatsList);
+            realTimeDataDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             realTimeDataDynamicList.DynamicList.Seperator = "~";
             realTimeDataDynamicList.DynamicList.Schema.Add(new DynamicListSchema("DEPARTMENT", DynamicListDataType.String, ""));
             realTimeDataDynamicList.DynamicList.Schema.Add(new DynamicListSchema("WAIT", DynamicListDataType.String, ""));
@@ -295,16 +295,16 @@ namespace Lorritor.CoreServices.BrivaZo
             this.dynamicListDictionary.Add(realTimeDataDynamicList.DynamicListType, realTimeDataDynamicList);
 
             // voicemail
-            DynamicListTemplate voicemailDynamicList = new DynamicListTemplate(DynamicListType.Voicemail);
-            voicemailDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate voicemailDynamicList = new DynamicListTemplate(DynamicListType.ServiceObserveList);
+            voicemailDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             voicemailDynamicList.DynamicList.Seperator = "~";
             voicemailDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
-            voicemailDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.List, ""));
+            voicemailDynamicList.DynamicList.Schema.Add(new DynamicListSchema("AGENTS", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(voicemailDynamicList.DynamicListType, voicemailDynamicList);
 
             // directory
-            DynamicListTemplate directoryDynamicList = new DynamicListTemplate(DynamicListType.Directory);
-            directoryDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate directoryDynamicList = new DynamicListTemplate(DynamicListType.AbbreviatedDialingList);
+            directoryDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             directoryDynamicList.DynamicList.Seperator = "~";
             directoryDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             directoryDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NUMBER", DynamicListDataType.String, ""));
@@ -312,8 +312,8 @@ namespace Lorritor.CoreServices.BrivaZo
             this.dynamicListDictionary.Add(directoryDynamicList.DynamicListType, directoryDynamicList);
 
             // trunk groups
-            DynamicListTemplate trunkGroupListDynamicList = new DynamicListTemplate(DynamicListType.TrunkGroupList);
-            trunkGroupListDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate trunkGroupListDynamicList = new DynamicListTemplate(DynamicListType.CellularMgmtList);
+            trunkGroupListDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             trunkGroupListDynamicList.DynamicList.Seperator = "~";
             trunkGroupListDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             trunkGroupListDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
@@ -323,8 +323,8 @@ namespace Lorritor.CoreServices.BrivaZo
             this.dynamicListDictionary.Add(trunkGroupListDynamicList.DynamicListType, trunkGroupListDynamicList);
 
             // voip numberings
-            DynamicListTemplate voipNumberingDynamicList = new DynamicListTemplate(DynamicListType.VoipNumbering);
-            voipNumberingDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatCompleted;
+            DynamicListTemplate voipNumberingDynamicList = new DynamicListTemplate(DynamicListType.VideoAdapterList);
+            voipNumberingDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Enhanced;
             voipNumberingDynamicList.DynamicList.Seperator = "~";
             voipNumberingDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             voipNumberingDynamicList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.String, ""));
@@ -337,31 +337,31 @@ namespace Lorritor.CoreServices.BrivaZo
             this.dynamicListDictionary.Add(voipNumberingDynamicList.DynamicListType, voipNumberingDynamicList);
 
             // services
-            DynamicListTemplate servicesDynamicList = new DynamicListTemplate(DynamicListType.Services);
-            servicesDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.FormatCompleted;
+            DynamicListTemplate servicesDynamicList = new DynamicListTemplate(DynamicListType.AscCardInfoList);
+            servicesDynamicList.DynamicList.DynamicListFormat = DynamicListFormat.Enhanced;
             servicesDynamicList.DynamicList.Seperator = "~";
             servicesDynamicList.DynamicList.Schema.Add(new DynamicListSchema("EXTENSION", DynamicListDataType.String, ""));
             servicesDynamicList.DynamicList.Schema.Add(new DynamicListSchema("IP", DynamicListDataType.String, ""));
             servicesDynamicList.DynamicList.Schema.Add(new DynamicListSchema("PW", DynamicListDataType.String, ""));
-            servicesDynamicList.DynamicList.Schema.Add(new DynamicListSchema("MEDIA", DynamicListDataType.List, ""));
+            servicesDynamicList.DynamicList.Schema.Add(new DynamicListSchema("MEDIA", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(servicesDynamicList.DynamicListType, servicesDynamicList);
 
             // VMGROUP, guest info/5-0-2, VMBROAD, guest info/5-0-4
-            DynamicListTemplate broadcastMailboxList = new DynamicListTemplate(DynamicListType.BroadcastMailboxList);
-            broadcastMailboxList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate broadcastMailboxList = new DynamicListTemplate(DynamicListType.GroupMailBoxList);
+            broadcastMailboxList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             broadcastMailboxList.DynamicList.Seperator = "~";
             broadcastMailboxList.DynamicList.Schema.Add(new DynamicListSchema("MAILBOX", DynamicListDataType.String, ""));
             // NAME is typed as a List here. The broadcast and group lookups below match on its
             // prefix.
-            broadcastMailboxList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.List, ""));
+            broadcastMailboxList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(broadcastMailboxList.DynamicListType, broadcastMailboxList);
 
             // VMCASCADE, guest info/7-0-4-8
-            DynamicListTemplate cascadeMailboxList = new DynamicListTemplate(DynamicListType.CascadeMailboxList);
-            cascadeMailboxList.DynamicList.DynamicListFormat = DynamicListFormat.FormatRecorded;
+            DynamicListTemplate cascadeMailboxList = new DynamicListTemplate(DynamicListType.CascadeMemberList);
+            cascadeMailboxList.DynamicList.DynamicListFormat = DynamicListFormat.Standard;
             cascadeMailboxList.DynamicList.Seperator = "~";
             cascadeMailboxList.DynamicList.Schema.Add(new DynamicListSchema("MAILBOX", DynamicListDataType.String, ""));
-            cascadeMailboxList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.List, ""));
+            cascadeMailboxList.DynamicList.Schema.Add(new DynamicListSchema("NAME", DynamicListDataType.StringArray, ""));
             this.dynamicListDictionary.Add(cascadeMailboxList.DynamicListType, cascadeMailboxList);
         }
 
@@ -372,7 +372,7 @@ namespace Lorritor.CoreServices.BrivaZo
             // must contain the key being looked up, or the lookup throws. The search is a linear
             // scan, compares with exact, case-sensitive string equality, and stops at the first
             // match.
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.Extension].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.ExtensionList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 // If the list is empty, the lookup returns false.
@@ -387,7 +387,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidDepartment(string department)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.Department].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.DepartmentList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 if (row.DynamicListRowDataDictionary["DEPARTMENT"] == department)
@@ -401,7 +401,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidGuestInfoMailbox(string guestInfoMailbox)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.GuestInfo].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.GuestInfoMBList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 if (row.DynamicListRowDataDictionary["EXTENSION"] == guestInfoMailbox)
@@ -415,7 +415,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidBroadcastMailbox(string broadcastMailbox)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.BroadcastMailboxList].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.GroupMailBoxList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 // Broadcast and group mailboxes share one list and are told apart only by the NAME
@@ -432,7 +432,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidGroupMailbox(string groupMailbox)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.BroadcastMailboxList].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.GroupMailBoxList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 if (row.DynamicListRowDataDictionary["MAILBOX"] == groupMailbox && row.DynamicListRowDataDictionary["NAME"].StartsWith("GROUP"))
@@ -446,7 +446,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidQaMailbox(string qaMailbox)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.QA].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.QAMailboxList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 if (row.DynamicListRowDataDictionary["EXTENSION"] == qaMailbox)
@@ -460,7 +460,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidCascadeMailbox(string cascadeMailbox)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.CascadeMailboxList].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.CascadeMemberList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 // Any row with a matching mailbox counts here; unlike the broadcast list, no NAME
@@ -476,7 +476,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
         public bool IsValidSystemSpeedDial(string systemSpeedDial)
         {
-            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.SystemSpeedDial].DynamicList.DynamicListDataDictionary;
+            Dictionary<string, DynamicListRow> dl = this.DynamicListDictionary[DynamicListType.SpeedDialList].DynamicList.DynamicListDataDictionary;
             foreach (DynamicListRow row in dl.Values)
             {
                 // A speed dial is matched on LOCATION, not on NUMBER.

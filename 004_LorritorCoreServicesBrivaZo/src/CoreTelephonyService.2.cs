@@ -30,7 +30,6 @@ using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 // socket namespaces
 using Lorritor.CoreServices.BrivaZo.Sockets;
 
-using Lorritor.CoreServices.BrivaZo.VoiceMail;
 
 // object remoting
 using System.Runtime.Remoting;
@@ -40,9 +39,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using Lorritor.CoreServices.ElroZo.ClientServer;
 
 // Import Export
-using Lorritor.CoreServices.BrivaZo.File_Transfers;
 
-using Ionic.Zip;
 
 namespace Lorritor.CoreServices.BrivaZo
 {
@@ -136,12 +133,12 @@ namespace Lorritor.CoreServices.BrivaZo
             statusTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnStatusTimerElapsedTime);
             waveTimeoutTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnWaveTimeoutTimerElapsedTime);
 
-            vspHeartBeatMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.HEART];
-            vspDynamicListMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.DYNLST];
-            vspMpxMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.PROTOCOL_MPX];
-            vspPassThroughMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.APP];
-            vspWaveCommandMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.WAVE];
-            vspEndPointMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.ENDPNT];
+            vspHeartBeatMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.HeartBeat];
+            vspDynamicListMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.DynamicListRequest];
+            vspMpxMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.MpxVmcService];
+            vspPassThroughMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.Passthrough];
+            vspWaveCommandMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.WaveBlock];
+            vspEndPointMessage = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.EndpointRegister];
 
             clientListDictionary.Clear();
 
@@ -307,7 +304,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 rcvStatusPortSocketMpx = new ReceiveSocket(IPAddress.Any, vPort, ProtocolType.Udp);
                 rcvStatusPortSocketMpx.Connect();
                 rcvStatusPortSocketMpx.OnReceiveMessage += new ReceiveSocket.ReceiveMessage(this.rcvStatusPortSocket_OnReceiveMessageMpx);
-                VspMessage msgProtocolMPX = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.HEART];
+                VspMessage msgProtocolMPX = coreTelephonyDefinitions.VspMessageDictionary[VspMsgType.HeartBeat];
                 msgProtocolMPX.SetMessageValue("PROTMPX", "TRUE");
                 rcvStatusPortSocketMpx.SendMessageMpx(1, msgProtocolMPX, MpxServiceType.MpxService_JSD, CoreTelephonySettings.ExtensionSettings.Extension, "", mpxEndPoint, "0.0.0.0");
             }
@@ -563,11 +560,11 @@ namespace Lorritor.CoreServices.BrivaZo
 
             if (coreTelephonySettings.ExtensionSettings.LorritorAPIMode == true)
             {
-                AddSequentialQueue(PassthroughMessageType.FSETAPISET, new string[] { "API", "api" });
+                AddSequentialQueue(PassthroughMessageType.VspStartRequest, new string[] { "API", "api" });
             }
             else
             {
-                AddSequentialQueue(PassthroughMessageType.FSETAPISET, new string[] { "VIP_APP", "VIP7" });
+                AddSequentialQueue(PassthroughMessageType.VspStartRequest, new string[] { "VIP_APP", "VIP7" });
             }
             AddSequentialQueue(PassthroughMessageType.FGETADDRESS_SYNC, null);
             AddSequentialQueue(PassthroughMessageType.FGETFMFM, null);
@@ -577,9 +574,9 @@ namespace Lorritor.CoreServices.BrivaZo
             AddSequentialQueue(PassthroughMessageType.FGETIPTCONFIG, null);
             sequentialQ.Enqueue(DynamicListType.CALL_LOG);
             sequentialQ.Enqueue(DynamicListType.CONFERENCE);
-            AddSequentialQueue(PassthroughMessageType.FGETUREGFUNCTIONS, new string[] { "FUNC", "ALL" });
+            AddSequentialQueue(PassthroughMessageType.UserProgrammingRequest, new string[] { "FUNC", "ALL" });
             // send key response report
-            AddSequentialQueue(PassthroughMessageType.FSETKEYCODE, new string[] { "KEY_COD", "21~" });
+            AddSequentialQueue(PassthroughMessageType.LcdDisplay, new string[] { "KEY_COD", "21~" });
         }
 
 
@@ -655,7 +652,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
             if (connectedSwitch == true)
             {
-                SendPassthroughMessage(PassthroughMessageType.FEXIT, null);
+                SendPassthroughMessage(PassthroughMessageType.VspShutdown, null);
                 loggedOut = true;
                 connectedSwitch = false;
             }
@@ -787,6 +784,8 @@ namespace Lorritor.CoreServices.BrivaZo
             }
 
             DisconnectDatabase();
+
+            SaveSettings();
 
             Log.OutputDebug("DisconnectServiceShutdown Successful");
         }

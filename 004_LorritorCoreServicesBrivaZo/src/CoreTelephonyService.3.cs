@@ -5,21 +5,10 @@ using Lorritor.CoreServices.ElroZo;
 using Lorritor.CoreServices.ElroZo.ClientServer;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo.Tapi;
-using Lorritor.CoreServices.ElroZo.Panels;
-using Lorritor.CoreServices.ElroZo.SystemParameters;
-using Lorritor.CoreServices.ElroZo.Message;
-using Lorritor.CoreServices.ElroZo.CommonGreetings;
-using Lorritor.CoreServices.ElroZo.SpeedLists;
-using Lorritor.CoreServices.ElroZo.WebSimple;
-using Lorritor.CoreServices.ElroZo.LorritorNetwork;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
-using Lorritor.CoreServices.ElroZo.TrunkPrograming;
-using Lorritor.CoreServices.ElroZo.ControllerSwitchover;
 
 // registration utility consts
-using Lorritor.CoreServices.ElroZo.Registration;
-using Lorritor.CoreServices.ElroZo.Tapi.ClientServer;
 
 namespace Lorritor.CoreServices.BrivaZo
 {
@@ -107,7 +96,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     StationProgrammingEventArgs spea = new StationProgrammingEventArgs();
                     // Clients get a notice carrying the whole ManageGreetings object, not only the
                     // fields that changed.
-                    spea.InitializeMessage(PribeLorNotificationType.ManageGreetings, stationSettings.ManageGreetings);
+                    spea.InitializeMessage(PribeLorNotificationType.ManageGreeting, stationSettings.ManageGreetings);
 
                     // The handle is set after the enqueue, so the consumer thread always finds the
                     // event in the queue when it wakes.
@@ -194,7 +183,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                     // the dss key and key type (feature or softkey) to set for each key
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
-                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.Undef;
+                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
 
                     // first time in the dss keys might be null
                     if (lorritorSystemConfig == null)
@@ -260,7 +249,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         StationProgrammingEventArgs spea = new StationProgrammingEventArgs();
                         // The notice is sent only while the Dss1 flag is false. It carries the
                         // whole console set, including console lists that may still be empty.
-                        spea.InitializeMessage(PribeLorNotificationType.DssPhoneConsole, stationSettings.LorritorDSSConsoles);
+                        spea.InitializeMessage(PribeLorNotificationType.PhoneDSS, stationSettings.LorritorDSSConsoles);
 
                         clientEventQ.Enqueue(spea);
                         clientEventQHandle.Set();
@@ -307,7 +296,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
-                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.Undef;
+                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
 
                     // The console list exists only after a "2" reply has created it. Without one,
                     // console keys are parsed nowhere and dropped.
@@ -373,7 +362,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
-                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.Undef;
+                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
 
                     if (stationSettings.LorritorDSSConsoles != null)
                     {
@@ -402,7 +391,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     {
                         // signal that the DSS panel should be displayed
                         StationProgrammingEventArgs spea = new StationProgrammingEventArgs();
-                        spea.InitializeMessage(PribeLorNotificationType.DssPhoneConsole, stationSettings.LorritorDSSConsoles);
+                        spea.InitializeMessage(PribeLorNotificationType.PhoneDSS, stationSettings.LorritorDSSConsoles);
 
                         clientEventQ.Enqueue(spea);
                         clientEventQHandle.Set();
@@ -446,7 +435,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
-                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.Undef;
+                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
 
                     if (stationSettings.LorritorDSSConsoles != null)
                     {
@@ -507,7 +496,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
-                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.Undef;
+                    LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
 
                     if (stationSettings.LorritorDSSConsoles != null)
                     {
@@ -531,7 +520,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         // Console 4 always sends the notice when the console list exists, with no
                         // Dss flag check. It is the last console, so every list is complete by
                         // this point.
-                        spea.InitializeMessage(PribeLorNotificationType.DssPhoneConsole, stationSettings.LorritorDSSConsoles);
+                        spea.InitializeMessage(PribeLorNotificationType.PhoneDSS, stationSettings.LorritorDSSConsoles);
 
                         clientEventQ.Enqueue(spea);
                         clientEventQHandle.Set();
@@ -627,7 +616,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                     // update the core telephony DLL with changes
                     StationProgrammingEventArgs spea = new StationProgrammingEventArgs();
-                    spea.InitializeMessage(PribeLorNotificationType.GeneralStationSettings, stationSettings.GeneralStationSettings);
+                    spea.InitializeMessage(PribeLorNotificationType.GeneralStation, stationSettings.GeneralStationSettings);
 
                     clientEventQ.Enqueue(spea);
                     clientEventQHandle.Set();
@@ -728,23 +717,23 @@ namespace Lorritor.CoreServices.BrivaZo
                 // message notification
                 if (dataLines[1] == "0")
                 {
-                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.None;
+                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.CallOnly;
                 }
                 else if (dataLines[1] == "1")
                 {
-                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.Email;
+                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.PageOnly;
                 }
                 else if (dataLines[1] == "2")
                 {
-                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.Notify;
+                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.CallThenPage;
                 }
                 else if (dataLines[1] == "3")
                 {
-                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.Pager;
+                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.CallAndPage;
                 }
                 else
                 {
-                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.Unknown;
+                    stationSettings.MessageNotification.MessageDelieveryOption = LorritorMessageDelieveryOption.None;
                 }
 
                 // message urgency used for all types
@@ -1118,7 +1107,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 // The new password must be stored before this passthrough and the refresh, because
                 // they work from the current settings.
-                SendPassthroughMessage(PassthroughMessageType.Initialize, new string[] { "FUNC", "5" });
+                SendPassthroughMessage(PassthroughMessageType.UserProgrammingRequest, new string[] { "FUNC", "5" });
 
                 // Refreshing the config before updating the dialog and logging means both show the
                 // new password state.

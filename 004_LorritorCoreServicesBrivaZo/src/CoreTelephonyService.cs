@@ -14,12 +14,8 @@ using Microsoft.Win32;
 using System.ServiceProcess;
 
 using Lorritor.CoreServices.ElroZo;
-using Lorritor.CoreServices.ElroZo.Authentication;
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.ElroZo.TelephonyAPI;
-using Lorritor.CoreServices.ElroZo.Collections;
 
-using Ionic.Zip;
 
 #endregion using
 
@@ -153,7 +149,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 								Msg = "Service is already installed";
 							}
 							else {
-								if (ServicesAPI.Install(Application.StartupPath + Path.DirectorySeparatorChar + file, ServiceName, DisplayName, Description, ServicesAPI.ServiceType.SERVICE_WIN32_OWN_PROCESS, ServiceAccessType.SERVICE_INTERACTIVE_PROCESS, ServicesAPI.ServiceStartType.SERVICE_AUTO_START, ServicesAPI.ServiceErrorControl.SERVICE_ERROR_NORMAL)) {
+								if (ServicesAPI.Install(Application.StartupPath + Path.DirectorySeparatorChar + file, ServiceName, DisplayName, Description, ServicesAPI.ServiceType.SERVICE_WIN32_OWN_PROCESS, (ServiceAccessType)ServicesAPI.ServiceType.SERVICE_INTERACTIVE_PROCESS, ServicesAPI.ServiceStartType.SERVICE_AUTO_START, ServicesAPI.ServiceErrorControl.SERVICE_ERROR_NORMAL)) {
 									Msg = "Service has been Installed";
 								}
 								else {

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 
-using lorritor.Collections;
 
 using Lorritor.CoreServices.ElroZo.Logging;
 

@@ -6,9 +6,7 @@ using System.Configuration.Install;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo;
 using System.Diagnostics;
-using Lorritor.CoreServices.BrivaZo.Properties;
 using System.IO;
-using Ionic.Zip;
 
 namespace Lorritor.CoreServices.BrivaZo
 {
@@ -39,12 +37,12 @@ namespace Lorritor.CoreServices.BrivaZo
                 }
                 // Check if service is running.
                 ServiceController svc = new ServiceController();
-                svc.ServiceName = "LORRITOR Core Telephony Service";
-                svc.Refresh();
                 // Reading Status throws when the service is not installed, so the failure is
                 // swallowed and bRestart stays false.
                 try
                 {
+                    svc.ServiceName = "LORRITOR Core Telephony Service";
+                    svc.Refresh();
                     if (svc.Status == ServiceControllerStatus.Running)
                     {
                         bRestart = true;

@@ -1,9 +1,7 @@
 using System.Xml.Serialization;
 using Lorritor.CoreServices.ElroZo;
 using Lorritor.CoreServices.ElroZo.Logging;
-using Lorritor.CoreServices.BrivaZo.Properties;
 using System.Data.SQLite;
-using Lorritor.CoreServices.BrivaZo.DB;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;

@@ -82,6 +82,18 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         CascadeMemberList = 19,
 
         /// <summary>
+        /// Lists the core service (BrivaZo) requests at start-up; no list above holds them.
+        /// </summary>
+        CALL_LOG = 20,
+        CONFERENCE = 21,
+
+        /// <summary>
+        /// The voice-mail notification destinations (EXTENSION, NAME); PribeLor's entry/exit
+        /// settings refresh it.
+        /// </summary>
+        Notifications = 22,
+
+        /// <summary>
         /// Used when the list type is not known and must be queried.
         /// </summary>
         Unknown = 99999 // unknown type of the list - user needs to query
@@ -94,6 +106,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
     public enum MpxServiceType : int
     {
         Unknown = 0,
+        /// <summary>
+        /// The core service (BrivaZo) registers with the multiplexer through this service.
+        /// </summary>
+        MpxService_JSD = 1,
         VMC = 3,
         VSP = 4,
         WAV = 5

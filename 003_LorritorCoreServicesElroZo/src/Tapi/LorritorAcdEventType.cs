@@ -44,6 +44,12 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         AcdServiceObserveEndEvent       = 18,
 
         AcdExclusiveHoldStartEvent      = 19,
-        AcdExclusiveHoldEndEvent        = 20
+        AcdExclusiveHoldEndEvent        = 20,
+
+        // Checked by the core service (BrivaZo); GetEventTypeFromString returns none of them.
+        NightVersionChanged             = 21,
+        BUSY_OVERFLOW_EVENT             = 22,
+        NOANSWER_OVERFLOW_EVENT         = 23,
+        HOLD_TIMER_OVERFLOW_EVENT       = 24
     }
 }

@@ -248,7 +248,8 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
     {
         None        = 0,
         Rank        = 1,
-        Schedule    = 2
+        Schedule    = 2,
+        CurrentSchedule = 3
     }
 
     /// <summary>
@@ -273,6 +274,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         ACD_Supervisor  = 3,
         ACD_Agent       = 4,
         SoftPhone       = 5,
+        // System types the core service (BrivaZo) checks; SystemConfig sets none of them.
+        VipUC           = 6,
+        Version3        = 7,
+        VcsFollower     = 8,
         None            = 99999
     }
     #endregion Enums

@@ -104,6 +104,18 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         FeatureBits         = 1000,
 
         /// <summary>
+        /// Requests and notices of the core service (BrivaZo) that no code above corresponds to;
+        /// the numbers are unused ones.
+        /// </summary>
+        FGETADDRESS_SYNC    = 1001,
+        FGETFMFM            = 1002,
+        FGETSCHED           = 1003,
+        FGETIPTCONFIG       = 1004,
+        DeviceInformationRequest = 1005,
+        MpxNotificationRequest = 1006,
+        MpxRegisterProvider = 1007,
+
+        /// <summary>
         /// The wave transfer codes run 1521, 1523 and 1525; cancel (1526) and error (1561) follow.
         /// </summary>
         GetWavHdr           = 1521,

@@ -13,6 +13,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         CascadeMailbox = 5,
         SpeedDial = 6,
         CoLine = 7,
+        // Mailbox kinds a call-forward target can be (PribeLor's EntryExitSettingsView).
+        AllInbox = 8,
+        LocalMailboxLocation = 9,
+        RemoteMailboxLocation = 10,
         Unknown = 999
     }
 

@@ -6,7 +6,7 @@ using System.Net;
 using Lorritor.CoreServices.ElroZo.Logging;
 using System.Threading;
 using Lorritor.CoreServices.ElroZo.Tapi;
-using Lorritor.CoreServices.BrivaZo.Properties;
+using Lorritor.Shared.Code;
 
 namespace Lorritor.CoreServices.BrivaZo.Sockets
 {
@@ -49,7 +49,7 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
         {
 
             bool bRc = false;
-            if (service != MpxServiceType.Nsp)
+            if (service != MpxServiceType.Unknown)
             {
                 // Shared counter, wrapped to 0 once it reaches 65435; it stays inside UInt16
                 // range.
@@ -213,7 +213,7 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                 {
                     SocketData theData = (SocketData)ar.AsyncState;
                     int recevedBytes = 0;
-                    VspMsgType vspMsgType = VspMsgType.VspCallStatusIndication;
+                    VspMsgType vspMsgType = VspMsgType.PortUpdate;
                     if (endPoint.Address == IPAddress.Any)
                     {
                         EndPoint lEndPoint = (EndPoint)endPoint;

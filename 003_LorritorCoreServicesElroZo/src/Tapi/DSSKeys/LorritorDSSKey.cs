@@ -76,6 +76,14 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
         }
 
         /// <summary>
+        /// A key that is not virtual, with the actual values.
+        /// </summary>
+        public LorritorDSSKey(string keyName, string keyCodeValue, LorritorDssKeyType keyType, LorritorFeatureKeyType featureKeyType)
+            : this(keyName, keyCodeValue, keyType, featureKeyType, false)
+        {
+        }
+
+        /// <summary>
         /// This is the constructor for a DSS key where you are passing in the actual values.
         /// </summary>
         public LorritorDSSKey(string keyName, string keyCodeValue, LorritorDssKeyType keyType, LorritorFeatureKeyType featureKeyType, bool keyVirtual)

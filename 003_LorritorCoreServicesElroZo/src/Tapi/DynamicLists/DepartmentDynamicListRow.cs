@@ -8,6 +8,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DynamicLists
 
         private string department = "";
         private string name = "";
+        private LorritorDepartmentType lorritorDepartmentType = LorritorDepartmentType.Unknown;
 
         public DepartmentDynamicListRow(DynamicListRow dlSource)
         {
@@ -15,6 +16,15 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DynamicLists
             {
                 department = dlSource.DynamicListRowDataDictionary["DEPARTMENT"];
                 name = dlSource.DynamicListRowDataDictionary["NAME"];
+
+                // TYPE carries the department type's number; a missing or non-numeric TYPE stays
+                // Unknown.
+                string type;
+                int typeValue;
+                if (dlSource.DynamicListRowDataDictionary.TryGetValue("TYPE", out type) && int.TryParse(type, out typeValue))
+                {
+                    lorritorDepartmentType = (LorritorDepartmentType)typeValue;
+                }
             }
         }
 
@@ -33,6 +43,12 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DynamicLists
         {
             get { return name; }
             set { name = value; }
+        }
+
+        public LorritorDepartmentType LorritorDepartmentType
+        {
+            get { return lorritorDepartmentType; }
+            set { lorritorDepartmentType = value; }
         }
     }
 }

@@ -2,10 +2,8 @@
 using System;
 using System.Net.Sockets;
 
-using lorritor.Collections;
-
 #endregion using
-namespace Lorritor.CoreServices.BrivaZo.Sockets {
+namespace Lorritor.Shared.Code {
 	/// <summary>
 	/// Summary description for SocketData.
 	/// </summary>
