@@ -57,8 +57,8 @@ namespace Lorritor.Applications.BrireNia
 										System.Boolean approved = false;
 										System.Guid guid = System.Guid.NewGuid();
 
-										Lorritor.Applications.BrireNia.EnterTextDlg form =
-											new EnterTextDlg(guid.ToString(), "Response", "", 32,
+										Lorritor.CoreServices.ElroZo.TextEntryDlg form =
+											new Lorritor.CoreServices.ElroZo.TextEntryDlg(guid.ToString(), "Response", "", 32,
 												true);
 
 										form.ShowInTaskbar = true;

@@ -5,6 +5,7 @@ namespace Lorritor.Applications.BrireNia.TestClient
     using System.Drawing;
     using System.Windows.Forms;
 
+    using Lorritor.CoreServices.ElroZo;
     using Lorritor.CoreServices.ElroZo.Tapi;
     using Lorritor.CoreServices.ElroZo.Tapi.GUI;
     using Lorritor.CoreServices.ElroZo.Tapi.Keys;
@@ -372,7 +373,7 @@ namespace Lorritor.Applications.BrireNia.TestClient
             {
                 bool setting = false;
 
-                EnterTextDlg dlg = new EnterTextDlg("Enter Password", "Password", "", 32, true);
+                TextEntryDlg dlg = new TextEntryDlg("Enter Password", "Password", "", 32, true);
                 DialogResult result = dlg.ShowDialog();
 
                 if (result == DialogResult.OK)

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Runtime.Remoting;
-using Lorritor.Virtuoso.Tapi;
-using Lorritor.Virtuoso.Misc;
 using Lorritor.Applications.BrireNia.TestClient;
 using Lorritor.Applications.BrireNia.TestControls;
 using Lorritor.CoreServices.ElroZo.Tapi;
@@ -172,7 +170,7 @@ namespace Lorritor.Applications.BrireNia.TestClient
         private void autoLaunchToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // get handle to registry
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
 
             // The path is quoted so a startup folder containing spaces still parses as one
             // command, with -AutoLaunch passed as its argument.

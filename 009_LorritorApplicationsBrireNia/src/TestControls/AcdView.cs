@@ -283,7 +283,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                         this.departmentDictionary.Add(row.Department, row);
                     }
                 }
-                else if (arg.DynamicList.DynamicListType == DynamicListType.AgentsInDepartmentList)
+                else if (arg.DynamicList.DynamicListType == DynamicListType.AgentsList)
                 {
                     AgentExtensionDepartment agentDept = null;
 
@@ -311,7 +311,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                         }
                     }
                 }
-                else if (arg.DynamicList.DynamicListType == DynamicListType.LoggedInList)
+                else if (arg.DynamicList.DynamicListType == DynamicListType.AgentsLoggedInList)
                 {
                     AgentExtensionDepartment agentDept = null;
 
@@ -461,8 +461,8 @@ namespace Lorritor.Applications.BrireNia.TestControls
         {
             DynamicList.RefreshDynamicList(DynamicListType.ExtensionList , true);
             DynamicList.RefreshDynamicList(DynamicListType.DepartmentList , true);
-            DynamicList.RefreshDynamicList(DynamicListType.AgentsInDepartmentList, true);
-            DynamicList.RefreshDynamicList(DynamicListType.LoggedInList, true);
+            DynamicList.RefreshDynamicList(DynamicListType.AgentsList, true);
+            DynamicList.RefreshDynamicList(DynamicListType.AgentsLoggedInList, true);
             DynamicList.RefreshDynamicList(DynamicListType.ACDStatsList, true);
         }
         #region Component Designer generated code

@@ -196,7 +196,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
         int charLen = d.GetChars(socketData.Buffer, 0, nReceivedLength, chars, 0);
 
-        VspMessage vspMessage = new VspMessage( VspMsgType.EmbeddedFunction, chars );
+        VspMessage vspMessage = new VspMessage( VspMsgType.Passthrough, chars );
 
         string  szData = "";
         if (vspMessage.IsValidMessage())

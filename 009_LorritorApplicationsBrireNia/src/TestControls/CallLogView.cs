@@ -27,7 +27,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 		private System.Windows.Forms.Button buttonWithStyleDelete;
 		private System.Windows.Forms.Button buttonWithStyleCall;
 
-		private LorritorCPState callState = LorritorCPState.CStateIdle;
+		private LorritorCPState callState = LorritorCPState.Unknown;
 
 		public CallLogView()
 		{

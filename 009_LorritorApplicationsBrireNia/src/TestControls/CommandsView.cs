@@ -42,7 +42,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 			foreach(string key in LorritorKeys.LorritorKeyDictionary.Keys)
 			{
 				LorritorKey computerKey = LorritorKeys.LorritorKeyDictionary[key];
-				if (computerKey.KeyType == LorritorKeyType.LorritorFeatureKey)
+				if (computerKey.KeyType == LorritorKeyType.FeatureKey)
 					featureKeyCommandsComboBox.Items.Add(key);
 			}
 			// Setting SelectedIndex raises SelectedIndexChanged, but initialized is still false,
@@ -52,7 +52,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 			foreach (string key in LorritorKeys.LorritorKeyDictionary.Keys)
 			{
 				LorritorKey computerKey = LorritorKeys.LorritorKeyDictionary[key];
-				if (computerKey.KeyType == LorritorKeyType.LorritorCommandKey)
+				if (computerKey.KeyType == LorritorKeyType.CommandKey)
 					commandKeyComboBox.Items.Add(key);
 			}
 			commandKeyComboBox.SelectedIndex = 0;

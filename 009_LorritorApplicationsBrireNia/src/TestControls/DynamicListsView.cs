@@ -34,27 +34,27 @@ namespace Lorritor.Applications.BrireNia.TestControls
                 this.InitializeComponent();
 
                 // The load handler selects index 0, so this list must never be empty.
-                this.dynamicListsComboBox.Items.Add(DynamicListType.TransferDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ConferenceDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.PagingDestination);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.EmergencyNotificationDestination);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.InternalDirectory);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.FavoriteDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.MalfunctionNotificationDestination);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.CWFLocations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ExtensionControlDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ExtensionOperationDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.MyLocations);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.ExtensionList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.DepartmentList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.GuestInfoMBList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.QAMailboxList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.SpeedDialList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.COLineList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.RemoteCabinetList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.TenantList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.TextMessagingIPList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.AgentsList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.AgentsLoggedInList);
 
-                this.dynamicListsComboBox.Items.Add(DynamicListType.DynamicLocation);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ServiceThresholding);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.CWFDevices);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.LocationImagePopup);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ISContacts);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ExternalDirectory);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.VisitorDestinations);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.SpeechRecognition);
-                this.dynamicListsComboBox.Items.Add(DynamicListType.ShortCodeDispatching);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.ACDManagersList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.ACDStatsList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.ServiceObserveList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.AbbreviatedDialingList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.CellularMgmtList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.VideoAdapterList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.AscCardInfoList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.GroupMailBoxList);
+                this.dynamicListsComboBox.Items.Add(DynamicListType.CascadeMemberList);
 
                 if (!LorritorHelper.IsInDesignMode())
                 {

@@ -105,7 +105,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
 					// The toggle direction comes from the state of the last notification, not from
 					// the switch itself.
-					if(info.OperaterCallState == LorritorOperatorCallState.InQueue)
+					if(info.OperaterCallState == LorritorOperatorCallState.InOperatorQueue)
 					{
 						LorritorOperator.RemoveQueue(info.LineNumber, info.CallID);
 					}
@@ -127,7 +127,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 				{
 					CallStateNotificationEventArg info = item.Tag as CallStateNotificationEventArg;
 
-					if(info.OperaterCallState == LorritorOperatorCallState.Hold)
+					if(info.OperaterCallState == LorritorOperatorCallState.OnHold)
 					{
 						// The last argument selects exclusive hold. It is false here and true in
 						// the Ex Hold handler.
@@ -151,7 +151,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 				{
 					CallStateNotificationEventArg info = item.Tag as CallStateNotificationEventArg;
 
-					if(info.OperaterCallState == LorritorOperatorCallState.ExclHold)
+					if(info.OperaterCallState == LorritorOperatorCallState.OnExclusiveHold)
 					{
 						LorritorOperator.RetieveHold(info.LineNumber, info.CallID, true);
 					}
@@ -221,18 +221,18 @@ namespace Lorritor.Applications.BrireNia.TestControls
 				if(item != null)
 				{
 					CallStateNotificationEventArg info = item.Tag as CallStateNotificationEventArg;
-					if(info.OperaterCallState == LorritorOperatorCallState.Hold)
+					if(info.OperaterCallState == LorritorOperatorCallState.OnHold)
 						isOnHold = true;
 
-					if(info.OperaterCallState == LorritorOperatorCallState.ExclHold)
+					if(info.OperaterCallState == LorritorOperatorCallState.OnExclusiveHold)
 						isExclHold = true;
 
-					if(info.OperaterCallState == LorritorOperatorCallState.InQueue)
+					if(info.OperaterCallState == LorritorOperatorCallState.InOperatorQueue)
 						isInQueue = true;
 
 					// A released call counts as not selected, so every button driven by
 					// itemSelected turns off for it.
-					if(info.OperaterCallState == LorritorOperatorCallState.ReleaseCall)
+					if(info.OperaterCallState == LorritorOperatorCallState.Handled)
 						itemSelected = false;
 				}
 			}
@@ -318,7 +318,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
             // A release is marked as found up front, so a call first seen as released is never
             // added. A call already listed keeps its row and just shows ReleaseCall, because
             // entries are never removed.
-            if (arg.OperaterCallState == LorritorOperatorCallState.ReleaseCall)
+            if (arg.OperaterCallState == LorritorOperatorCallState.Handled)
                 foundCall = true;
 
             for (int index = 0; index < operatorCalls.Count; index++)

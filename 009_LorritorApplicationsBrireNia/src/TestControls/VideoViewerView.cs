@@ -10,7 +10,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
 {
 	public partial class VideoViewerView : UserControl
 	{
-        LorritorVideoViewerMode viewerType = LorritorVideoViewerMode.AutoArm;
+        LorritorVideoViewerMode viewerType = LorritorVideoViewerMode.BasicMode;
 
         Dictionary<int, VideoViewerDynamicListRow> adapters = new Dictionary<int, VideoViewerDynamicListRow>();
 
@@ -27,7 +27,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                 LorritorVideoViewer.VideoViewerEvent += new VideoViewerEventHandler(ElroZoTapi_VideoViewerEvent);
                 ElroZoTapi.SystemConfigUpdate += new SystemConfigUpdateEventHandler(ElroZoTapi_SystemConfigUpdate);
 
-                DynamicList.RefreshDynamicList(DynamicListType.VideoViewerDL, true);
+                DynamicList.RefreshDynamicList(DynamicListType.VideoAdapterList, true);
 
 			}
 		}
@@ -42,17 +42,17 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
         void ElroZoTapi_SystemConfigUpdate(SystemConfigEventArg arg)
         {
-            DynamicList.RefreshDynamicList(DynamicListType.VideoViewerDL, true);
+            DynamicList.RefreshDynamicList(DynamicListType.VideoAdapterList, true);
         }
 
         private void refreshButton_Click(object sender, EventArgs e)
         {
-            DynamicList.RefreshDynamicList(DynamicListType.VideoViewerDL, true);
+            DynamicList.RefreshDynamicList(DynamicListType.VideoAdapterList, true);
         }
 
         void ElroZoTapi_DynamicListUpdate(DynamicListEventArg arg)
         {
-            if (arg.DynamicList.DynamicListType == DynamicListType.VideoViewerDL)
+            if (arg.DynamicList.DynamicListType == DynamicListType.VideoAdapterList)
             {
                 adapters.Clear();
 
@@ -128,7 +128,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                 item.SubItems.Add(row.AdapterType.ToString());
                 item.SubItems.Add(row.Password);
                 // NONE leaves the Last Event cell blank.
-                if (row.EventState == LorritorVideoViewerEvent.NONE)
+                if (row.EventState == LorritorVideoViewerEvent.Unknown)
                     item.SubItems.Add("");
                 else
                     item.SubItems.Add(row.EventState.ToString());
@@ -138,16 +138,16 @@ namespace Lorritor.Applications.BrireNia.TestControls
                     item.SubItems.Add("NO");
 
                 // Any state not listed here, NONE included, is drawn in black.
-                if ((row.EventState == LorritorVideoViewerEvent.ALARM) || (row.EventState == LorritorVideoViewerEvent.ERROR))
+                if ((row.EventState == LorritorVideoViewerEvent.FobAccessDenied) || (row.EventState == LorritorVideoViewerEvent.FobInvalidCard))
                     item.ForeColor = System.Drawing.Color.Red;
-                else if ((row.EventState == LorritorVideoViewerEvent.CONNECTED) || (row.EventState == LorritorVideoViewerEvent.CONNECTING))
+                else if ((row.EventState == LorritorVideoViewerEvent.CallConnect) || (row.EventState == LorritorVideoViewerEvent.CallButtonPress))
                     item.ForeColor = System.Drawing.Color.Green;
-                else if (row.EventState == LorritorVideoViewerEvent.ARMED)
+                else if (row.EventState == LorritorVideoViewerEvent.CallWaiting)
                     item.ForeColor = System.Drawing.Color.Orange;
-                else if ((row.EventState == LorritorVideoViewerEvent.DISARMED) || (row.EventState == LorritorVideoViewerEvent.AUTOARM)
-                    || (row.EventState == LorritorVideoViewerEvent.MANUAL) || (row.EventState == LorritorVideoViewerEvent.MUTE))
+                else if ((row.EventState == LorritorVideoViewerEvent.CallDisconnect) || (row.EventState == LorritorVideoViewerEvent.VideoCallDisconnect)
+                    || (row.EventState == LorritorVideoViewerEvent.NoLongerRinging) || (row.EventState == LorritorVideoViewerEvent.FlashHold))
                     item.ForeColor = System.Drawing.Color.Goldenrod;
-                else if (row.EventState == LorritorVideoViewerEvent.HEARTBEAT)
+                else if (row.EventState == LorritorVideoViewerEvent.DSSKeyPress)
                     item.ForeColor = System.Drawing.Color.Blue;
                 else
                     item.ForeColor = System.Drawing.Color.Black;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Lorritor.Shared.Code;
-using Lorritor.CoreServices.ElroZo.FrameWork;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.VoiceMail;
@@ -41,7 +40,7 @@ public class VoiceMailView : System.Windows.Forms.UserControl
         /// <summary>
         /// The call state starts as Idle and changes only through call log notifications.
         /// </summary>
-        private LorritorCPState callState = LorritorCPState.Idle;
+        private LorritorCPState callState = LorritorCPState.Unknown;
         /// <summary>
         /// This is true between the first and the last download event, and it switches Save As into
         /// cancel mode.
@@ -444,24 +443,24 @@ public class VoiceMailView : System.Windows.Forms.UserControl
             // With a selection: Dialing enables only Stop, Pause, Rewind and Forward. InCall
             // enables only Play. Idle or Holding enables Play, Delete, Save As, Reply and
             // Callback. Disconnecting and Initializing disable everything.
-            if(callState == LorritorCPState.Dialing)
+            if(callState == LorritorCPState.BeginPlay)
             {
                 callIdle = true;
             }
-            else if(callState == LorritorCPState.InCall)
+            else if(callState == LorritorCPState.Paused)
             {
                 callIdle = true;
                 downloading = true;
             }
-            else if(callState == LorritorCPState.Holding)
+            else if(callState == LorritorCPState.EndPlay)
             {
                 callIdle = false;
             }
-            else if(callState == LorritorCPState.Disconnecting)
+            else if(callState == LorritorCPState.Replying)
             {
                 buttonsEnable = false;
             }
-            else if(callState == LorritorCPState.Initializing)
+            else if(callState == LorritorCPState.Calling)
             {
                 buttonsEnable = false;
             }

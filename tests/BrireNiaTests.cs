@@ -1,0 +1,338 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Lorritor.Applications.BrireNia.TestClient;
+using Lorritor.CoreServices.ElroZo.ClientServer;
+using Lorritor.CoreServices.ElroZo.Tapi;
+using Xunit;
+
+namespace Lorritor.Tests
+{
+	/// <summary>
+	/// The test client (009). Start-up runs BrireNia.exe itself (a copy with its own RunLocal
+	/// port) under the display the tests run in, and closes the window it ends on (the message box
+	/// or the challenge) the way a window manager would; the core service it reaches is 003's
+	/// CoreTapiServer served from here, with or without a server attached.
+	/// </summary>
+	[Collection("BrireNia start-up")]
+	public class BrireNiaTests
+	{
+		private static readonly Regex GuidName = new Regex("^[0-9a-f]{8}(-[0-9a-f]{4}){3}-[0-9a-f]{12}$");
+
+		[Fact]
+		public void SettingsRoundTrip()
+		{
+			string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".xml");
+			TestClientUtilitySettings settings = new TestClientUtilitySettings();
+			settings.WindowLocation = new Point(40, 30);
+			settings.WindowSize = new Size(900, 700);
+			settings.WindowMax = true;
+			settings.SelectedTab = 5;
+			settings.AutoLaunch = true;
+			try
+			{
+				settings.Save(file);
+				TestClientUtilitySettings loaded = TestClientUtilitySettings.Load(file);
+
+				Assert.Equal(new Point(40, 30), loaded.WindowLocation);
+				Assert.Equal(new Size(900, 700), loaded.WindowSize);
+				Assert.True(loaded.WindowMax);
+				Assert.Equal(5, loaded.SelectedTab);
+				Assert.True(loaded.AutoLaunch);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void SettingsWithoutAFileOpenTheDesignerWindowOnTheFirstTab()
+		{
+			TestClientUtilitySettings settings = TestClientUtilitySettings.Load(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".xml"));
+
+			Assert.Equal(new Size(832, 671), settings.WindowSize);
+			Assert.Equal(0, settings.SelectedTab);
+			Assert.False(settings.WindowMax);
+			Assert.False(settings.AutoLaunch);
+		}
+
+		[Fact]
+		public void ConnectRefusedSaysItCannotConnect()
+		{
+			StartUp run = StartUp.Run(FreePort(), name => name == "");
+
+			Assert.True(run.WindowClosed, "exit " + run.ExitCode + ": " + run.Output);
+			Assert.Contains("CoreTapi Initialization Failed", run.Output);
+			Assert.DoesNotContain("Tries - ", run.Output);
+			Assert.Equal(0, run.ExitCode);
+		}
+
+		[Fact]
+		public void ConnectFailedSaysItCannotConnect()
+		{
+			FakeService.Calls.Clear();
+			CoreTapiServer.DetachServer();
+			StartUp run = StartUp.Run(FakeService.Port, name => name == "");
+
+			Assert.True(run.WindowClosed, "exit " + run.ExitCode + ": " + run.Output);
+			Assert.Contains("Unable to connect to LORRITOR Phone System.  Tries - 1", run.Output);
+			Assert.Equal(0, run.ExitCode);
+		}
+
+		[Fact]
+		public void ChallengeRejectedEndsWithCodeZero()
+		{
+			FakeService.Calls.Clear();
+			CoreTapiServer.AttachServer(FakeService.Server);
+			try
+			{
+				StartUp run = StartUp.Run(FakeService.Port, name => GuidName.IsMatch(name));
+
+				Assert.True(run.WindowClosed, "exit " + run.ExitCode + ": " + run.Output);
+				Assert.Equal(0, run.ExitCode);
+				lock (FakeService.Calls)
+				{
+					Assert.Equal(new[] { "RegisterClient " + Environment.UserName + " {DEB3DED9-4820-4f73-B3DA-5DA941DAB006}", "GetExtensionSettings", "UnregisterClient" }, FakeService.Calls.ToArray());
+				}
+			}
+			finally
+			{
+				CoreTapiServer.DetachServer();
+			}
+		}
+
+		private static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		/// <summary>
+		/// The core service's remoting end (what 004 serves) on a port of its own. Server answers
+		/// RegisterClient with a free callback port, GetExtensionSettings with new settings and
+		/// the rest with defaults, and writes each call down.
+		/// </summary>
+		private class FakeService : RealProxy
+		{
+			public static readonly List<string> Calls = new List<string>();
+			public static readonly ICoreTapiServer Server = (ICoreTapiServer)new FakeService().GetTransparentProxy();
+			public static readonly int Port = Serve();
+
+			private FakeService() : base(typeof(ICoreTapiServer)) { }
+
+			private static int Serve()
+			{
+				int port = FreePort();
+				IDictionary props = new Hashtable();
+				props["name"] = "brirenia-tests-" + port;
+				props["port"] = port.ToString();
+				props["bindTo"] = "127.0.0.1";
+				ChannelServices.RegisterChannel(new TcpChannel(props, null, null), false);
+				RemotingConfiguration.RegisterWellKnownServiceType(typeof(CoreTapiServer), "BrivaZoUri", WellKnownObjectMode.Singleton);
+				return port;
+			}
+
+			public override IMessage Invoke(IMessage msg)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)msg;
+				Type returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+				lock (Calls)
+				{
+					Calls.Add(call.MethodName == "RegisterClient" ? "RegisterClient " + call.GetArg(0) + " " + call.GetArg(1) : call.MethodName);
+				}
+
+				object result = null;
+				if (call.MethodName == "RegisterClient")
+					result = FreePort();
+				else if (returnType == typeof(ExtensionSettings))
+					result = new ExtensionSettings();
+				else if (returnType.IsValueType && returnType != typeof(void))
+					result = Activator.CreateInstance(returnType);
+				return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
+			}
+		}
+
+		/// <summary>
+		/// One start of BrireNia.exe: a copy in a folder of its own whose RunLocal names the
+		/// service port, run with its log on stdout; the first new window whose name passes is
+		/// closed (WM_DELETE_WINDOW) once it shows.
+		/// </summary>
+		private class StartUp
+		{
+			public string Output;
+			public int ExitCode = -1;
+			public bool WindowClosed;
+
+			public static StartUp Run(int port, Predicate<string> windowName)
+			{
+				string from = AppDomain.CurrentDomain.BaseDirectory;
+				string dir = Path.Combine(Path.GetTempPath(), "brirenia-" + System.Guid.NewGuid());
+				Directory.CreateDirectory(Path.Combine(dir, "RunLocal"));
+				foreach (string file in Directory.GetFiles(from))
+				{
+					if (file.EndsWith(".dll") || Path.GetFileName(file).StartsWith("BrireNia.exe"))
+						File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+				}
+				ElroZoSettings settings = new ElroZoSettings();
+				settings.Connection = port;
+				settings.Save(Path.Combine(dir, "RunLocal", "CoreTapiSettings.xml"));
+
+				StartUp run = new StartUp();
+				StringBuilder output = new StringBuilder();
+				ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "BrireNia.exe") + "\"");
+				info.UseShellExecute = false;
+				info.RedirectStandardOutput = true;
+				info.RedirectStandardError = true;
+				info.EnvironmentVariables["MONO_IOMAP"] = "all";
+				info.EnvironmentVariables["MONO_TRACE_LISTENER"] = "Console.Out";
+				// Its single-instance lock lives in the temp folder: a folder of its own.
+				info.EnvironmentVariables["TMPDIR"] = dir;
+				List<IntPtr> before = X.TopWindows();
+				using (Process process = Process.Start(info))
+				{
+					process.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
+					process.ErrorDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
+					process.BeginOutputReadLine();
+					process.BeginErrorReadLine();
+					for (int i = 0; i < 120 && !run.WindowClosed && !process.HasExited; i++)
+					{
+						Thread.Sleep(500);
+						foreach (IntPtr window in X.TopWindows())
+						{
+							if (!before.Contains(window) && X.IsViewable(window) && X.Name(window) != null && windowName(X.Name(window)))
+							{
+								X.Close(window);
+								run.WindowClosed = true;
+								break;
+							}
+						}
+					}
+					if (process.WaitForExit(30000))
+					{
+						process.WaitForExit();
+						run.ExitCode = process.ExitCode;
+					}
+					else
+						process.Kill();
+				}
+				lock (output)
+					run.Output = output.ToString();
+				Directory.Delete(dir, true);
+				return run;
+			}
+		}
+
+		/// <summary>
+		/// The few Xlib calls that find the top-level windows of the display and close one.
+		/// </summary>
+		private static class X
+		{
+			[StructLayout(LayoutKind.Sequential)]
+			private struct XWindowAttributes
+			{
+				public int x, y, width, height, border_width, depth;
+				public IntPtr visual, root;
+				public int c_class, bit_gravity, win_gravity, backing_store;
+				public IntPtr backing_planes, backing_pixel;
+				public int save_under;
+				public IntPtr colormap;
+				public int map_installed, map_state;
+				public IntPtr all_event_masks, your_event_mask, do_not_propagate_mask;
+				public int override_redirect;
+				public IntPtr screen;
+			}
+
+			[StructLayout(LayoutKind.Sequential, Size = 192)]
+			private struct XClientMessageEvent
+			{
+				public int type;
+				public IntPtr serial;
+				public int send_event;
+				public IntPtr display, window, message_type;
+				public int format;
+				public IntPtr l0, l1, l2, l3, l4;
+			}
+
+			private const string Lib = "libX11.so.6";
+			[DllImport(Lib)] private static extern IntPtr XOpenDisplay(IntPtr name);
+			[DllImport(Lib)] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+			[DllImport(Lib)] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+			[DllImport(Lib)] private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+			[DllImport(Lib)] private static extern int XGetWindowAttributes(IntPtr display, IntPtr window, out XWindowAttributes attributes);
+			[DllImport(Lib)] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+			[DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XClientMessageEvent e);
+			[DllImport(Lib)] private static extern int XFlush(IntPtr display);
+			[DllImport(Lib)] private static extern int XFree(IntPtr data);
+
+			private static readonly IntPtr Display = XOpenDisplay(IntPtr.Zero);
+
+			public static List<IntPtr> TopWindows()
+			{
+				List<IntPtr> windows = new List<IntPtr>();
+				IntPtr root, parent, children;
+				int count;
+				if (XQueryTree(Display, XDefaultRootWindow(Display), out root, out parent, out children, out count) != 0 && children != IntPtr.Zero)
+				{
+					for (int i = 0; i < count; i++)
+						windows.Add(Marshal.ReadIntPtr(children, i * IntPtr.Size));
+					XFree(children);
+				}
+				return windows;
+			}
+
+			public static bool IsViewable(IntPtr window)
+			{
+				XWindowAttributes attributes;
+				return XGetWindowAttributes(Display, window, out attributes) != 0 && attributes.map_state == 2;
+			}
+
+			/// <summary>
+			/// WM_NAME, or null where the window has none.
+			/// </summary>
+			public static string Name(IntPtr window)
+			{
+				IntPtr name;
+				if (XFetchName(Display, window, out name) == 0 || name == IntPtr.Zero)
+					return null;
+				string text = Marshal.PtrToStringAnsi(name);
+				XFree(name);
+				return text;
+			}
+
+			public static void Close(IntPtr window)
+			{
+				XClientMessageEvent e = new XClientMessageEvent();
+				e.type = 33;	// ClientMessage
+				e.window = window;
+				e.message_type = XInternAtom(Display, "WM_PROTOCOLS", false);
+				e.format = 32;
+				e.l0 = XInternAtom(Display, "WM_DELETE_WINDOW", false);
+				XSendEvent(Display, window, false, IntPtr.Zero, ref e);
+				XFlush(Display);
+			}
+		}
+	}
+
+	[CollectionDefinition("BrireNia start-up", DisableParallelization = true)]
+	public class BrireNiaStartUpCollection
+	{
+	}
+}
