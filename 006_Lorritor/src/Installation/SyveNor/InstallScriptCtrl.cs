@@ -339,8 +339,8 @@ namespace Lorritor.Installation.SyveNor
 		public bool IsProcessOpen(string name)
 		{
 			//here we're going to get a list of all running processes on
-			//the computer
-			foreach (Process clsProcess in Process.GetProcesses())
+			//the computer (by name: under Mono, ProcessName throws for one that has just exited)
+			foreach (Process clsProcess in Process.GetProcessesByName(name))
 			{
 				// The name is compared with the case ignored and without ".exe", since ProcessName
 				// has no extension.
