@@ -27,7 +27,7 @@ namespace Lorritor.VIP7.PribeVel
         internal SelectionEventHandler SelectCtrl { get; set; }
 
         internal SortByOptionHandler SortByOption { get; set; }
-        internal DragEventHandler DragCtrl { get; set; }
+        internal DragCtrlEventHandler DragCtrl { get; set; }
 
         public LorritorInstantMessagingContactRow Contact { get; set; }
 
@@ -45,10 +45,10 @@ namespace Lorritor.VIP7.PribeVel
                     case LorritorInstantMessagingContactState.Busy:
                         this.name.Values.Image = Lorritor.VIP7.PribeVel.Properties.Resources.busy_mdpi;
                         break;
-                    case LorritorInstantMessagingContactState.QuietTime:
+                    case LorritorInstantMessagingContactState.Quiet:
                         this.name.Values.Image = Lorritor.VIP7.PribeVel.Properties.Resources.quiet_time_mdpi;
                         break;
-                    case LorritorInstantMessagingContactState.Unavailable:
+                    case LorritorInstantMessagingContactState.Idle:
                         this.name.Values.Image = Lorritor.VIP7.PribeVel.Properties.Resources.unavailable_mdpi;
                         break;
                 }

@@ -168,6 +168,7 @@ namespace Lorritor.VIP7.PribeVel
             this.panel1 = new KryptonPanel();
             this.kryptonLabel2 = new KryptonLabel();
             this.txPassword = new KryptonTextBox();
+            this.txExtension = new NumericTextBox();
             KryptonLabel kryptonLabel = new KryptonLabel();
             PictureBox pictureBox = new PictureBox();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
@@ -245,6 +246,7 @@ namespace Lorritor.VIP7.PribeVel
             this.panel1.Controls.Add(kryptonLabel);
             this.panel1.Controls.Add(this.kryptonLabel2);
             this.panel1.Controls.Add(this.txPassword);
+            this.panel1.Controls.Add(this.txExtension);
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(0x11a, 0x5b);
@@ -259,6 +261,10 @@ namespace Lorritor.VIP7.PribeVel
             this.kryptonLabel2.Size = new System.Drawing.Size(0x7d, 20);
             this.kryptonLabel2.TabIndex = 10;
             this.kryptonLabel2.Values.Text = "Voice Mail Password:";
+            this.txExtension.Location = new System.Drawing.Point(0x9b, 20);
+            this.txExtension.Name = "txExtension";
+            this.txExtension.Size = new System.Drawing.Size(100, 20);
+            this.txExtension.TabIndex = 9;
             this.txPassword.Location = new System.Drawing.Point(0x9b, 0x37);
             this.txPassword.MaxLength = 8;
             this.txPassword.Name = "txPassword";

@@ -181,7 +181,7 @@ namespace Lorritor.VIP7.PribeVel
             newChatCtrl.callBar.StateCommon.HeaderGroup.HeaderBar.Back.Color1 = Color.Transparent;
 
             // The status is shown in green only for ONLINE and in red for every other state.
-            if (buddy.State == LorritorInstantMessagingContactState.ONLINE)
+            if (buddy.State == LorritorInstantMessagingContactState.Available)
             {
                 newChatCtrl.chatDisplay.AppendTextAsRtf(" is " + buddy.State.ToString(), newChatCtrl.chatDisplay.Font, RtfColor.Green);
                 newChatCtrl.chatDisplay.AppendTextAsRtf(DateTime.Now.ToString(" yyyy.MM.dd hh:mm:ss") + "\n", newChatCtrl.chatDisplay.Font, RtfColor.Green);

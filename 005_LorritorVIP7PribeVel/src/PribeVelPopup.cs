@@ -119,10 +119,10 @@ namespace Lorritor.VIP7.PribeVel
                     case LorritorInstantMessagingContactState.Busy:
                         name.Values.Image = Properties.Resources.busy_mdpi;
                         break;
-                    case LorritorInstantMessagingContactState.Hotdesk:
+                    case LorritorInstantMessagingContactState.Quiet:
                         name.Values.Image = Properties.Resources.quiet_time_mdpi;
                         break;
-                    case LorritorInstantMessagingContactState.Unavailable:
+                    case LorritorInstantMessagingContactState.Idle:
                         name.Values.Image = Properties.Resources.unavailable_mdpi;
                         break;
                 }
@@ -168,7 +168,7 @@ namespace Lorritor.VIP7.PribeVel
             // raising the shared event.
             try
             {
-                if (arg.MessageType == LorritorInstantMessagingEventType.UserStatue)
+                if (arg.MessageType == LorritorInstantMessagingEventType.Info)
                 {
                     if (arg.OrigNumber != LorritorInstantMessaging.Myself.ExtNumber)
                     {

@@ -1,10 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Lorritor.Security.Cryptography;
-using Lorritor.VIP7.Management;
-using Lorritor.VIP7.LorritorInternet;
-using Lorritor.MSNMessenger;
 
 namespace Lorritor.VIP7.PribeVel
 {

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ComponentFactory.Krypton.Toolkit;
 using System.IO;
-using Lorritor.MSNMessenger;
-using Lorritor.Security.Cryptography;
-using Lorritor.VIP7.Management;
 
 namespace Lorritor.VIP7.PribeVel
 {
