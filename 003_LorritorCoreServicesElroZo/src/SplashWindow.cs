@@ -1,13 +1,12 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Lorritor.CoreServices.ElroZo
 {
     /// <summary>
-    /// Splash screen on its own UI thread, so it keeps painting while the caller's thread loads.
-    /// The caller sets its background image, a label text and the progress bar.
+    /// Splash screen shown on the caller's UI thread while it loads; each change is painted at
+    /// once. The caller sets its background image, a label text and the progress bar.
     /// </summary>
     public static class SplashWindow
     {
@@ -15,7 +14,6 @@ namespace Lorritor.CoreServices.ElroZo
         private static Label label = null;
         private static ProgressBar progressBar = null;
         private static Image splashBackground = null;
-        private static Thread splashThread = null;
 
         public static bool IsSplashAvailable()
         {
@@ -24,8 +22,7 @@ namespace Lorritor.CoreServices.ElroZo
 
         public static bool IsSplashVisible()
         {
-            Form form = splashForm;
-            return form != null && form.Visible;
+            return splashForm != null && splashForm.Visible;
         }
 
         public static ProgressBar ProgressBar
@@ -41,16 +38,17 @@ namespace Lorritor.CoreServices.ElroZo
             set
             {
                 splashBackground = value;
-                OnSplashThread(delegate
+                if (splashForm != null)
                 {
                     SetBackground();
-                });
+                    splashForm.Refresh();
+                }
             }
         }
 
         /// <summary>
-        /// Shows the splash, fading it in over fadeInTime milliseconds, and returns once it is
-        /// on the screen.
+        /// Shows the splash and returns once it is painted. The fade-in time is not used: the
+        /// splash shows at once.
         /// </summary>
         public static void ShowSplash(int fadeInTime)
         {
@@ -80,78 +78,39 @@ namespace Lorritor.CoreServices.ElroZo
 
             splashForm = form;
             SetBackground();
-
-            ManualResetEvent shown = new ManualResetEvent(false);
-            form.Shown += delegate
-            {
-                shown.Set();
-            };
-
-            if (fadeInTime > 0)
-            {
-                form.Opacity = 0;
-                System.Windows.Forms.Timer fadeTimer = new System.Windows.Forms.Timer();
-                fadeTimer.Interval = 25;
-                fadeTimer.Tick += delegate
-                {
-                    form.Opacity = Math.Min(1.0, form.Opacity + 25.0 / fadeInTime);
-                    if (form.Opacity >= 1.0)
-                    {
-                        fadeTimer.Stop();
-                    }
-                };
-                form.Load += delegate
-                {
-                    fadeTimer.Start();
-                };
-            }
-
-            splashThread = new Thread(delegate()
-            {
-                Application.Run(form);
-            });
-            splashThread.Name = "Splash Window";
-            splashThread.IsBackground = true;
-            splashThread.SetApartmentState(ApartmentState.STA);
-            splashThread.Start();
-
-            shown.WaitOne();
+            form.Show();
+            form.Refresh();
         }
 
         public static void HideSplash()
         {
-            Form form = splashForm;
-            if (form == null)
+            if (splashForm == null)
             {
                 return;
             }
 
-            OnSplashThread(delegate
-            {
-                form.Close();
-            });
-            splashThread.Join();
-
+            splashForm.Close();
+            splashForm.Dispose();
             splashForm = null;
             label = null;
             progressBar = null;
-            splashThread = null;
         }
 
         public static void SetLabelText(string text)
         {
-            OnSplashThread(delegate
+            if (label != null)
             {
                 label.Text = text;
-            });
+                label.Refresh();
+            }
         }
 
         public static void ShowLabel(bool show)
         {
-            OnSplashThread(delegate
+            if (label != null)
             {
                 label.Visible = show;
-            });
+            }
         }
 
         private static void SetBackground()
@@ -160,18 +119,6 @@ namespace Lorritor.CoreServices.ElroZo
             if (splashBackground != null)
             {
                 splashForm.ClientSize = splashBackground.Size;
-            }
-        }
-
-        /// <summary>
-        /// Runs the method on the splash thread; does nothing when no splash is shown.
-        /// </summary>
-        private static void OnSplashThread(MethodInvoker method)
-        {
-            Form form = splashForm;
-            if (form != null && form.IsHandleCreated)
-            {
-                form.Invoke(method);
             }
         }
     }

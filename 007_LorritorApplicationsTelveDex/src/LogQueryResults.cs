@@ -185,7 +185,7 @@ namespace Lorritor.Applications.TelveDex
                 int fileCount = 0;
                 foreach (string logFile in filesList)
                 {
-                    if (fileCount >= (filesList.Count - splashFileLoadSize) ) 
+                    if (splashFileLoadSize == 0 || fileCount >= (filesList.Count - splashFileLoadSize) ) 
                     {
                         if (Lorritor.CoreServices.ElroZo.SplashWindow.IsSplashAvailable())
                         {
@@ -195,7 +195,7 @@ namespace Lorritor.Applications.TelveDex
 
                                 Lorritor.CoreServices.ElroZo.SplashWindow.ProgressBar.Value += 1;
                                 // Strips the directory part so only the file name is shown.
-                                int filaNameIndex = logFile.LastIndexOf('\\');
+                                int filaNameIndex = logFile.LastIndexOf(Path.DirectorySeparatorChar);
                                 if ((filaNameIndex > 0) && filaNameIndex < logFile.Length)
                                     filaNameIndex ++;
                                 fileName = logFile.Substring(filaNameIndex);
@@ -244,6 +244,7 @@ namespace Lorritor.Applications.TelveDex
         public void Reset()
         {
             logEntries.Clear();
+            logIndex.Clear();
             logSessions.Clear();
             ClearResults();
             dicNames.Clear();

@@ -106,7 +106,7 @@ namespace Lorritor.Applications.TelveDex
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonDeleteFilter = new System.Windows.Forms.ToolStripButton();
             this.timer = new System.Windows.Forms.Timer(this.components);
-            this.serviceController = new System.ServiceProcess.ServiceController();
+            this.serviceController = new System.ServiceProcess.ServiceController("LORRITOR Logging Service");
             this.toolStripContainer1.BottomToolStripPanel.SuspendLayout();
             this.toolStripContainer1.ContentPanel.SuspendLayout();
             this.toolStripContainer1.TopToolStripPanel.SuspendLayout();
@@ -941,7 +941,6 @@ namespace Lorritor.Applications.TelveDex
             // 
             // serviceController
             // 
-            this.serviceController.ServiceName = "LORRITOR Logging Service";
             // 
             // LogViewerForm
             // 

@@ -51,6 +51,8 @@ namespace Lorritor.Applications.TelveDex
         public LogViewerForm()
         {
             InitializeComponent();
+            // Mono sizes an auto-sized tool strip panel to its first row, which hides the toolbar under the menu.
+            if (Type.GetType("Mono.Runtime") != null) toolStripContainer1.TopToolStripPanel.AutoSize = false;
 
             imageList.Images.Add(Properties.Resources.Debug);
             imageList.Images.Add(Properties.Resources.Information);
@@ -248,7 +250,7 @@ namespace Lorritor.Applications.TelveDex
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            this.Close(); // ends Application.Run as Application.Exit does, and under Mono also raises FormClosed (settings saved, MainLoop ended)
         }
 
         private void softwareUpdateToolStripMenuItem_Click(object sender, EventArgs e)
@@ -419,7 +421,7 @@ namespace Lorritor.Applications.TelveDex
         }
         private void toolStripButtonNewFilter_Click(object sender, EventArgs e)
         {
-            EnterTextDlg dlg = new EnterTextDlg("New Filter", "Filter Name", "", 64);
+            ElroZo.TextEntryDlg dlg = new ElroZo.TextEntryDlg("New Filter", "Filter Name", "", 64);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -439,7 +441,7 @@ namespace Lorritor.Applications.TelveDex
 
             if (!selectedQuery.DefaultQuery)
             {
-                EnterTextDlg dlg = new EnterTextDlg("Rename Filter", "Filter Name", selectedQuery.Name, 64);
+                ElroZo.TextEntryDlg dlg = new ElroZo.TextEntryDlg("Rename Filter", "Filter Name", selectedQuery.Name, 64);
 
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
@@ -866,10 +868,9 @@ namespace Lorritor.Applications.TelveDex
             }
             else
             {
-                serviceController.Refresh();
-
                 try
                 {
+                    serviceController.Refresh();
                     if (serviceController.Status == ServiceControllerStatus.Stopped)
                     {
                         statusStrip.Items[0].Text = "Logging Service Is Not Running";
@@ -1483,7 +1484,7 @@ namespace Lorritor.Applications.TelveDex
 
         private void BuildColumns()
         {
-            listViewLogEntry.Items.Clear();
+            if (!listViewLogEntry.VirtualMode) listViewLogEntry.Items.Clear(); // a virtual list has no items to clear; Mono throws here
             listViewLogEntry.Columns.Clear();
             listViewLogEntry.VirtualListSize = 0;
 
@@ -1600,6 +1601,7 @@ namespace Lorritor.Applications.TelveDex
             if (listViewLogEntry.Items.Count > 0)
             {
                 listViewLogEntry.Items[listViewLogEntry.Items.Count - 1].Selected = true;
+                listViewLogEntry.EnsureVisible(0); // Mono keeps the old scroll offset when the virtual list shrinks
                 listViewLogEntry.EnsureVisible(listViewLogEntry.Items.Count - 1);
             }
         }

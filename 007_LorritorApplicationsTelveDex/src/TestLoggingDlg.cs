@@ -29,11 +29,11 @@ namespace Lorritor.Applications.TelveDex
         private TextBox countTextBox;
         private Label labelCount;
 
-        int logMessageType = 0;
+        LogEntryType logMessageType = LogEntryType.Debug;
         /// <summary>
         /// Starts at remoting to match the radio button the designer checks at startup.
         /// </summary>
-        int messageMethod = LogViewer.LOG_TO_REMOTING;
+        Log.LoggingProtocol messageMethod = Log.LoggingProtocol.UseRemoting;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -77,7 +77,7 @@ namespace Lorritor.Applications.TelveDex
 
                 // This runs after the range check, so an out-of-range Fatal count becomes 1, not
                 // 10. A valid count such as 500 Fatal is cut to 10.
-                if (logCount > 10 && logMessageType == LogEntryType.FATAL)
+                if (logCount > 10 && logMessageType == LogEntryType.Fatal)
                 {
                     MessageBox.Show("A maximum of 10 Fatal log entries can be sent at a time.\r\r" +
                         "These are forwarded to the Windows Event Viewer which will be overwhelmed.",
@@ -89,7 +89,7 @@ namespace Lorritor.Applications.TelveDex
                 countTextBox.Text = logCount.ToString();
 
                 // messaging method
-                if (messageMethod == LogViewer.LOG_TO_REMOTING)
+                if (messageMethod == Log.LoggingProtocol.UseRemoting)
                 {
                     // The protocol is set on Log itself and is not restored afterwards, so later
                     // logging keeps this choice.
@@ -105,23 +105,23 @@ namespace Lorritor.Applications.TelveDex
                 for (i = 1; i <= logCount; i++)
                 {
 
-                    if (logMessageType == LogEntryType.DEBUG)
+                    if (logMessageType == LogEntryType.Debug)
                     {
                         LogOutputDebug(messageText + " - " + i.ToString());
                     }
-                    else if (logMessageType == LogEntryType.EVENT)
+                    else if (logMessageType == LogEntryType.Information)
                     {
                         LogOutputInfo(messageText + " - " + i.ToString());
                     }
-                    else if (logMessageType == LogEntryType.WARNING)
+                    else if (logMessageType == LogEntryType.Warning)
                     {
                         LogOutputWarning(messageText + " - " + i.ToString());
                     }
-                    else if (logMessageType == LogEntryType.ERROR)
+                    else if (logMessageType == LogEntryType.Error)
                     {
                         LogOutputError(messageText + " - " + i.ToString());
                     }
-                    else if (logMessageType == LogEntryType.FATAL)
+                    else if (logMessageType == LogEntryType.Fatal)
                     {
                         LogOutputFatal(messageText + " - " + i.ToString());
                     }
@@ -142,37 +142,37 @@ namespace Lorritor.Applications.TelveDex
 
         private void radioButtonDebug_CheckedChanged(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.DEBUG;
+            logMessageType = LogEntryType.Debug;
         }
 
         private void radioButtonInfo_CheckedChanged(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.EVENT;
+            logMessageType = LogEntryType.Information;
         }
 
         private void radioButtonWarning_CheckedChanged(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.WARNING;
+            logMessageType = LogEntryType.Warning;
         }
 
         private void radioButtonError_CheckedChanged(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.ERROR;
+            logMessageType = LogEntryType.Error;
         }
 
         private void radioButtonFatal_CheckedChanged(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.FATAL;
+            logMessageType = LogEntryType.Fatal;
         }
 
         private void radioButtonRemoting_CheckedChanged(object sender, EventArgs e)
         {
-            messageMethod = LogViewer.LOG_TO_REMOTING;
+            messageMethod = Log.LoggingProtocol.UseRemoting;
         }
 
         private void radioButtonNamePipes_CheckedChanged(object sender, EventArgs e)
         {
-            messageMethod = LogViewer.LOG_TO_NAMED_PIPES;
+            messageMethod = Log.LoggingProtocol.UseNamedPipes;
         }
 
 
@@ -205,7 +205,7 @@ namespace Lorritor.Applications.TelveDex
 
         private void radioButtonDebug_Click(object sender, EventArgs e)
         {
-            logMessageType = LogEntryType.DEBUG;
+            logMessageType = LogEntryType.Debug;
         }
 
         /// <summary>
