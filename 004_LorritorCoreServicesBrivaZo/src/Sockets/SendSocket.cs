@@ -91,7 +91,9 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                 {
 					// The send is asynchronous. True means the send was started, not that the data
 					// was delivered. Completion and errors are handled in OnSend.
-					mainSoc.BeginSendTo(data, 0, dataSize, SocketFlags.None, endPoint, new AsyncCallback(OnSend), endPoint);
+					IAsyncResult sendResult = mainSoc.BeginSendTo(data, 0, dataSize, SocketFlags.None, endPoint, new AsyncCallback(OnSend), endPoint);
+					// the callers close the socket right after sending: let the send go out first
+					sendResult.AsyncWaitHandle.WaitOne(5000);
                     result = true;
 				}
                 else
