@@ -164,9 +164,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.CallLog
 					{
 						// Same marshalling rule as ProcessCallLogNotificationEvent: only the last
 						// subscriber's Target decides the thread.
-						if (CallLogStateNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+						if (ElroZoTapi.LastTarget(CallLogStateNotificationEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 						{
-							System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)CallLogStateNotificationEvent.Target;
+							System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(CallLogStateNotificationEvent);
                             Shared.Code.LorritorHelper.UIThread(ctrl, () =>
                                 {
 							        CallLogStateNotificationEvent(voiceMailStateNotificationEventArg);
