@@ -375,9 +375,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.InstantMessaging
                 Logging.Log.OutputDebug("Instant Message Notification Event");
                 // Only the first subscriber's target is checked; when it is a control, the whole
                 // invocation list is marshalled to that control's UI thread.
-                if (InstantMessageEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                if (InstantMessageEvent.GetInvocationList()[0].Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                 {
-                    Shared.Code.LorritorHelper.UIThread((System.Windows.Forms.Control)InstantMessageEvent.Target, delegate { InstantMessageEvent(lorritorEventArg); });
+                    Shared.Code.LorritorHelper.UIThread((System.Windows.Forms.Control)InstantMessageEvent.GetInvocationList()[0].Target, delegate { InstantMessageEvent(lorritorEventArg); });
                 }
                 else
                 {
