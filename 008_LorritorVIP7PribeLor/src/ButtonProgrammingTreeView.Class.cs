@@ -181,19 +181,19 @@ namespace Lorritor.VIP7.PribeLor
 			config = extensionData.SystemConfig;
 
 			// Populate the feature key nodes
-			AddFeatureKey("Account Code", "AC #", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeAcct);
+			AddFeatureKey("Account Code", "AC #", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.AcctCode);
 
 			// The Agent Wrap key is offered only for these VIP types, and only when no phone
 			// console already holds one. Its code is this extension's number.
-			if (extensionData.VipType == VipTypes.eAisDirector || extensionData.VipType == VipTypes.VipType_v7_QMini)
+			if (extensionData.VipType == VipTypes.ACD_Supervisor || extensionData.VipType == VipTypes.ACD_Agent)
 			{
 				if (wrapKeyExist(extensionData) == false)
 				{
-					AddFeatureKey("Agent Wrap", "Agt Wrap", extensionData.Extension.ToString(), LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeWrapUpTimerOverride);
+					AddFeatureKey("Agent Wrap", "Agt Wrap", extensionData.Extension.ToString(), LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.AcdAgentWrap);
 				}
 			}
 
-			AddFeatureKey("Background Announce", "Bkgd Annce", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeBkgdAnnc);
+			AddFeatureKey("Background Announce", "Bkgd Annce", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.BackgroundAnnounce);
 
 			//if not filtering the list add items specific to standard programming
 			if (filterList == false)
@@ -205,79 +205,79 @@ namespace Lorritor.VIP7.PribeLor
 				// Announce, and under filtering they are not created here.
 				AcdAgentOnOffNode.Nodes.Clear();
 
-				AddFeatureKey("Call Forward", "Call Fwd", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeCallForward);
+				AddFeatureKey("Call Forward", "Call Fwd", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.CallForward);
 				//clear the nodes as we only want to include it once
 				CallForwardDestinationNode.Nodes.Clear();
 				CallForwardUserExtensionNode.Nodes.Clear();
 				CallForwardDepartmentNode.Nodes.Clear();
 
-				AddFeatureKey("Call Forward No Answer", "Fwd No Ans", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeCallForwardNoAnswer);
+				AddFeatureKey("Call Forward No Answer", "Fwd No Ans", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.CallForwardNoAnswer);
 			}
 
 			if (featureKeys == true)
 			{
-				AddFeatureKey("Caller ID", "Caller ID", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeCallerID);
+				AddFeatureKey("Caller ID", "Caller ID", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.CallerId);
 			}
 
-			AddFeatureKey("Headset", "Headset", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeHeadset);
+			AddFeatureKey("Headset", "Headset", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.Headset);
 
 			if (featureKeys == true)
 			{
-				AddFeatureKey("Loop Key", "Loop Key", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeLoopKey);
+				AddFeatureKey("Loop Key", "Loop Key", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.LoopKey);
 			}
 
-			AddFeatureKey("Manual Day/Night Mode", "Day/Night", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeDayNightMode);
-			AddFeatureKey("Message Monitor", "Monitor", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeMsgMonitor);
-			AddFeatureKey("Overhead Paging", "OH Paging", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeOverheadPage);
-			AddFeatureKey("Override Ring", "OverrideRg", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeOverrideRing);
+			AddFeatureKey("Manual Day/Night Mode", "Day/Night", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.ManualDayNight);
+			AddFeatureKey("Message Monitor", "Monitor", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.Monitor);
+			AddFeatureKey("Overhead Paging", "OH Paging", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.OverHeadPage);
+			AddFeatureKey("Override Ring", "OverrideRg", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.OverrideRing);
 
 			//if not filtering the list add items specific to standard programming
 			if (filterList == false)
 			{
 				// PageZoneNode is first touched just after this key, which places the Page Zone
 				// sub-category right after Page.
-				AddFeatureKey("Page", "Page", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePage);
+				AddFeatureKey("Page", "Page", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone0);
 
 				//clear the nodes as we only want to include it once
 				PageZoneNode.Nodes.Clear();
 			}
 
-			AddFeatureKey("Personal Greeting 1", "PG 1", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePersonalGreeting);
-			AddFeatureKey("Personal Greeting 2", "PG 2", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePersonalGreeting2);
-			AddFeatureKey("Personal Greeting 3", "PG 3", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePersonalGreeting3);
+			AddFeatureKey("Personal Greeting 1", "PG 1", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PersonalGtg1);
+			AddFeatureKey("Personal Greeting 2", "PG 2", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PersonalGtg2);
+			AddFeatureKey("Personal Greeting 3", "PG 3", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PersonalGtg3);
 
 			//if not filtering the list add items specific to standard programming
 			if (filterList == false)
 			{
-				AddFeatureKey("Video Adaptor Number", "VA #", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeVideoAdapterNumber);
+				AddFeatureKey("Video Adaptor Number", "VA #", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.VideoAdaptor);
 			}
 
-			AddFeatureKey("Quick Page", "Quick Page", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeQuickPaging);
-			AddFeatureKey("Quick Switch", "Qk Switch", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeQuickSwitch);
-			AddFeatureKey("Service Observe", "Svc Ob", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeSvcObserve);
-			AddFeatureKey("Virtual Answer Key 1", "Virt Ans 1", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeVirtualAnswerKey1);
-			AddFeatureKey("Virtual Answer Key 2", "Virt Ans 2", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeVirtualAnswerKey2);
+			AddFeatureKey("Quick Page", "Quick Page", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.QuickPage);
+			AddFeatureKey("Quick Switch", "Qk Switch", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.QuickSwitch);
+			AddFeatureKey("Service Observe", "Svc Ob", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.ServiceObserve);
+			AddFeatureKey("Virtual Answer Key 1", "Virt Ans 1", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.VirtualAnswer1);
+			AddFeatureKey("Virtual Answer Key 2", "Virt Ans 2", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.VirtualAnswer2);
 
 			// We use this prefix now to tell us if we are an ACD admin 
 			this.acdAdminKey = config.NumberingPlan.AcdAdmin.ToString();
 			this.acdLogOnOffPrefix = config.NumberingPlan.LogOnAcdPrefix.ToString();
 			this.callFwdPrefix = config.NumberingPlan.CallForward.ToString();
 
-			AddFeatureKey("Door Unlock", "Door Unlock", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeDoorUnlock);
+			AddFeatureKey("Door Unlock", "Door Unlock", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.DoorUnlock);
 
 			// The range is inclusive; for example, a start of 1 and an end of 4 gives four CO line
 			// keys. If the start is above the end, no CO lines are listed.
 			for (int i = config.NumberingPlan.CoLineStart; i <= config.NumberingPlan.CoLineEnd; i++)
 			{
-				lorritorDSSKey = new LorritorDSSKey("COLine " + i.ToString(), i.ToString(), LorritorDssKeyType.LorritorCOLineKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+				lorritorDSSKey = new LorritorDSSKey("COLine " + i.ToString(), i.ToString(), LorritorDssKeyType.COLine, LorritorFeatureKeyType.None);
 				CoLinesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 			}
 
-			lorritorDSSKey = new LorritorDSSKey("Broadcast MB", config.NumberingPlan.Broadcast.ToString(), LorritorDssKeyType.LorritorBroadcastMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+			lorritorDSSKey = new LorritorDSSKey("Broadcast MB", config.NumberingPlan.Broadcast.ToString(), LorritorDssKeyType.BroadcastMailBox, LorritorFeatureKeyType.None);
 			// Broadcast Mailbox is the only category header that carries its own key, so the
 			// header itself is what gets dragged.
 			BroadcastNode.Tag = lorritorDSSKey;
-			lorritorDSSKey = new LorritorDSSKey(config.NumberingPlan.Broadcast.ToString(), config.NumberingPlan.Broadcast.ToString(), LorritorDssKeyType.LorritorVirtualBroadcastMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+			lorritorDSSKey = new LorritorDSSKey(config.NumberingPlan.Broadcast.ToString(), config.NumberingPlan.Broadcast.ToString(), LorritorDssKeyType.VirtualBroadcastMailBox, LorritorFeatureKeyType.None, true);
 
 			// Make sure not to add to virtual node if just filtered list
 			if (filterList == false)
@@ -294,28 +294,28 @@ namespace Lorritor.VIP7.PribeLor
 			//if not filtering the list add items specific to standard programming
 			if (filterList == false)
 			{
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 1", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 1", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone1);
 			lorritorDSSKey.Title = "Page Zone 1";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 2", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone2);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 2", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone2);
 			lorritorDSSKey.Title = "Page Zone 2";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 3", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone3);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 3", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone3);
 			lorritorDSSKey.Title = "Page Zone 3";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 4", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone4);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 4", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone4);
 			lorritorDSSKey.Title = "Page Zone 4";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 5", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone5);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 5", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone5);
 			lorritorDSSKey.Title = "Page Zone 5";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 6", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone6);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 6", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone6);
 			lorritorDSSKey.Title = "Page Zone 6";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 8", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone8);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 8", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone8);
 			lorritorDSSKey.Title = "Page Zone 8";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
-			lorritorDSSKey = new LorritorDSSKey("Pg Zone 9", "", LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypePageZone9);
+			lorritorDSSKey = new LorritorDSSKey("Pg Zone 9", "", LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.PageZone9);
 			lorritorDSSKey.Title = "Page Zone 9";
 			PageZoneNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 			}
@@ -338,7 +338,7 @@ namespace Lorritor.VIP7.PribeLor
 					ExtensionDynamicListRow extensionRow = (ExtensionDynamicListRow)rowObject;
 					// All station nodes come from AddTreeNodeForKey, so every child has a Tag and
 					// the compare above can call Tag.ToString().
-					lorritorDSSKey = new LorritorDSSKey(extensionRow.Name, extensionRow.Extension, LorritorDssKeyType.LorritorPhoneKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(extensionRow.Name, extensionRow.Extension, LorritorDssKeyType.Extension, LorritorFeatureKeyType.None);
 
 					// Insert the stations in order
 					int iIndex = 0;
@@ -367,7 +367,7 @@ namespace Lorritor.VIP7.PribeLor
 					if (filterList == false)
 					{
 					    lorritorDSSKey = new LorritorDSSKey(extensionRow.Name, extensionRow.Extension, 
-						                          LorritorDssKeyType.LorritorVirtualPhoneKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+						                          LorritorDssKeyType.VirtualUserMailBox, LorritorFeatureKeyType.None, true);
 					// The trailing true marks the virtual variant of the key. The same flag is
 					// passed for every virtual mailbox key built here.
 					VirtualUserMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
@@ -377,7 +377,7 @@ namespace Lorritor.VIP7.PribeLor
 					if (filterList == false)
 					{
 					// Add call forward node to user extension
-					lorritorDSSKey = new LorritorDSSKey("CFWD " + extensionRow.Name, extensionRow.Extension, LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeCallForward);
+					lorritorDSSKey = new LorritorDSSKey("CFWD " + extensionRow.Name, extensionRow.Extension, LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.CallForward);
 					lorritorDSSKey.Title = extensionRow.Name;
 					CallForwardUserExtensionNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				    }
@@ -385,32 +385,32 @@ namespace Lorritor.VIP7.PribeLor
 				else if (rowObject.GetType() == typeof(DepartmentDynamicListRow))
 				{
 					DepartmentDynamicListRow departmentRow = (DepartmentDynamicListRow)rowObject;
-					lorritorDSSKey = new LorritorDSSKey(departmentRow.Name, departmentRow.Department, LorritorDssKeyType.LorritorDepartmentKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(departmentRow.Name, departmentRow.Department, LorritorDssKeyType.Department, LorritorFeatureKeyType.None);
 					DepartmentsNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 
 					//if not filtering the list add items specific to standard programming
 					if (filterList == false)
 					{
 					// Add call forward node to department extension
-					lorritorDSSKey = new LorritorDSSKey("CFWD " + departmentRow.Name, departmentRow.Department, LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeCallForward);
+					lorritorDSSKey = new LorritorDSSKey("CFWD " + departmentRow.Name, departmentRow.Department, LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.CallForward);
 					lorritorDSSKey.Title = departmentRow.Name;
 					CallForwardDepartmentNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 					}
 
 					// Add Department on/off to appropriate nodes
-					if (departmentRow.LorritorDepartmentType == LorritorDepartmentType.dtACDPhone2)
+					if (departmentRow.LorritorDepartmentType == LorritorDepartmentType.ACD)
 					{
 						// This reads treeExtensionData, so Configure must be called before
 						// PopulateNode when department rows are present.
-						if (treeExtensionData.VipType == VipTypes.eAisDirector ||
-							treeExtensionData.VipType == VipTypes.VipType_v7_QMini)
+						if (treeExtensionData.VipType == VipTypes.ACD_Supervisor ||
+							treeExtensionData.VipType == VipTypes.ACD_Agent)
 						{
-							lorritorDSSKey.LorritorFeatureKeyType = LorritorFeatureKeyType.LorritorFeatureKeyTypeLogOnACDLayout;
+							lorritorDSSKey.LorritorFeatureKeyType = LorritorFeatureKeyType.AcdLogOnOff;
 							// AcdDeptOnOffNode returns the same node as AcdAgentOnOffNode, so
 							// department log on/off keys are listed under ACD Agent Log On/Off.
 							// They are added whether or not the list is filtered.
 							lorritorDSSKey = new LorritorDSSKey("Dept " + departmentRow.Department, departmentRow.Department,
-								LorritorDssKeyType.LorritorFeatureKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeLogOnACDLayout);
+								LorritorDssKeyType.FeatureKey, LorritorFeatureKeyType.AcdLogOnOff);
 							//add departments on this node no matter the level if ACD Administration Enabled
 							AcdDeptOnOffNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 						}
@@ -419,14 +419,14 @@ namespace Lorritor.VIP7.PribeLor
 				else if (rowObject.GetType() == typeof(GuestInfoMailBoxDynamicListRow))
 				{
 					GuestInfoMailBoxDynamicListRow guestInfoMailbox = (GuestInfoMailBoxDynamicListRow)rowObject;
-					lorritorDSSKey = new LorritorDSSKey(guestInfoMailbox.Name, guestInfoMailbox.Extension, LorritorDssKeyType.LorritorMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(guestInfoMailbox.Name, guestInfoMailbox.Extension, LorritorDssKeyType.GuestInfoMailBox, LorritorFeatureKeyType.None);
 					GuestMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 
 					//if not filtering the list add items specific to standard programming
 					if (filterList == false)
 					{
 						lorritorDSSKey = new LorritorDSSKey(guestInfoMailbox.Name, guestInfoMailbox.Extension, 
-							                      LorritorDssKeyType.LorritorVirtualMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+							                      LorritorDssKeyType.VirtualGuestMailBox, LorritorFeatureKeyType.None, true);
 					VirtualGuestMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				    }
 				}
@@ -435,14 +435,14 @@ namespace Lorritor.VIP7.PribeLor
 					if (bColorChange == false)
 					{
 					GroupMailboxDynamicListRow groupInfoMailbox = (GroupMailboxDynamicListRow)rowObject;
-						lorritorDSSKey = new LorritorDSSKey(groupInfoMailbox.Name, groupInfoMailbox.Extension, LorritorDssKeyType.LorritorGroupMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+						lorritorDSSKey = new LorritorDSSKey(groupInfoMailbox.Name, groupInfoMailbox.Extension, LorritorDssKeyType.GroupMailBox, LorritorFeatureKeyType.None);
 					GroupMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 
 					//if not filtering the list add items specific to standard programming
 					if (filterList == false)
 					{
 							lorritorDSSKey = new LorritorDSSKey(groupInfoMailbox.Name, groupInfoMailbox.Extension, 
-								                      LorritorDssKeyType.LorritorVirtualGroupMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+								                      LorritorDssKeyType.VirtualGroupsMailBox, LorritorFeatureKeyType.None, true);
 					VirtualGroupMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				        }
 				    }
@@ -450,35 +450,35 @@ namespace Lorritor.VIP7.PribeLor
 				else if (rowObject.GetType() == typeof(CascadeMailBoxDynamicListRow))
 				{
 					CascadeMailBoxDynamicListRow cascadingMailbox = (CascadeMailBoxDynamicListRow)rowObject;
-					lorritorDSSKey = new LorritorDSSKey(cascadingMailbox.Name, cascadingMailbox.Mailbox, LorritorDssKeyType.LorritorCascadeMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(cascadingMailbox.Name, cascadingMailbox.Mailbox, LorritorDssKeyType.CascadeMailbox, LorritorFeatureKeyType.None);
 					CascadeMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 
 					//if not filtering the list add items specific to standard programming
 					if (filterList == false)
 					{
 						lorritorDSSKey = new LorritorDSSKey(cascadingMailbox.Name, cascadingMailbox.Mailbox, 
-							                      LorritorDssKeyType.LorritorVirtualCascadeMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+							                      LorritorDssKeyType.VirtualCascadeMailBox, LorritorFeatureKeyType.None, true);
 					VirtualCascadeMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				    }
 				}
 				else if (rowObject.GetType() == typeof(QaMailBoxDynamicListRow))
 				{
 					QaMailBoxDynamicListRow qaMailbox = (QaMailBoxDynamicListRow)rowObject;
-					lorritorDSSKey = new LorritorDSSKey(qaMailbox.Name, qaMailbox.Extension, LorritorDssKeyType.LorritorQAMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(qaMailbox.Name, qaMailbox.Extension, LorritorDssKeyType.QAMailBox, LorritorFeatureKeyType.None);
 					QaMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 
 					//if not filtering the list add items specific to standard programming
 					if (filterList == false)
 					{
 							lorritorDSSKey = new LorritorDSSKey(qaMailbox.Name, qaMailbox.Extension, 
-								                      LorritorDssKeyType.LorritorVirtualQAMailboxKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone, true);
+								                      LorritorDssKeyType.VirtualQAMailBox, LorritorFeatureKeyType.None, true);
 					VirtualQaMailboxesNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				        }
 				}
 				else if (rowObject.GetType() == typeof(SpeedDialDynamicListRow))
 				{
 					SpeedDialDynamicListRow speedDial = (SpeedDialDynamicListRow)rowObject;
-					lorritorDSSKey = new LorritorDSSKey(speedDial.Name, speedDial.Location, LorritorDssKeyType.LorritorSpeedDialKey, LorritorFeatureKeyType.LorritorFeatureKeyTypeNone);
+					lorritorDSSKey = new LorritorDSSKey(speedDial.Name, speedDial.Location, LorritorDssKeyType.SpeedDial, LorritorFeatureKeyType.None);
 					SystemSpeedDialNode.Nodes.Add(AddTreeNodeForKey(lorritorDSSKey));
 				}
 				
@@ -1000,7 +1000,7 @@ namespace Lorritor.VIP7.PribeLor
 				if (m_SelectedNodes.Count == 1)
 				{
 					this.SelectedNode = nodeDrag;
-					Bitmap bmp = this.buttonCtrl.GetButtonImage(lorritorPhoneType, (LorritorDSSKey)nodeDrag.Tag, false, false, lorritorConsoleType != LorritorConsoleType.None);
+					Bitmap bmp = this.buttonCtrl.GetButtonImage(lorritorPhoneType, (LorritorDSSKey)nodeDrag.Tag, false, false, lorritorConsoleType != LorritorConsoleType.Unknown);
 					// The list is sized to the bitmap before Add, so the drag image is not scaled
 					// to the earlier size.
 					this.imageListDrag.ImageSize = new Size(bmp.Width, bmp.Height);
@@ -1266,7 +1266,7 @@ namespace Lorritor.VIP7.PribeLor
 					// console does not suppress the entry.
 					foreach (LorritorDSSKey lorritorDSSKey in lorritorKeysConsole.LorritorKeysList)
 					{
-						if (lorritorDSSKey.LorritorFeatureKeyType == LorritorFeatureKeyType.LorritorFeatureKeyTypeWrapUpTimerOverride)
+						if (lorritorDSSKey.LorritorFeatureKeyType == LorritorFeatureKeyType.AcdAgentWrap)
 						{
 							return true;
 						}

@@ -43,7 +43,7 @@ namespace Lorritor.VIP7.PribeLor
 		/// <summary>
 		/// This default applies only until LoadUI copies the stored tone.
 		/// </summary>
-		private LorritorStationAudibleType ringTone = LorritorStationAudibleType.AUDIBLETYPE_Ring;
+		private LorritorStationAudibleType ringTone = LorritorStationAudibleType.Normal;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -105,13 +105,13 @@ namespace Lorritor.VIP7.PribeLor
 		/// <param name="stationProgrammingEventEventArg"></param>
 		private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
 		{
-			if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.STATIONPROGRAMMINGNOTIFICATIONTYPE_STATIONAUDIBLES_CHANGE)
+			if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.StationAudibles)
 			{
 				// An audibles change only keeps the object for the ring volume. It does not touch
 				// the controls or the dirty state.
 				stationAudible = (StationAudibles)stationProgrammingEventEventArg.StationProgrammingBase;
 			}
-			else if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.STATIONPROGRAMMINGNOTIFICATIONTYPE_PRESENCEMANAGEMENT_CHANGE)
+			else if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.PresenceManagement)
 			{
 				presenceManagement = (PresenceManagement)stationProgrammingEventEventArg.StationProgrammingBase;
 				// LoadUI must run before UpdateUI. The dirty check compares the controls against

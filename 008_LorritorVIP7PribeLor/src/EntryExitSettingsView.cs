@@ -34,21 +34,21 @@ namespace Lorritor.VIP7.PribeLor
             InitializeComponent();
 
             // Refresh Notifications.
-            DynamicList.RefreshDynamicList(DynamicListType.VOICE_MAIL_NOTIFICATIONS, true);
+            DynamicList.RefreshDynamicList(DynamicListType.Notifications, true);
 
             // Don't allow any edits or refreshes until we get our data loaded.
             Enabled = false;
 
             // To fix the stupid extra space, always create a new item...
-            entryNotificationComboBox.Items.Add(LorritorNotificationType.NONE);
-            entryNotificationComboBox.Items.Add(LorritorNotificationType.PHONE);
-            entryNotificationComboBox.Items.Add(LorritorNotificationType.PAGER);
+            entryNotificationComboBox.Items.Add(LorritorNotificationType.None);
+            entryNotificationComboBox.Items.Add(LorritorNotificationType.Phone);
+            entryNotificationComboBox.Items.Add(LorritorNotificationType.Pager);
 
             // To fix the stupid extra space, always create a new item...
-            exitNotificationComboBox.Items.Add(LorritorNotificationType.NONE);
-            exitNotificationComboBox.Items.Add(LorritorNotificationType.PHONE);
-            exitNotificationComboBox.Items.Add(LorritorNotificationType.PAGER);
-            exitNotificationComboBox.Items.Add(LorritorNotificationType.CALLFORWARD);
+            exitNotificationComboBox.Items.Add(LorritorNotificationType.None);
+            exitNotificationComboBox.Items.Add(LorritorNotificationType.Phone);
+            exitNotificationComboBox.Items.Add(LorritorNotificationType.Pager);
+            exitNotificationComboBox.Items.Add(LorritorNotificationType.CallForward);
 
             // To fix the stupid extra space, always create a new item...
             entryPersonalGreetingComboBox.Items.Add(1);
@@ -103,18 +103,18 @@ namespace Lorritor.VIP7.PribeLor
         public void UpdateCallForward(string number, LorritorPhoneNumberType phoneNumberType)
         {
             // First determine a phone type.
-            if (phoneNumberType == LorritorPhoneNumberType.MAILBOX)
+            if (phoneNumberType == LorritorPhoneNumberType.GuestInfoMailBox)
             {
                 callForwardTextBox.Text = "X " + number;
             }
-            else if (phoneNumberType == LorritorPhoneNumberType.DEPARTMENT)
+            else if (phoneNumberType == LorritorPhoneNumberType.Department)
             {
                 callForwardTextBox.Text = "DEPT " + number;
             }
-            else if (phoneNumberType == LorritorPhoneNumberType.EXTENSION ||
-                phoneNumberType == LorritorPhoneNumberType.ALL_INBOX ||
-                phoneNumberType == LorritorPhoneNumberType.LOCAL_MAILBOX_LOCATION ||
-                phoneNumberType == LorritorPhoneNumberType.REMOTE_MAILBOX_LOCATION)
+            else if (phoneNumberType == LorritorPhoneNumberType.Extension ||
+                phoneNumberType == LorritorPhoneNumberType.AllInbox ||
+                phoneNumberType == LorritorPhoneNumberType.LocalMailboxLocation ||
+                phoneNumberType == LorritorPhoneNumberType.RemoteMailboxLocation)
             {
                 callForwardTextBox.Text = "MB " + number;
             }
@@ -154,7 +154,7 @@ namespace Lorritor.VIP7.PribeLor
         /// </summary>
         private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
         {
-            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.MANAGE_GREETINGS)
+            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.ManageGreeting)
             {
                 manageGreetings = (ManageGreetings)stationProgrammingEventEventArg.StationProgrammingBase;
 
@@ -183,7 +183,7 @@ namespace Lorritor.VIP7.PribeLor
                 // Restore our remembered index.
                 exitPersonalGreetingComboBox.SelectedIndex = index;
             }
-            else if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.MESSAGE_NOTIFICATION)
+            else if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.MessageNotification)
             {
                 messageNotification = (MessageNotification)stationProgrammingEventEventArg.StationProgrammingBase;
 
@@ -193,9 +193,9 @@ namespace Lorritor.VIP7.PribeLor
 
                 // To fix the stupid extra space, always create a new item...
                 entryNotificationComboBox.Items.Clear();
-                entryNotificationComboBox.Items.Add(LorritorNotificationType.NONE);
-                entryNotificationComboBox.Items.Add(LorritorNotificationType.PHONE);
-                entryNotificationComboBox.Items.Add(LorritorNotificationType.PAGER);
+                entryNotificationComboBox.Items.Add(LorritorNotificationType.None);
+                entryNotificationComboBox.Items.Add(LorritorNotificationType.Phone);
+                entryNotificationComboBox.Items.Add(LorritorNotificationType.Pager);
 
                 // Restore our remembered index.
                 entryNotificationComboBox.SelectedIndex = index;
@@ -205,15 +205,15 @@ namespace Lorritor.VIP7.PribeLor
 
                 // To fix the stupid extra space, always create a new item...
                 exitNotificationComboBox.Items.Clear();
-                exitNotificationComboBox.Items.Add(LorritorNotificationType.NONE);
-                exitNotificationComboBox.Items.Add(LorritorNotificationType.PHONE);
-                exitNotificationComboBox.Items.Add(LorritorNotificationType.PAGER);
-                exitNotificationComboBox.Items.Add(LorritorNotificationType.CALLFORWARD);
+                exitNotificationComboBox.Items.Add(LorritorNotificationType.None);
+                exitNotificationComboBox.Items.Add(LorritorNotificationType.Phone);
+                exitNotificationComboBox.Items.Add(LorritorNotificationType.Pager);
+                exitNotificationComboBox.Items.Add(LorritorNotificationType.CallForward);
 
                 // Restore our remembered index.
                 exitNotificationComboBox.SelectedIndex = index;
             }
-            else if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.PRESENCE_MANAGEMENT)
+            else if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.PresenceManagement)
             {
                 // Selection is loaded only from this object. Greeting and notification data affect
                 // only how items are displayed.
@@ -237,26 +237,26 @@ namespace Lorritor.VIP7.PribeLor
             // Did they get deleted under our feet.
             if (messageNotification == null)
             {
-                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.NONE)
+                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.None)
                 {
                     e.Value = "None";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PHONE)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Phone)
                 {
                     e.Value = "Phone";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PAGER)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Pager)
                 {
                     e.Value = "Pager";
                 }
             }
             else
             {
-                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.NONE)
+                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.None)
                 {
                     e.Value = "None";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PHONE)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Phone)
                 {
                     if (String.IsNullOrEmpty(messageNotification.NotificationPhone))
                     {
@@ -267,7 +267,7 @@ namespace Lorritor.VIP7.PribeLor
                         e.Value = "Phone - " + messageNotification.NotificationPhone;
                     }
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PAGER)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Pager)
                 {
                     if (String.IsNullOrEmpty(messageNotification.NotificationPager))
                     {
@@ -327,26 +327,26 @@ namespace Lorritor.VIP7.PribeLor
             // Did they get deleted under our feet.
             if (messageNotification == null)
             {
-                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.NONE)
+                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.None)
                 {
                     e.Value = "None";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PHONE)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Phone)
                 {
                     e.Value = "Phone";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PAGER)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Pager)
                 {
                     e.Value = "Pager";
                 }
             }
             else
             {
-                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.NONE)
+                if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.None)
                 {
                     e.Value = "None";
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PHONE)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Phone)
                 {
                     if (String.IsNullOrEmpty(messageNotification.NotificationPhone))
                     {
@@ -357,7 +357,7 @@ namespace Lorritor.VIP7.PribeLor
                         e.Value = "Phone - " + messageNotification.NotificationPhone;
                     }
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.PAGER)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.Pager)
                 {
                     if (String.IsNullOrEmpty(messageNotification.NotificationPager))
                     {
@@ -368,7 +368,7 @@ namespace Lorritor.VIP7.PribeLor
                         e.Value = "Pager - " + messageNotification.NotificationPager;
                     }
                 }
-                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.CALLFORWARD)
+                else if ((LorritorNotificationType)e.ListItem == LorritorNotificationType.CallForward)
                 {
                     e.Value = "Call Forward";
                 }
@@ -488,7 +488,7 @@ namespace Lorritor.VIP7.PribeLor
             {
                 presenceManagement.CallForwardPhone = callForwardTextBox.Text;
                 presenceManagement.TagOutCallForward = true;
-                presenceManagement.TagOutNotificationType = LorritorNotificationType.NONE;
+                presenceManagement.TagOutNotificationType = LorritorNotificationType.None;
             }
             else
             {
@@ -561,14 +561,14 @@ namespace Lorritor.VIP7.PribeLor
             String label = "";
             String value = "";
 
-            if (lorritorNotificationType == LorritorNotificationType.PHONE)
+            if (lorritorNotificationType == LorritorNotificationType.Phone)
             {
                 caption = "Update Notification Phone";
                 label = "Phone";
                 value = messageNotification.NotificationPhone;
                 show = true;
             }
-            else if (lorritorNotificationType == LorritorNotificationType.PAGER)
+            else if (lorritorNotificationType == LorritorNotificationType.Pager)
             {
                 caption = "Update Notification Pager";
                 label = "Pager";
@@ -596,7 +596,7 @@ namespace Lorritor.VIP7.PribeLor
                         if (locationCode != "0")
                             phoneNumber = locationCode + phoneNumber;
 
-                        if (lorritorNotificationType == LorritorNotificationType.PHONE)
+                        if (lorritorNotificationType == LorritorNotificationType.Phone)
                         {
                             messageNotification.NotificationPhone = phoneNumber;
                         }

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Lorritor.VIP7.Controls;
-using Lorritor.ElroZo;
 using ComponentFactory.Krypton.Toolkit;
 using System.Drawing.Printing;
 

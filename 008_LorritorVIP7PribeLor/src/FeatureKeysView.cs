@@ -11,6 +11,7 @@ using ComponentFactory.Krypton.Toolkit;
 using Lorritor.CoreServices.ElroZo.Logging;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
+using Lorritor.CoreServices.ElroZo.Tapi.DynamicLists;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
 
 namespace Lorritor.VIP7.PribeLor
@@ -42,7 +43,7 @@ namespace Lorritor.VIP7.PribeLor
         private ComponentFactory.Krypton.Toolkit.KryptonButton undoButton;
         private ButtonProgrammingTreeView buttonProgrammingTreeView;
         private int printPage                                     = 0;
-        private LorritorConsoleType consoleType                        = LorritorConsoleType.PhoneButtons;
+        private LorritorConsoleType consoleType                        = LorritorConsoleType.PhoneConsole;
         private Point offset                                      = new Point(0, 0);
         private Point paperPositionOffset                         = new Point(0, 0);
         private bool printColor                                   = true;
@@ -74,6 +75,11 @@ namespace Lorritor.VIP7.PribeLor
         private ArrayList redoArray                      = new ArrayList();
         private DSSButtonCtrl hoverButton                = null;
         private bool loadingFromSwitch                   = false;
+        /// <summary>
+        /// The extension's data the key tree and the key colours are built from, filled from the
+        /// system configuration, the dynamic lists and the key consoles after Startup.
+        /// </summary>
+        private ExtensionData extensionData              = null;
         private System.ComponentModel.IContainer components = null;
 
         #endregion
@@ -98,7 +104,27 @@ namespace Lorritor.VIP7.PribeLor
         public override void Startup()
         {
             ElroZoTapi.StationProgrammingEvent += new StationProgrammingEventHandler(ElroZoTapi_StationProgrammingEvent);
-            consoleType                         = LorritorConsoleType.PhoneButtons;
+            ElroZoTapi.SystemConfigUpdate       += new SystemConfigUpdateEventHandler(ElroZoTapi_SystemConfigUpdate);
+            DynamicList.DynamicListUpdate       += new DynamicListUpdateEventHandler(DynamicList_DynamicListUpdate);
+            LorritorKeysConsole.LorritorKeysConsoleNotificationEvent                 += new LorritorKeysConsoleNotificationEventHandler(LorritorKeysConsole_NotificationEvent);
+            LorritorFeatureKeysConsole.LorritorFeatureKeysConsoleNotificationEvent   += new LorritorFeatureKeysConsoleNotificationEventHandler(LorritorFeatureKeysConsole_NotificationEvent);
+
+            // Empty consoles until the service's arrive, so the console view has a colour list
+            // before the keys are loaded.
+            extensionData                                       = new ExtensionData();
+            extensionData.LorritorKeysConsoles                  = new LorritorKeysConsole();
+            extensionData.LorritorFeatureKeysConsoles           = new LorritorFeatureKeysConsole();
+            dssConsoleView.ExtensionData                        = extensionData;
+
+            LorritorFeatureKeysConsole.Refresh();
+            LorritorKeysConsole.Refresh();
+            ElroZoTapi.RefreshSystemConfig();
+            foreach (DynamicListType dynamicListType in treeListTypes)
+            {
+                DynamicList.RefreshDynamicList(dynamicListType, false);
+            }
+
+            consoleType                         = LorritorConsoleType.PhoneConsole;
             ElroZoTapi.RefreshDssKeys(true);
         }
         #endregion
@@ -110,6 +136,115 @@ namespace Lorritor.VIP7.PribeLor
             // method compare equal. Shutdown must pair with Startup, or the view keeps receiving
             // programming events.
             ElroZoTapi.StationProgrammingEvent -= new StationProgrammingEventHandler(ElroZoTapi_StationProgrammingEvent);
+            ElroZoTapi.SystemConfigUpdate       -= new SystemConfigUpdateEventHandler(ElroZoTapi_SystemConfigUpdate);
+            DynamicList.DynamicListUpdate       -= new DynamicListUpdateEventHandler(DynamicList_DynamicListUpdate);
+            LorritorKeysConsole.LorritorKeysConsoleNotificationEvent                 -= new LorritorKeysConsoleNotificationEventHandler(LorritorKeysConsole_NotificationEvent);
+            LorritorFeatureKeysConsole.LorritorFeatureKeysConsoleNotificationEvent   -= new LorritorFeatureKeysConsoleNotificationEventHandler(LorritorFeatureKeysConsole_NotificationEvent);
+        }
+        #endregion
+
+        #region ExtensionData
+        /// <summary>
+        /// The dynamic lists whose rows become keys in the tree.
+        /// </summary>
+        private static readonly DynamicListType[] treeListTypes = new DynamicListType[] {
+            DynamicListType.ExtensionList, DynamicListType.DepartmentList, DynamicListType.GuestInfoMBList,
+            DynamicListType.QAMailboxList, DynamicListType.GroupMailBoxList, DynamicListType.CascadeMemberList,
+            DynamicListType.SpeedDialList };
+
+        private void ElroZoTapi_SystemConfigUpdate(SystemConfigEventArg arg)
+        {
+            if (arg.SystemConfig != null)
+            {
+                extensionData.SystemConfig                      = arg.SystemConfig;
+                extensionData.Extension                         = arg.SystemConfig.Extension.ToString();
+                extensionData.VipType                           = arg.SystemConfig.VipType;
+                extension                                       = extensionData.Extension;
+                LoadButtonProgrammingTree();
+            }
+        }
+
+        /// <summary>
+        /// A list replaces the rows of its ExtensionData list, as the list's row type.
+        /// </summary>
+        private void DynamicList_DynamicListUpdate(DynamicListEventArg arg)
+        {
+            DynamicListType dynamicListType                     = arg.DynamicList.DynamicListType;
+            ArrayList rows                                      = null;
+
+            switch (dynamicListType)
+            {
+                case DynamicListType.ExtensionList:     rows = extensionData.ExtensionList;         break;
+                case DynamicListType.DepartmentList:    rows = extensionData.DepartmentList;        break;
+                case DynamicListType.GuestInfoMBList:   rows = extensionData.GuestInfoMBList;       break;
+                case DynamicListType.QAMailboxList:     rows = extensionData.QaMBList;              break;
+                case DynamicListType.GroupMailBoxList:  rows = extensionData.GroupMailboxList;      break;
+                case DynamicListType.CascadeMemberList: rows = extensionData.CascadeMailboxList;    break;
+                case DynamicListType.SpeedDialList:     rows = extensionData.SpeedDialList;         break;
+                default:                                return;
+            }
+
+            rows.Clear();
+            foreach (DynamicListRow row in arg.DynamicList.DynamicListDataDictionary.Values)
+            {
+                rows.Add(CreateTreeRow(dynamicListType, row));
+            }
+            LoadButtonProgrammingTree();
+        }
+
+        private static object CreateTreeRow(DynamicListType dynamicListType, DynamicListRow row)
+        {
+            switch (dynamicListType)
+            {
+                case DynamicListType.ExtensionList:     return new ExtensionDynamicListRow(row);
+                case DynamicListType.DepartmentList:    return new DepartmentDynamicListRow(row);
+                case DynamicListType.GuestInfoMBList:   return new GuestInfoMailBoxDynamicListRow(row);
+                case DynamicListType.QAMailboxList:     return new QaMailBoxDynamicListRow(row);
+                case DynamicListType.GroupMailBoxList:  return new GroupMailboxDynamicListRow(row);
+                case DynamicListType.CascadeMemberList: return new CascadeMailBoxDynamicListRow(row);
+                default:                                return new SpeedDialDynamicListRow(row);
+            }
+        }
+
+        private void LorritorKeysConsole_NotificationEvent(LorritorKeysConsoleNotificationEventArg arg)
+        {
+            if (arg.LorritorKeysConsole != null)
+            {
+                extensionData.LorritorKeysConsoles              = arg.LorritorKeysConsole;
+                LoadButtonProgrammingTree();
+            }
+        }
+
+        private void LorritorFeatureKeysConsole_NotificationEvent(LorritorFeatureKeysConsoleNotificationEventArg arg)
+        {
+            if (arg.LorritorFeatureKeysConsole != null)
+            {
+                extensionData.LorritorFeatureKeysConsoles       = arg.LorritorFeatureKeysConsole;
+                dssConsoleView.ExtensionData                    = extensionData;
+                dssConsoleView.RedrawAllButtons();
+            }
+        }
+
+        /// <summary>
+        /// Builds the key tree again from extensionData once the numbering plan is known: first the
+        /// categories and feature keys (Configure), then the keys of each list, one list at a time.
+        /// </summary>
+        private void LoadButtonProgrammingTree()
+        {
+            if (extensionData.SystemConfig == null || extensionData.SystemConfig.NumberingPlan == null)
+            {
+                return;
+            }
+
+            buttonProgrammingTreeView.ResetTree(extensionData, false);
+            buttonProgrammingTreeView.Configure(extensionData, true);
+            buttonProgrammingTreeView.PopulateNode(extensionData.ExtensionList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.DepartmentList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.GuestInfoMBList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.QaMBList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.GroupMailboxList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.CascadeMailboxList);
+            buttonProgrammingTreeView.PopulateNode(extensionData.SpeedDialList);
         }
         #endregion
 
@@ -174,7 +309,7 @@ namespace Lorritor.VIP7.PribeLor
         #region ElroZoTapi_StationProgrammingEvent
         private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
         {
-            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.DetailsLoaded)
+            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.PhoneDSS)
             {
                 // Held true for the whole load so that SelectedIndexChanged rebuilds the buttons
                 // even when the restored selection equals the console type already shown.
@@ -209,10 +344,10 @@ namespace Lorritor.VIP7.PribeLor
                 // The console view and tree need the new data and phone type before CreateButtons
                 // builds from them.
                 dssConsoleView.LorritorDSSConsoles                       = lorritorDSSConsoles;        
-                dssConsoleView.ConsoleType                          = LorritorConsoleType.PhoneButtons;
+                dssConsoleView.ConsoleType                          = LorritorConsoleType.PhoneConsole;
                 dssConsoleView.PhoneType                            = lorritorDSSConsoles.PhoneType;
                 buttonProgrammingTreeView.LorritorPhoneType              = lorritorDSSConsoles.PhoneType;
-                buttonProgrammingTreeView.LorritorConsoleType            = LorritorConsoleType.PhoneButtons; 
+                buttonProgrammingTreeView.LorritorConsoleType            = LorritorConsoleType.PhoneConsole; 
                 // Undo snapshots hold the previous data and are discarded on reload.
                 ResetUndoRedo();
                 dssConsoleView.CreateButtons();
@@ -221,19 +356,19 @@ namespace Lorritor.VIP7.PribeLor
                 // the list is too short for that position the first entry is used, and with an
                 // empty list nothing is selected.
                 consoleTypeComboBox.SelectedIndex                   = -1;
-                if (consoleType == LorritorConsoleType.PhoneButtons &&
+                if (consoleType == LorritorConsoleType.PhoneConsole &&
                     consoleTypeComboBox.Items.Count > 0)
                 {
                     consoleTypeComboBox.SelectedIndex               = 0;
 
                 }
-                else if (consoleType == LorritorConsoleType.Console1Buttons &&
+                else if (consoleType == LorritorConsoleType.DssConsole1 &&
                          consoleTypeComboBox.Items.Count > 1)
                 {
                     consoleTypeComboBox.SelectedIndex               = 1;
 
                 }
-                else if (consoleType == LorritorConsoleType.Console2Buttons &&
+                else if (consoleType == LorritorConsoleType.DssConsole2 &&
                          consoleTypeComboBox.Items.Count > 2)
                 {
                     consoleTypeComboBox.SelectedIndex               = 2;
@@ -292,44 +427,44 @@ namespace Lorritor.VIP7.PribeLor
                 // Reselecting the console already shown is ignored so the undo history survives.
                 // While a load from the switch is running, the same selection must still rebuild
                 // the buttons from the new data.
-                if (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneButtons && loadingFromSwitch == false)
+                if (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneConsole && loadingFromSwitch == false)
                 {
                     return;
                 }
-                dssConsoleView.ConsoleType                              = LorritorConsoleType.PhoneButtons;
-                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.PhoneButtons;
+                dssConsoleView.ConsoleType                              = LorritorConsoleType.PhoneConsole;
+                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.PhoneConsole;
             }
             else if (consoleTypeComboBox.SelectedItem.ToString() == "Console 1 DSS Keys")
             {
-                if (dssConsoleView.ConsoleType == LorritorConsoleType.Console1Buttons && loadingFromSwitch == false)
+                if (dssConsoleView.ConsoleType == LorritorConsoleType.DssConsole1 && loadingFromSwitch == false)
                 {
                     return;
                 }
-                dssConsoleView.ConsoleType                              = LorritorConsoleType.Console1Buttons;
-                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.Console1Buttons;
+                dssConsoleView.ConsoleType                              = LorritorConsoleType.DssConsole1;
+                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.DssConsole1;
             }
             else if (consoleTypeComboBox.SelectedItem.ToString() == "Console 2 DSS Keys")
             {
-                if (dssConsoleView.ConsoleType == LorritorConsoleType.Console2Buttons && loadingFromSwitch == false)
+                if (dssConsoleView.ConsoleType == LorritorConsoleType.DssConsole2 && loadingFromSwitch == false)
                 {
                     return;
                 }
-                dssConsoleView.ConsoleType                              = LorritorConsoleType.Console2Buttons;
-                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.Console2Buttons;
+                dssConsoleView.ConsoleType                              = LorritorConsoleType.DssConsole2;
+                buttonProgrammingTreeView.LorritorConsoleType                = LorritorConsoleType.DssConsole2;
             }
 
             dssConsoleView.CreateButtons();
             ResetUndoRedo();
             consoleType                                                 = dssConsoleView.ConsoleType;
-            if  (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneButtons)
+            if  (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneConsole)
             {
                 // Phone keys can only be printed for these four phone types, while console panels
                 // can always be printed.
-                if (lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.LCS2020gd                            ||
-                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.LCS2020gdPoE                         ||
-                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.LCS9601                              ||
+                if (lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.Phone12Keys                            ||
+                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.Phone24Keys                         ||
+                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.Redbud                              ||
                     //IP536
-                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.LCS2002iPoE)
+                    lorritorDSSConsoles.PhoneType                        == LorritorPhoneType.PhoneIP)
                 {
                     printButton.Enabled                             = true;
                 }
@@ -356,7 +491,7 @@ namespace Lorritor.VIP7.PribeLor
         private void dssConsoleView_DragEnter(object sender, DragEventArgs e)
         {
             DragHelper.ImageList_DragEnter(dssConsoleView.Handle, e.X - dssConsoleView.Left, e.Y - dssConsoleView.Top);
-            e.Effect                                                = DragDropEffects.Move;
+            e.Effect                                                = DragDropEffects.Copy;
         }
         #endregion
 
@@ -399,7 +534,7 @@ namespace Lorritor.VIP7.PribeLor
                     hoverButton                                     = button;
                     hoverButton.HightlightButton(true);
                 }
-                e.Effect                                            = DragDropEffects.Move;
+                e.Effect                                            = DragDropEffects.Copy;
             }
         }
         #endregion
@@ -490,15 +625,15 @@ namespace Lorritor.VIP7.PribeLor
                 // The snapshot must be taken before ClearConsole so that undo restores the keys as
                 // they were before clearing.
                 AddUndo(this.lorritorDSSConsoles);
-                if (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneButtons)
+                if (dssConsoleView.ConsoleType == LorritorConsoleType.PhoneConsole)
                 {
                     lorritorDSSConsoles.ClearConsole(true, false, false);
                 }
-                else if (dssConsoleView.ConsoleType == LorritorConsoleType.Console1Buttons)
+                else if (dssConsoleView.ConsoleType == LorritorConsoleType.DssConsole1)
                 {
                     lorritorDSSConsoles.ClearConsole(false, true, false);
                 }
-                else if (dssConsoleView.ConsoleType == LorritorConsoleType.Console2Buttons)
+                else if (dssConsoleView.ConsoleType == LorritorConsoleType.DssConsole2)
                 {
                     lorritorDSSConsoles.ClearConsole(false, false, true);
                 }
@@ -564,7 +699,7 @@ namespace Lorritor.VIP7.PribeLor
             LorritorPhoneType         LorritorPhoneType               = dssConsoleView.PhoneType;
             DialogResult         dialogResult               = DialogResult.Cancel;
 
-            if (LorritorPhoneType == LorritorPhoneType.LCS9601 && consoleType == LorritorConsoleType.PhoneButtons)
+            if (LorritorPhoneType == LorritorPhoneType.Redbud && consoleType == LorritorConsoleType.PhoneConsole)
             {
                 FeatureKeyPrintRedbudDlg dlg = new FeatureKeyPrintRedbudDlg(printColor, offset, printLeft, printRight);
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -606,9 +741,9 @@ namespace Lorritor.VIP7.PribeLor
                         printButtonDocument.DocumentName                = "DSS Key Layout";
                         printButtonDocument.PrinterSettings.FromPage    = 1;
                         printButtonDocument.PrinterSettings.ToPage      = 2;
-                        if (dssConsoleView.ConsoleType                  == LorritorConsoleType.PhoneButtons)
+                        if (dssConsoleView.ConsoleType                  == LorritorConsoleType.PhoneConsole)
                         {
-                            if (LorritorPhoneType == LorritorPhoneType.LCS9601 && printLeft == true && printRight == true)
+                            if (LorritorPhoneType == LorritorPhoneType.Redbud && printLeft == true && printRight == true)
                             {
                                 printButtonDocument.Print();
                             }
@@ -666,8 +801,8 @@ namespace Lorritor.VIP7.PribeLor
             stringFormat.LineAlignment       = StringAlignment.Center;
             stringFormat.Trimming            = StringTrimming.Character;
 
-            if (LorritorPhoneType                            == LorritorPhoneType.LCS9601 &&
-                LorritorConsoleType                          == LorritorConsoleType.PhoneButtons)
+            if (LorritorPhoneType                            == LorritorPhoneType.Redbud &&
+                LorritorConsoleType                          == LorritorConsoleType.PhoneConsole)
             {
                 overlayStartPos                         = new Point(225, 168);
                 columnIncrement                         = 85;
@@ -678,8 +813,8 @@ namespace Lorritor.VIP7.PribeLor
                 maxColumn                               = 1;
                 stringFormat.Alignment                  = StringAlignment.Near;
             }
-            else if (LorritorPhoneType                       == LorritorPhoneType.LCS2020gd &&
-                     LorritorConsoleType                     == LorritorConsoleType.PhoneButtons)
+            else if (LorritorPhoneType                       == LorritorPhoneType.Phone12Keys &&
+                     LorritorConsoleType                     == LorritorConsoleType.PhoneConsole)
             {
                 overlayStartPos                         = new Point(280, 555);
                 paperPositionOffset                     = new Point(-20, -15);
@@ -690,8 +825,8 @@ namespace Lorritor.VIP7.PribeLor
                 maxRow                                  = 3;
                 maxColumn                               = 4;
             }
-            else if (LorritorPhoneType                       == LorritorPhoneType.LCS2002iPoE   &&
-                     LorritorConsoleType                     == LorritorConsoleType.PhoneButtons)
+            else if (LorritorPhoneType                       == LorritorPhoneType.PhoneIP   &&
+                     LorritorConsoleType                     == LorritorConsoleType.PhoneConsole)
             //IP 536 End
             {
                 // LCS2002iPoE only moves the start point and spacing; it keeps the default 80 × 15
@@ -714,12 +849,12 @@ namespace Lorritor.VIP7.PribeLor
             // The extension heading is printed on every layout except LCS9601 phone keys. Console
             // pages also name the DSS unit and panel, matching the list the keys are read from on
             // that page.
-            if (LorritorPhoneType                            != LorritorPhoneType.LCS9601 ||
-                (LorritorConsoleType                         == LorritorConsoleType.Console1Buttons ||
-                 LorritorConsoleType                         == LorritorConsoleType.Console2Buttons))
+            if (LorritorPhoneType                            != LorritorPhoneType.Redbud ||
+                (LorritorConsoleType                         == LorritorConsoleType.DssConsole1 ||
+                 LorritorConsoleType                         == LorritorConsoleType.DssConsole2))
             {
                 keyLabel                                = "Extension: " + extension;
-                if (LorritorConsoleType                      == LorritorConsoleType.Console1Buttons)
+                if (LorritorConsoleType                      == LorritorConsoleType.DssConsole1)
                 {
                     if (printPage                       == 1)
                     {
@@ -730,7 +865,7 @@ namespace Lorritor.VIP7.PribeLor
                         keyLabel                        = "Extension: " + extension + " DSS 1: Panel 2";
                     }
                 }
-                else if (LorritorConsoleType                 == LorritorConsoleType.Console2Buttons)
+                else if (LorritorConsoleType                 == LorritorConsoleType.DssConsole2)
                 {
                     if (printPage                       == 1)
                     {
@@ -760,7 +895,7 @@ namespace Lorritor.VIP7.PribeLor
                 {
                     keyLabel                            = "";
 
-                    if (LorritorConsoleType                  == LorritorConsoleType.Console1Buttons)
+                    if (LorritorConsoleType                  == LorritorConsoleType.DssConsole1)
                     {
                         if (printPage                   == 1)
                         {
@@ -771,7 +906,7 @@ namespace Lorritor.VIP7.PribeLor
                             lorritorDSSKey                   = (LorritorDSSKey)dssConsoleView.LorritorDSSConsoles.Console2Buttons[keyIndex];
                         }
                     }
-                    else if (LorritorConsoleType                 == LorritorConsoleType.Console2Buttons)
+                    else if (LorritorConsoleType                 == LorritorConsoleType.DssConsole2)
                     {
                         if (printPage                   == 1)
                         {
@@ -788,7 +923,7 @@ namespace Lorritor.VIP7.PribeLor
                     }
                     // Undefined keys draw nothing but still advance column and keyIndex, so every
                     // other label stays over its own key position.
-                    if (lorritorDSSKey.LorritorDssKeyType         != LorritorDSSKeyType.UndefinedButton)
+                    if (lorritorDSSKey.LorritorDssKeyType         != LorritorDssKeyType.Unknown)
                     {
                         // With colour printing on, a key marked UseDefault takes its type's
                         // default text colour instead of its own TextColor. With colour printing
@@ -813,8 +948,8 @@ namespace Lorritor.VIP7.PribeLor
 
 
                         //IP 536 Begin
-                        if (LorritorPhoneType                == LorritorPhoneType.LCS9601      &&
-                            LorritorConsoleType              == LorritorConsoleType.PhoneButtons)
+                        if (LorritorPhoneType                == LorritorPhoneType.Redbud      &&
+                            LorritorConsoleType              == LorritorConsoleType.PhoneConsole)
                         {
                             if (printLeft == true)
                             {
@@ -1107,11 +1242,11 @@ namespace Lorritor.VIP7.PribeLor
             this.dssConsoleView.AllowDrop = true;
             this.dssConsoleView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.dssConsoleView.ConsoleType = Lorritor.CoreServices.ElroZo.Tapi.LorritorConsoleType.PhoneButtons;
+            this.dssConsoleView.ConsoleType = Lorritor.CoreServices.ElroZo.Tapi.LorritorConsoleType.PhoneConsole;
             this.dssConsoleView.LorritorDSSConsoles = null;
             this.dssConsoleView.Location = new System.Drawing.Point(258, 30);
             this.dssConsoleView.Name = "dssConsoleView";
-            this.dssConsoleView.PhoneType = Lorritor.CoreServices.ElroZo.Tapi.LorritorPhoneType.LCS2020gdPoE;
+            this.dssConsoleView.PhoneType = Lorritor.CoreServices.ElroZo.Tapi.LorritorPhoneType.Phone24Keys;
             this.dssConsoleView.Size = new System.Drawing.Size(511, 417);
             this.dssConsoleView.TabIndex = 21;
             this.dssConsoleView.DragDrop += new System.Windows.Forms.DragEventHandler(this.dssConsoleView_DragDrop);

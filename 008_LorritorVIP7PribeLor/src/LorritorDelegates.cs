@@ -1,5 +1,3 @@
-using Lorritor.CoreServices.ElroZo.Hardware;
-
 namespace Lorritor.VIP7.PribeLor
 {
     #region Delegates
@@ -15,6 +13,11 @@ namespace Lorritor.VIP7.PribeLor
     public delegate void UpdateButtonEventHandler( Lorritor.CoreServices.ElroZo.Tapi.DSSKeys.LorritorDSSConsoles consoles);
     
     public delegate void UpdateUndoButtonEventHandler(Lorritor.CoreServices.ElroZo.Tapi.DSSKeys.LorritorDSSConsoles consoles);
+    
+    /// <summary>
+    /// Raised by EntryExitSettingsView for its host to show the extension selection.
+    /// </summary>
+    public delegate void DisplayExtensionSelectionHandler();
     
     #endregion
 }

@@ -212,7 +212,7 @@ namespace Lorritor.VIP7.PribeLor
         void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
         {
             // Other notification types are ignored.
-            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.MANAGE_GREETINGS)
+            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.ManageGreeting)
             {
                 this.manageGreetings = ((ManageGreetings)stationProgrammingEventEventArg.StationProgrammingBase);
                 RefreshUI();
@@ -231,7 +231,7 @@ namespace Lorritor.VIP7.PribeLor
         {
 	        // Only an idle hook report clears these flags, so the Stop calls in the click handlers
 	        // do not reset the buttons by themselves.
-	        if (extensionStatusChangedEventArg.ExtHookMode == OffHookMode.OHM_IDLE)
+	        if (extensionStatusChangedEventArg.ExtHookMode == OffHookMode.OnHook)
 	        {
 		        playing = false;
 		        recording = false;

@@ -100,7 +100,7 @@ namespace Lorritor.VIP7.PribeLor
             // Determine what notification we are dealing with
             switch (stationProgrammingEventEventArg.PribeLorNotificationType)
             {
-                case PribeLorNotificationType.EspMessageNotification:
+                case PribeLorNotificationType.MessageNotification:
                     // Extract our notification
                     messageNotification = (MessageNotification)stationProgrammingEventEventArg.StationProgrammingBase;
 

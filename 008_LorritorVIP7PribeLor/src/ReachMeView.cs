@@ -24,12 +24,12 @@ namespace Lorritor.VIP7.PribeLor
             this.Enabled = false;
 
             // Setup the combo box.
-            deliveryOptionsComboBox.Items.Add( ( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.NONE );
+            deliveryOptionsComboBox.Items.Add( ( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.None );
             // Items are listed in the order they are added here.
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CALL_ONLY );
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.PAGE_ONLY);
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CALL_AND_PAGE);
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CALL_THEN_PAGE);
+            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallOnly );
+            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.PageOnly);
+            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallAndPage);
+            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallThenPage);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Lorritor.VIP7.PribeLor
         {
             // Other notification types are ignored. For this type, the payload is cast to
             // MessageNotification.
-            if ( stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.SP_NOTIFICATION_TYPE_MESSAGE_OPTIONS )
+            if ( stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.MessageNotification )
             {
                 // Load the object with the new values.
                 messageNotification = ( MessageNotification )stationProgrammingEventEventArg.StationProgrammingBase;
@@ -182,27 +182,27 @@ namespace Lorritor.VIP7.PribeLor
         private void deliveryOptionsComboBox_Format(object sender, ListControlConvertEventArgs e)
         {
             // NONE,
-            if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.NONE )
+            if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.None )
             {
                 e.Value = "None";
             }
             // CALL_ONLY,
-            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CALL_ONLY )
+            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CallOnly )
             {
                 e.Value = "Call Only";
             }
             // PAGE_ONLY,
-            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.PAGE_ONLY )
+            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.PageOnly )
             {
                 e.Value = "Page Only";
             }
             // CALL_AND_PAGE,
-            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CALL_AND_PAGE )
+            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CallAndPage )
             {
                 e.Value = "Call and Page";
             }
             // CALL_THEN_PAGE
-            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CALL_THEN_PAGE )
+            else if (( LorritorMessageDelieveryOption )e.ListItem == LorritorMessageDelieveryOption.CallThenPage )
             {
                 e.Value = "Call then Page";
             }
@@ -273,35 +273,35 @@ namespace Lorritor.VIP7.PribeLor
         private void UpdateUI()
         {
             // Update the text boxes indicator.
-            if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.NONE )
+            if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.None )
             {
                 callTextBox.Enabled = false;
                 pagerTextBox.Enabled = false;
                 urgentOnlyRadioButton.Enabled = false;
                 allNewMessagesadioButton.Enabled = false;
             }
-            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CALL_ONLY )
+            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CallOnly )
             {
                 callTextBox.Enabled = true;
                 pagerTextBox.Enabled = false;
                 urgentOnlyRadioButton.Enabled = true;
                 allNewMessagesadioButton.Enabled = true;
             }
-            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.PAGE_ONLY )
+            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.PageOnly )
             {
                 callTextBox.Enabled = false;
                 pagerTextBox.Enabled = true;
                 urgentOnlyRadioButton.Enabled = true;
                 allNewMessagesadioButton.Enabled = true;
             }
-            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CALL_AND_PAGE )
+            else if (( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CallAndPage )
             {
                 callTextBox.Enabled = true;
                 pagerTextBox.Enabled = true;
                 urgentOnlyRadioButton.Enabled = true;
                 allNewMessagesadioButton.Enabled = true;
             }
-            else if ( ( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CALL_THEN_PAGE )
+            else if ( ( LorritorMessageDelieveryOption )this.deliveryOptionsComboBox.SelectedItem == LorritorMessageDelieveryOption.CallThenPage )
             {
                 callTextBox.Enabled = true;
                 pagerTextBox.Enabled = true;

@@ -2,8 +2,6 @@ using System;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
 using Lorritor.Shared.Code;
-using Lorritor.Shared.Code.Config;
-using Lorritor.VIP7.ElroZo;
 
 namespace Lorritor.VIP7.PribeLor
 {

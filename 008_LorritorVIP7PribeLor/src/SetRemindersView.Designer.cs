@@ -89,7 +89,7 @@ namespace Lorritor.VIP7.PribeLor
       this.activateHoursKryptonNumericUpDown.Size = new System.Drawing.Size(101, 22);
       this.activateHoursKryptonNumericUpDown.TabIndex = 7;
       this.activateHoursKryptonNumericUpDown.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-      this.activateHoursKryptonNumericUpDown.ValueChanged += new System.EventHandler(this.activateHoursKryptonRadioButton_CheckedChanged);
+      this.activateHoursKryptonNumericUpDown.ValueChanged += new System.EventHandler(this.activateHoursKryptonNumericUpDown_ValueChanged);
       this.activateHoursKryptonNumericUpDown.KeyUp += new System.Windows.Forms.KeyEventHandler(this.activateHoursKryptonNumericUpDown_KeyUp);
       // 
       // activateHoursKryptonRadioButton

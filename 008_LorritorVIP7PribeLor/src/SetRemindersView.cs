@@ -243,11 +243,11 @@ namespace Lorritor.VIP7.PribeLor
       _originalHours = (int)activateHoursKryptonNumericUpDown.Value;
 
       if (disableReminderKryptonRadioButton.Checked)
-        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled;
+        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.Disabled;
       else if (activateOnDateKryptonRadioButton.Checked)
-        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.PersonalGreetingReminderByDate;
+        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.DateTime;
       else if (activateHoursKryptonRadioButton.Checked)
-        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.PersonalGreetingReminderAfterX;
+        generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.Hours;
 
       // Only the hour count is stored. In date mode it was derived from the pickers by CalcHours.
       generalStationSettings.GreetingReminder = (int)activateHoursKryptonNumericUpDown.Value;
@@ -277,11 +277,11 @@ namespace Lorritor.VIP7.PribeLor
         activateHoursKryptonNumericUpDown.Value = _originalHours;
 
         // ReminderType holds the last committed or loaded mode.
-        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled)
+        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Disabled)
           disableReminderKryptonRadioButton.Checked = true;
-        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderByDate)
+        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.DateTime)
           activateOnDateKryptonRadioButton.Checked = true;
-        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderAfterX)
+        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Hours)
           activateHoursKryptonRadioButton.Checked = true;
 
         _calculating = false;
@@ -301,17 +301,17 @@ namespace Lorritor.VIP7.PribeLor
     /// <param name="stationProgrammingEventEventArg">StationProgrammingEventArgs</param>
     private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
     {
-      if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.GeneralStationSettings)
+      if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.GeneralStation)
       {
         // Fills the controls from the station without the handlers rewriting each other.
         _calculating = true;
         generalStationSettings = (GeneralStationSettings)stationProgrammingEventEventArg.StationProgrammingBase;
 
-        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled)
+        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Disabled)
           disableReminderKryptonRadioButton.Checked = true;
-        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderByDate)
+        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.DateTime)
           activateOnDateKryptonRadioButton.Checked = true;
-        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderAfterX)
+        else if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Hours)
           activateHoursKryptonRadioButton.Checked = true;
 
         // GreetingReminder must lie between 0 and 500 for the box to accept it.
@@ -324,12 +324,12 @@ namespace Lorritor.VIP7.PribeLor
         if (_originalHours == 0)
         {
           disableReminderKryptonRadioButton.Checked = true;
-          generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled;
+          generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.Disabled;
         }
-        else if (_originalHours > 0 && generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled)
+        else if (_originalHours > 0 && generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Disabled)
         {
           activateHoursKryptonRadioButton.Checked = true;
-          generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.PersonalGreetingReminderAfterX;
+          generalStationSettings.ReminderType = LorritorPersonalGreetingReminderType.Hours;
         }
 
         // The stored value is an hour count, so the pickers show now plus that many hours rather
@@ -468,11 +468,11 @@ namespace Lorritor.VIP7.PribeLor
         if (_originalHours != (int)activateHoursKryptonNumericUpDown.Value)
           dirty = true;
         // A change of mode counts as a change even when the values match.
-        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderDisabled && !disableReminderKryptonRadioButton.Checked)
+        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Disabled && !disableReminderKryptonRadioButton.Checked)
           dirty = true;
-        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderByDate && !activateOnDateKryptonRadioButton.Checked)
+        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.DateTime && !activateOnDateKryptonRadioButton.Checked)
           dirty = true;
-        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.PersonalGreetingReminderAfterX && !activateHoursKryptonRadioButton.Checked)
+        if (generalStationSettings.ReminderType == LorritorPersonalGreetingReminderType.Hours && !activateHoursKryptonRadioButton.Checked)
           dirty = true;
       }
       return dirty;

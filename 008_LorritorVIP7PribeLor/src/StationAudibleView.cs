@@ -30,7 +30,7 @@ namespace Lorritor.VIP7.PribeLor
 		StationAudibles stationAudible = null;
 
 		// these are used to keep track of the original settings so that if we cancel the dialog we can revert
-		LorritorStationAudibleType originalLorritorStationAudibleType = LorritorStationAudibleType.ClassicRotary;
+		LorritorStationAudibleType originalLorritorStationAudibleType = LorritorStationAudibleType.Normal;
 		int originalVolume = 0;
 		bool originalMessageRing = false;
 
@@ -77,7 +77,7 @@ namespace Lorritor.VIP7.PribeLor
 
 		private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
 		{
-			if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.InformationChanged)
+			if(stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.StationAudibles)
 			{
 				this.stationAudible = (StationAudibles) stationProgrammingEventEventArg.StationProgrammingBase;
 				// While set, the change handlers ignore the control updates LoadUI makes, so
@@ -227,33 +227,33 @@ namespace Lorritor.VIP7.PribeLor
 					retVal = true;
 				}
 				// A ring tone change counts only when the original is one of these six types.
-				if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.ClassicRotary &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.ClassicRotary)
+				if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.Normal &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.Normal)
 				{
 					retVal = true;
 				}
-				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.Petit &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.Petit)
+				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.Slow &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.Slow)
 				{
 					retVal = true;
 				}
-				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.EuroStyle &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.EuroStyle)
+				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.HighTone &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.HighTone)
 				{
 					retVal = true;
 				}
-				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.MarimbaFive &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.MarimbaFive)
+				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.LowTone &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.LowTone)
 				{
 					retVal = true;
 				}
-				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.SerenadeFour &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.SerenadeFour)
+				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.FastLow &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.FastLow)
 				{
 					retVal = true;
 				}
-				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.SimplexBuzz &&
-					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.SimplexBuzz)
+				else if(this.originalLorritorStationAudibleType == LorritorStationAudibleType.FastHigh &&
+					this.stationAudible.LorritorStationAudibleType != LorritorStationAudibleType.FastHigh)
 				{
 					retVal = true;
 				}
@@ -317,7 +317,7 @@ namespace Lorritor.VIP7.PribeLor
 			this.ringToneView.ParentDialog = null;
 			this.ringToneView.RingVolume = 1;
 			this.ringToneView.Size = new System.Drawing.Size(135, 206);
-			this.ringToneView.StationAudibleType = Lorritor.CoreServices.ElroZo.Tapi.LorritorStationAudibleType.ClassicRotary;
+			this.ringToneView.StationAudibleType = Lorritor.CoreServices.ElroZo.Tapi.LorritorStationAudibleType.Normal;
 			this.ringToneView.TabIndex = 0;
 			this.ringToneView.SelectionChanged += new Lorritor.VIP7.PribeLor.RingToneView.SelectionChangedEventHandler(this.ringToneView_SelectionChanged);
 			// kryptonPanel

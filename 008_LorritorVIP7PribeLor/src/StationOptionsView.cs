@@ -96,7 +96,7 @@ namespace Lorritor.VIP7.PribeLor
         /// <param name="stationProgrammingEventEventArg"></param>
         private void ElroZoTapi_StationProgrammingEvent(StationProgrammingEventArgs stationProgrammingEventEventArg)
         {
-            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.GeneralStationSettingsChanged)
+            if (stationProgrammingEventEventArg.PribeLorNotificationType == PribeLorNotificationType.GeneralStation)
             {
                 // The originals must be captured before LoadUI, because LoadUI reads them. The
                 // CheckedChanged handlers it triggers copy those same values back into the

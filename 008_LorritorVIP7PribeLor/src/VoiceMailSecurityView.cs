@@ -339,11 +339,11 @@ namespace Lorritor.VIP7.PribeLor
                     }
                     if(this.remotePasswordRadioButton.Checked)
                     {
-                        this.passwordSecurity.LorritorPasswordSecurityLevel = LorritorPasswordSecurityLevel.RemotePassword;
+                        this.passwordSecurity.LorritorPasswordSecurityLevel = LorritorPasswordSecurityLevel.RemoteAccessPassword;
                     }
                     if(this.alwaysPasswordRadioButton.Checked)
                     {
-                        this.passwordSecurity.LorritorPasswordSecurityLevel = LorritorPasswordSecurityLevel.AlwaysPassword;
+                        this.passwordSecurity.LorritorPasswordSecurityLevel = LorritorPasswordSecurityLevel.AllAccessPassword;
                     }
                     // The password and the level are both set before Commit, so a single commit
                     // carries the whole change.
@@ -413,12 +413,12 @@ namespace Lorritor.VIP7.PribeLor
                         this.noPasswordRadioButton.Checked = true;
                     }
                     this.noPasswordRadioButton.Enabled = true;
-                    if(this.passwordSecurity.LorritorPasswordSecurityLevel == LorritorPasswordSecurityLevel.RemotePassword)
+                    if(this.passwordSecurity.LorritorPasswordSecurityLevel == LorritorPasswordSecurityLevel.RemoteAccessPassword)
                     {
                         this.remotePasswordRadioButton.Checked = true;
                     }
                     this.remotePasswordRadioButton.Enabled = true;
-                    if(this.passwordSecurity.LorritorPasswordSecurityLevel == LorritorPasswordSecurityLevel.AlwaysPassword)
+                    if(this.passwordSecurity.LorritorPasswordSecurityLevel == LorritorPasswordSecurityLevel.AllAccessPassword)
                     {
                         this.alwaysPasswordRadioButton.Checked = true;
                     }
@@ -471,12 +471,12 @@ namespace Lorritor.VIP7.PribeLor
                     retVal = true;
                 }
                 this.noPasswordRadioButton.Enabled = true;
-                if((this.passwordSecurity.LorritorPasswordSecurityLevel != LorritorPasswordSecurityLevel.RemotePassword) &&
+                if((this.passwordSecurity.LorritorPasswordSecurityLevel != LorritorPasswordSecurityLevel.RemoteAccessPassword) &&
                     this.remotePasswordRadioButton.Checked == true)
                 {
                     retVal = true;
                 }
-                if((this.passwordSecurity.LorritorPasswordSecurityLevel != LorritorPasswordSecurityLevel.AlwaysPassword) &&
+                if((this.passwordSecurity.LorritorPasswordSecurityLevel != LorritorPasswordSecurityLevel.AllAccessPassword) &&
                     this.alwaysPasswordRadioButton.Checked == true)
                 {
                     retVal = true;

@@ -10,7 +10,6 @@ using ComponentFactory.Krypton.Toolkit;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.Shared.Code;
-using Lorritor.VIP7.Shared.DSsKeysDLL.Controls;
 
 
 namespace Lorritor.VIP7.PribeLor
@@ -95,33 +94,33 @@ namespace Lorritor.VIP7.PribeLor
             #region Define number of buttons/columns
 
             // set the group, row, and column counts
-            if (consoleType == LorritorConsoleType.Phone)
+            if (consoleType == LorritorConsoleType.PhoneConsole)
             {
-                if (phoneType == LorritorPhoneType.Phone2B)
+                if (phoneType == LorritorPhoneType.Phone12Keys)
                 {
                     groups      = 1;
                     rows        = 3;
                     cols        = 4;
                 }
-                else if ((phoneType == LorritorPhoneType.Phone2) || (phoneType == LorritorPhoneType.Phone2BI))
+                else if ((phoneType == LorritorPhoneType.Phone24Keys) || (phoneType == LorritorPhoneType.PhoneIP))
                 {
                     groups      = 1;
                     rows        = 10;
                     cols        = 3;
                 }
-                else if (phoneType == LorritorPhoneType.Phone3)
+                else if (phoneType == LorritorPhoneType.Redbud)
                 {
                     groups      = 1;
                     rows        = 16;
                     cols        = 1;
                 }
-                else if (phoneType == LorritorPhoneType.Phone4)
+                else if (phoneType == LorritorPhoneType.Phone48Keys)
                 {
                     groups      = 3;
                     rows        = 16;
                     cols        = 1;
                 }
-                else if (phoneType == LorritorPhoneType.Phone6B)
+                else if (phoneType == LorritorPhoneType.Phone36Keys)
                 {
                     groups      = 3;
                     rows        = 6;
@@ -131,13 +130,13 @@ namespace Lorritor.VIP7.PribeLor
             else
             {
                 // setup for console configuration
-                if (consoleType == LorritorConsoleType.Console2A)
+                if (consoleType == LorritorConsoleType.DssConsole1)
                 {
                     groups      = 2;
                     rows        = 10;
                     cols        = 3;
                 }
-                else if (consoleType == LorritorConsoleType.Console4)
+                else if (consoleType == LorritorConsoleType.DssConsole2)
                 {
                     groups      = 2;
                     rows        = 10;
@@ -170,14 +169,14 @@ namespace Lorritor.VIP7.PribeLor
                 // running across groups (Phone4: 3 groups × 16 rows × 1 column reads indices 0 to
                 // 47). Each console group reads its own list, so the index restarts at 0 per
                 // group.
-                if (consoleType != LorritorConsoleType.Phone)
+                if (consoleType != LorritorConsoleType.PhoneConsole)
                 {
                     keyCounter  = 0;
                 }
 
                 Size dssKeySize = new Size();
 
-                if (consoleType == LorritorConsoleType.Phone)
+                if (consoleType == LorritorConsoleType.PhoneConsole)
                 {
                     dssKeySize = DSSButtonCtrl.GetDssKeySize(phoneType);
                 }
@@ -185,7 +184,7 @@ namespace Lorritor.VIP7.PribeLor
                 {
                     // Consoles always use the Phone2 key size. The button type is set to match
                     // below.
-                    dssKeySize = DSSButtonCtrl.GetDssKeySize(LorritorPhoneType.Phone2);
+                    dssKeySize = DSSButtonCtrl.GetDssKeySize(LorritorPhoneType.Phone24Keys);
                 }
 
                 // Horizontal offset of a group placed beside the previous ones. With a key 54 wide
@@ -209,14 +208,14 @@ namespace Lorritor.VIP7.PribeLor
                             if (lorritorDSSConsoles != null)
                             {
                                 // get key for phone buttons...
-                                if (consoleType == LorritorConsoleType.Phone)
+                                if (consoleType == LorritorConsoleType.PhoneConsole)
                                 {
                                     if (keyCounter < lorritorDSSConsoles.PhoneButtons.Count)
                                     {
                                         key = (LorritorDSSKey)lorritorDSSConsoles.PhoneButtons[keyCounter];
                                     }
                                 }
-                                else if (consoleType == LorritorConsoleType.Console2A)
+                                else if (consoleType == LorritorConsoleType.DssConsole1)
                                 {
                                     if (group == 0)
                                     {
@@ -233,7 +232,7 @@ namespace Lorritor.VIP7.PribeLor
                                         }
                                     }
                                 }
-                                else if (consoleType == LorritorConsoleType.Console4)
+                                else if (consoleType == LorritorConsoleType.DssConsole2)
                                 {
                                     if (group == 0)
                                     {
@@ -265,20 +264,20 @@ namespace Lorritor.VIP7.PribeLor
                             // Tab order runs row by row within a group and continues across
                             // groups.
                             button.TabIndex = tabIndex;
-                            if (consoleType == LorritorConsoleType.Phone)
+                            if (consoleType == LorritorConsoleType.PhoneConsole)
                             {
                                 button.LorritorPhoneType = this.phoneType;
                             }
                             else
                             {
-                                button.LorritorPhoneType = LorritorPhoneType.Phone2;
+                                button.LorritorPhoneType = LorritorPhoneType.Phone24Keys;
                             }
                             
                             kryptonPanel.Controls.Add(button);
 
                             // Only a Phone6B phone stacks its groups vertically; every other
                             // layout places groups side by side.
-                            if((phoneType == LorritorPhoneType.Phone6B )&&(consoleType == LorritorConsoleType.Phone))
+                            if((phoneType == LorritorPhoneType.Phone36Keys )&&(consoleType == LorritorConsoleType.PhoneConsole))
                             {
                                 button.Location = new Point(j * dssKeySize.Width,i * dssKeySize.Height + gap1);
                             }
@@ -368,7 +367,7 @@ namespace Lorritor.VIP7.PribeLor
         internal void ButtonDrag(DSSButtonCtrl dssButton, int dx, int dy)
         {
             // create the bitmap for the button
-            Bitmap btnBM = _ButtonCtrl.GetButtonImage( dssButton.LorritorPhoneType, dssButton.LorritorDSSKey, ((dssButton.TabIndex % 2) == 0) ? true : false, false, (ConsoleType == LorritorConsoleType.Phone) ? false : true);
+            Bitmap btnBM = _ButtonCtrl.GetButtonImage( dssButton.LorritorPhoneType, dssButton.LorritorDSSKey, ((dssButton.TabIndex % 2) == 0) ? true : false, false, (ConsoleType == LorritorConsoleType.PhoneConsole) ? false : true);
 
             // set the image list stuff
             imageListDrag.Images.Clear();
@@ -651,7 +650,7 @@ namespace Lorritor.VIP7.PribeLor
                 // See defect 1757. The Remote Door Unlock button works a little differently than other buttons. 
                 // When a user drags this door unlock button onto a new button, we have to clear the entire door unlock button.
                  // (Normally, when a user drags a button onto a new button, we just "swap" the contents of the buttons.)
-                if ((treeDSS.LorritorDssKeyType == LorritorDssKeyType.DoorUnlock) && (treeDSS.LorritorFeatureKeyType == LorritorFeatureKeyType.RemoteDoorUnlock))
+                if ((treeDSS.LorritorDssKeyType == LorritorDssKeyType.FeatureKey) && (treeDSS.LorritorFeatureKeyType == LorritorFeatureKeyType.DoorUnlock))
                 {
                     // The list key is cleared from the consoles here, before the confirmation
                     // below is shown.
@@ -668,7 +667,7 @@ namespace Lorritor.VIP7.PribeLor
                 bool allowKeyValueChanges = true;
 
                 // See defect 1755. The Door Unlock requires an additional confirmation
-                if ((dropKey.LorritorDssKeyType == LorritorDssKeyType.DoorUnlock) && (dropKey.LorritorFeatureKeyType == LorritorFeatureKeyType.DssDoorUnlock))
+                if ((dropKey.LorritorDssKeyType == LorritorDssKeyType.FeatureKey) && (dropKey.LorritorFeatureKeyType == LorritorFeatureKeyType.DoorUnlock))
                 {
                     DoorUnlockConfirmationDlg dlg = new DoorUnlockConfirmationDlg();
                     dlg.StartPosition = FormStartPosition.CenterParent;
