@@ -48,9 +48,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DynamicLists
                 // Only the last subscriber's target is checked. When it is a Control, the whole
                 // invocation list runs on that control's UI thread; otherwise every handler runs
                 // on the calling thread.
-                if (DynamicListUpdate.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                if (ElroZoTapi.LastTarget(DynamicListUpdate).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                 {
-                    System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)DynamicListUpdate.Target;
+                    System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(DynamicListUpdate);
                     LorritorHelper.UIThread(ctrl, new Action(() => { DynamicListUpdate(lorritorEventArg); }));
                 }
                 else

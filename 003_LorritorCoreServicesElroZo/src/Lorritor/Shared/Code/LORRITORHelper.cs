@@ -450,7 +450,12 @@ namespace Lorritor.Shared.Code
         // static method which does a threadsafe invoke on the given control
         public static void UIThread(this Control control, Action code)
         {
-            if (control.InvokeRequired)
+            // Mono's InvokeRequired is false for a control without a handle yet (on a tab not shown);
+            // .NET asks the nearest parent that has one, as done here.
+            Control marshal = control;
+            while (!marshal.IsHandleCreated && marshal.Parent != null)
+                marshal = marshal.Parent;
+            if (marshal.InvokeRequired)
                 control.BeginInvoke(code);
             else
                 code.Invoke();
