@@ -176,7 +176,7 @@ namespace Lorritor.Tests
 		/// Points ElroZoTapi at the service on this port, as its CoreTapi getter does with the port in
 		/// RunLocal\CoreTapiSettings.xml.
 		/// </summary>
-		private static CoreTapiServer UseService(int port)
+		internal static CoreTapiServer UseService(int port)
 		{
 			CoreTapiServer server = (CoreTapiServer)Activator.GetObject(typeof(CoreTapiServer), "tcp://127.0.0.1:" + port + "/BrivaZoUri");
 			typeof(ElroZoTapi).GetField("coreTapiServer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, server);
@@ -186,7 +186,7 @@ namespace Lorritor.Tests
 		/// <summary>
 		/// The stand-in and a copy of the service with its own RunLocal and temp folder.
 		/// </summary>
-		private class ServiceRun : IDisposable
+		internal class ServiceRun : IDisposable
 		{
 			public readonly int Prefix;
 			public readonly string Folder;

@@ -37,7 +37,8 @@ namespace Lorritor.Stubs.PhoneSystem
 		public string Overhead = "80";
 		public string GroupRange = "360,369";
 		public string CascadeRange = "370,379";
-		public string FeatureRange = "700,799";
+		// feature codes from 560 on: the codes 003 gives feature keys (LorritorDSSKey.GenerateCodeValue)
+		public string FeatureRange = "560,599";
 		public string SpeedDialRange = "600,699";
 		public string RemoteCabinetRange = "8,9";
 
@@ -80,6 +81,7 @@ namespace Lorritor.Stubs.PhoneSystem
 				extension.Port = i + 1;
 				data.Extensions.Add(extension);
 			}
+			AddDefaultLists(data);
 			return data;
 		}
 

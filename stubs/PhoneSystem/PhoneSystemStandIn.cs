@@ -64,6 +64,9 @@ namespace Lorritor.Stubs.PhoneSystem
 			passthroughHandlers[PassthroughMessageType.UserProgrammingRequest] = HandleUserProgramming;
 			passthroughHandlers[PassthroughMessageType.LcdDisplay] = HandleAcknowledge;
 			passthroughHandlers[PassthroughMessageType.VspShutdown] = HandleShutdown;
+			AddCallHandlers();
+			AddListHandlers();
+			AddStationProgrammingHandlers();
 		}
 
 		public PhoneSystemData Data
@@ -81,6 +84,9 @@ namespace Lorritor.Stubs.PhoneSystem
 			running = true;
 			StartThread(delegate() { AcceptLoop(commandListener, true); });
 			StartThread(delegate() { AcceptLoop(vmCommandListener, false); });
+			StartWaveTransfer();
+			StartInstantMessaging();
+			StartDiscovery();
 			broadcastTimer = new Timer(delegate(object state) { BroadcastPortStatus(); }, null, 0, data.StatusBroadcastSeconds * 1000);
 			Output("listening on " + data.Address + " command port " + (data.PortNumberPrefix * 1000 + data.CommandPort)
 				+ ", voicemail command port " + (data.PortNumberPrefix * 1000 + data.VmCommandPort)
@@ -96,6 +102,9 @@ namespace Lorritor.Stubs.PhoneSystem
 			}
 			commandListener.Stop();
 			vmCommandListener.Stop();
+			StopWaveTransfer();
+			StopInstantMessaging();
+			StopDiscovery();
 			Output("stopped");
 		}
 
@@ -181,7 +190,7 @@ namespace Lorritor.Stubs.PhoneSystem
 					}
 					else
 					{
-						Output("voicemail command " + message.ToString());
+						DispatchVoiceMail(message, from);
 					}
 				}
 			}
@@ -358,7 +367,7 @@ namespace Lorritor.Stubs.PhoneSystem
 				reply.AddMessagePair("NSP_IP", data.Address);
 				reply.AddMessagePair("PHN_TYP", e.PhoneType);
 				reply.AddMessagePair("VIP7_TYP", e.VipType);
-				reply.AddMessagePair("UNIFIED_MSG", "FALSE");
+				reply.AddMessagePair("UNIFIED_MSG", e.UnifiedMessaging ? "TRUE" : "FALSE");
 				reply.AddMessagePair("PRIVACY", "FALSE");
 				reply.AddMessagePair("FEAT", data.Features);
 				reply.AddMessagePair("DB_OWNER", data.DatabaseOwner);
@@ -425,6 +434,7 @@ namespace Lorritor.Stubs.PhoneSystem
 						table[data.CoLines + extension.Port - 1] = extension.Status;
 					}
 				}
+				SetCoLineStatus(table);
 
 				byte[] message = new byte[17 + (table.Length + 1) / 2];
 				message[4] = (byte)VspMsgType.PortUpdate;
@@ -456,6 +466,7 @@ namespace Lorritor.Stubs.PhoneSystem
 			{
 				byte[] message = GetPortStatusMessage();
 				sender.Send(message, message.Length, new IPEndPoint(IPAddress.Parse(data.Address), StatusPortNumber));
+				SendPresenceChanges();
 			}
 			catch (Exception ex)
 			{

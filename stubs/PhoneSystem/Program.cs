@@ -1,7 +1,7 @@
 // Console entry of the phone-system stand-in (see PhoneSystemStandIn.cs).
 // Run: mono PhoneSystemStandIn.exe [data file]   (default PhoneSystemStandIn.xml beside the exe, written if missing)
 // Lines on standard input: "status <extension> <OnHook|OffHook|DND|...>" sets a port state and broadcasts it,
-// "list" shows the extensions, "call <extension> <from number or extension> [name]" rings an extension, "agent", "wrap", "queue", "video" (see PhoneSystemStandIn.Lists.cs), "voicemail", "mailbox" (see PhoneSystemStandIn.VoiceMail.cs), "im <from> <to> <text>" sends an instant message to an extension as another one, "quit" ends. Without a console it runs until it is stopped.
+// "list" shows the extensions, "call <extension> <from number or extension> [name]" rings an extension, "agent", "wrap", "queue", "video" (see PhoneSystemStandIn.Lists.cs), "voicemail", "mailbox" (see PhoneSystemStandIn.VoiceMail.cs), "im <from> <to> <text>" sends an instant message to an extension as another one, "programming <extension>" shows its user programming (see PhoneSystemStandIn.StationProgramming.cs), "quit" ends. Without a console it runs until it is stopped.
 using System;
 using System.IO;
 using System.Threading;
@@ -49,9 +49,9 @@ namespace Lorritor.Stubs.PhoneSystem
 						}
 					}
 				}
-				else if (!standIn.CallCommand(words) && !standIn.ListCommand(words) && !standIn.VoiceMailConsoleCommand(words) && !standIn.InstantMessageCommand(words))
+				else if (!standIn.CallCommand(words) && !standIn.ListCommand(words) && !standIn.VoiceMailConsoleCommand(words) && !standIn.InstantMessageCommand(words) && !standIn.ProgrammingCommand(words))
 				{
-					PhoneSystemStandIn.Output("commands: status <extension> <state>, list, call <extension> <from> [name], agent <extension> [department], wrap <extension>, queue <department> <calls> [wait], video <adapter> <event>, voicemail <extension> <from> [seconds] [name], mailbox <extension>, im <from> <to> <text>, quit");
+					PhoneSystemStandIn.Output("commands: status <extension> <state>, list, call <extension> <from> [name], agent <extension> [department], wrap <extension>, queue <department> <calls> [wait], video <adapter> <event>, voicemail <extension> <from> [seconds] [name], mailbox <extension>, im <from> <to> <text>, programming <extension>, quit");
 				}
 			}
 			// no console: run until stopped

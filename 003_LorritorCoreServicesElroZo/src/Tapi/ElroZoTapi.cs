@@ -1010,6 +1010,13 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         #region Task Methods
 
+        // The last subscriber's target, what Target gives on .NET; Mono's Target of a combined delegate is null.
+        internal static object LastTarget(Delegate handler)
+        {
+            Delegate[] handlers = handler.GetInvocationList();
+            return handlers[handlers.Length - 1].Target;
+        }
+
         private void MessageQueueLoop()
         {
             while (runInBackground)
@@ -1052,9 +1059,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                                     VspMessageEventArgs vspMessageEventArgs = new VspMessageEventArgs();
                                     if (vspMessageEventArgs.InitializeMessage(vspMessage))
                                     {
-                                        if (VspMessageEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                                        if (LastTarget(VspMessageEvent).GetType().IsSubclassOf(typeof(Control)))
                                         {
-                                            Control uiObject = (Control)VspMessageEvent.Target;
+                                            Control uiObject = (Control)LastTarget(VspMessageEvent);
                                             uiObject.UIThread(delegate () { VspMessageEvent(vspMessageEventArgs); });
                                         }
                                         else
@@ -1141,9 +1148,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                             {
                                 if (StatusUpdate != null)
                                 {
-                                    if (StatusUpdate.Target.GetType().IsSubclassOf(typeof(Control)))
+                                    if (LastTarget(StatusUpdate).GetType().IsSubclassOf(typeof(Control)))
                                     {
-                                        Control uiObject = (Control)StatusUpdate.Target;
+                                        Control uiObject = (Control)LastTarget(StatusUpdate);
                                         uiObject.UIThread(delegate () { StatusUpdate((StationStatusEventArg)lorritorEventArg); });
                                     }
                                     else
@@ -1157,9 +1164,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                             {
                                 if (AcdEvent != null)
                                 {
-                                    if (AcdEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                                    if (LastTarget(AcdEvent).GetType().IsSubclassOf(typeof(Control)))
                                     {
-                                        Control uiObject = (Control)AcdEvent.Target;
+                                        Control uiObject = (Control)LastTarget(AcdEvent);
                                         uiObject.UIThread(delegate () { AcdEvent((AcdEventArg)lorritorEventArg); });
                                     }
                                     else
@@ -1173,9 +1180,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                             {
                                 if (SystemConfigUpdate != null)
                                 {
-                                    if (SystemConfigUpdate.Target.GetType().IsSubclassOf(typeof(Control)))
+                                    if (LastTarget(SystemConfigUpdate).GetType().IsSubclassOf(typeof(Control)))
                                     {
-                                        Control uiObject = (Control)SystemConfigUpdate.Target;
+                                        Control uiObject = (Control)LastTarget(SystemConfigUpdate);
                                         uiObject.UIThread(delegate () { SystemConfigUpdate((SystemConfigEventArg)lorritorEventArg); });
                                     }
                                     else
@@ -1203,9 +1210,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                                 {
                                     Log.OutputDebug("Station Programming Event Notification");
 
-                                    if (StationProgrammingEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                                    if (LastTarget(StationProgrammingEvent).GetType().IsSubclassOf(typeof(Control)))
                                     {
-                                        Control uiObject = (Control)StationProgrammingEvent.Target;
+                                        Control uiObject = (Control)LastTarget(StationProgrammingEvent);
                                         uiObject.UIThread(delegate () { StationProgrammingEvent((StationProgrammingEventArgs)lorritorEventArg); });
                                     }
                                     else
@@ -1249,9 +1256,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                                 PortStatusEventArg portStatusEventArg = new PortStatusEventArg();
                                 if(portStatusEventArg.InitializeMessage(portStatusMessage))
                                 {
-                                    if (PortStatusEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                                    if (LastTarget(PortStatusEvent).GetType().IsSubclassOf(typeof(Control)))
                                     {
-                                        Control uiObject = (Control)PortStatusEvent.Target;
+                                        Control uiObject = (Control)LastTarget(PortStatusEvent);
                                         uiObject.UIThread(delegate () { PortStatusEvent(portStatusEventArg); });
                                     }
                                     else
@@ -1302,9 +1309,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                         Log.OutputError(string.Format("Client Error Message - Error# - {0}   Message - {1}", 
                             clientErrorEventArg.ErrorNumber, clientErrorEventArg.ErrorString));
 
-                        if (ClientErrorOccurred.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(ClientErrorOccurred).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)ClientErrorOccurred.Target;
+                            Control uiObject = (Control)LastTarget(ClientErrorOccurred);
                             uiObject.UIThread(delegate () { ClientErrorOccurred(clientErrorEventArg); });
                         }
                         else
@@ -1322,9 +1329,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     LCDChangedEventArgs lcdChangedEventArgs = new LCDChangedEventArgs();
                     if (lcdChangedEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (LCDChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(LCDChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)LCDChanged.Target;
+                            Control uiObject = (Control)LastTarget(LCDChanged);
                             uiObject.UIThread(delegate () { LCDChanged(lcdChangedEventArgs); });
                         }
                         else
@@ -1342,9 +1349,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     DateTimeEventArg dateTimeEventArg = new DateTimeEventArg();
                     if (dateTimeEventArg.InitializeMessage(vspMessage))
                     {
-                        if (DateTimeEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(DateTimeEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)DateTimeEvent.Target;
+                            Control uiObject = (Control)LastTarget(DateTimeEvent);
                             uiObject.UIThread(delegate () { DateTimeEvent(dateTimeEventArg); });
                         }
                         else
@@ -1374,9 +1381,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
                     if (AreaCodesEvent != null)
                     {
-                        if (AreaCodesEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(AreaCodesEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)AreaCodesEvent.Target;
+                            Control uiObject = (Control)LastTarget(AreaCodesEvent);
                             uiObject.UIThread(delegate () { AreaCodesEvent(areaCodesEventArgs); });
                         }
                         else
@@ -1422,9 +1429,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     DialString.LocalCabinetNumber = localSiteEventArgs.Site;
                     if (LocalSiteEvent != null)
                     {
-                        if (LocalSiteEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(LocalSiteEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)LocalSiteEvent.Target;
+                            Control uiObject = (Control)LastTarget(LocalSiteEvent);
                             uiObject.UIThread(delegate () { LocalSiteEvent(localSiteEventArgs); });
                         }
                         else
@@ -1442,9 +1449,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     PageZonesAllowedEventArgs pageZonesAllowedEventArg = new PageZonesAllowedEventArgs();
                     if (pageZonesAllowedEventArg.InitializeMessage(vspMessage))
                     {
-                        if (PageZonesAllowedEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(PageZonesAllowedEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)PageZonesAllowedEvent.Target;
+                            Control uiObject = (Control)LastTarget(PageZonesAllowedEvent);
                             uiObject.UIThread(delegate () { PageZonesAllowedEvent(pageZonesAllowedEventArg); });
                         }
                         else
@@ -1466,9 +1473,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     ExtensionStatusEventArgs extensionStatusEventArgs = new ExtensionStatusEventArgs();
                     if (extensionStatusEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (ExtensionStatusChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(ExtensionStatusChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)ExtensionStatusChanged.Target;
+                            Control uiObject = (Control)LastTarget(ExtensionStatusChanged);
                             uiObject.UIThread(delegate () 
                             {
                                 connected = extensionStatusEventArgs.Connected;
@@ -1491,9 +1498,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     CurrentModeEventArgs currentModeEventArgs = new CurrentModeEventArgs();
                     if (currentModeEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (CurrentModeChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(CurrentModeChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)CurrentModeChanged.Target;
+                            Control uiObject = (Control)LastTarget(CurrentModeChanged);
                             uiObject.UIThread(delegate () { CurrentModeChanged(currentModeEventArgs); });
                         }
                         else
@@ -1511,9 +1518,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     WrapStatusEventArg wrapStatusEventArg = new WrapStatusEventArg();
                     if (wrapStatusEventArg.InitializeMessage(vspMessage))
                     {
-                        if (WrapStatusUpdate.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(WrapStatusUpdate).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)WrapStatusUpdate.Target;
+                            Control uiObject = (Control)LastTarget(WrapStatusUpdate);
                             uiObject.UIThread(delegate () { WrapStatusUpdate(wrapStatusEventArg); });
                         }
                         else
@@ -1531,9 +1538,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     HoldingCallsEventArgs holdingCallsEventArgs = new HoldingCallsEventArgs();
                     if (holdingCallsEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (HoldingCallsEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(HoldingCallsEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)HoldingCallsEvent.Target;
+                            Control uiObject = (Control)LastTarget(HoldingCallsEvent);
                             uiObject.UIThread(delegate () { HoldingCallsEvent(holdingCallsEventArgs); });
                         }
                         else
@@ -1551,9 +1558,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     HoldingRecallEventArgs holdingRecallEventArgs = new HoldingRecallEventArgs();
                     if (holdingRecallEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (HoldingRecallEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(HoldingRecallEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)HoldingRecallEvent.Target;
+                            Control uiObject = (Control)LastTarget(HoldingRecallEvent);
                             uiObject.UIThread(delegate () { HoldingRecallEvent(holdingRecallEventArgs); });
                         }
                         else
@@ -1571,9 +1578,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     RingingExtensionsEventArgs ringingExtensionsEventArgs = new RingingExtensionsEventArgs();
                     if (ringingExtensionsEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (RingingExtensionsEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(RingingExtensionsEvent).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)RingingExtensionsEvent.Target;
+                            Control uiObject = (Control)LastTarget(RingingExtensionsEvent);
                             uiObject.UIThread(delegate () { RingingExtensionsEvent(ringingExtensionsEventArgs); });
                         }
                         else
@@ -1598,9 +1605,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     CallerIdEventArgs callerIdEventArgs = new CallerIdEventArgs();
                     if (callerIdEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (CallerIdChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(CallerIdChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)CallerIdChanged.Target;
+                            Control uiObject = (Control)LastTarget(CallerIdChanged);
                             uiObject.UIThread(delegate () { CallerIdChanged(callerIdEventArgs); });
                         }
                         else
@@ -1618,9 +1625,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     ConferenceStatusEventArgs conferenceStatusEventArgs = new ConferenceStatusEventArgs();
                     if (conferenceStatusEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (ConferenceStatusChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(ConferenceStatusChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)ConferenceStatusChanged.Target;
+                            Control uiObject = (Control)LastTarget(ConferenceStatusChanged);
                             uiObject.UIThread(delegate () { ConferenceStatusChanged(conferenceStatusEventArgs); });
                         }
                         else
@@ -1638,9 +1645,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     CallForwardEventArgs callForwardEventArgs = new CallForwardEventArgs();
                     if (callForwardEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (CallForwardChanged.Target.GetType().IsSubclassOf(typeof(Control)))
+                        if (LastTarget(CallForwardChanged).GetType().IsSubclassOf(typeof(Control)))
                         {
-                            Control uiObject = (Control)CallForwardChanged.Target;
+                            Control uiObject = (Control)LastTarget(CallForwardChanged);
                             uiObject.UIThread(delegate () { CallForwardChanged(callForwardEventArgs); });
                         }
                         else

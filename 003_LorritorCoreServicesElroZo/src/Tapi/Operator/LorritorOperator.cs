@@ -94,9 +94,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Operator
 				// Handlers owned by a Control are run on that control's UI thread; the check looks
 				// only at the last target in the invocation list, so every handler is dispatched
 				// the same way.
-				if (callStateNotificationEvent.Target.GetType().IsSubclassOf(typeof(Control)))
+				if (ElroZoTapi.LastTarget(callStateNotificationEvent).GetType().IsSubclassOf(typeof(Control)))
 				{
-					LorritorHelper.UIThread((Control)callStateNotificationEvent.Target, delegate() { callStateNotificationEvent(lorritorEventArg);});
+					LorritorHelper.UIThread((Control)ElroZoTapi.LastTarget(callStateNotificationEvent), delegate() { callStateNotificationEvent(lorritorEventArg);});
 				}
 				else
 				{
