@@ -62,6 +62,15 @@ namespace Lorritor.Tests
 		[Fact]
 		public void ClientRegistersGetsPortStatusAndUnregisters()
 		{
+			// the client in an application domain of its own (see ClientAppDomain)
+			using (ClientAppDomain domain = new ClientAppDomain("BrivaZoRunTests"))
+			{
+				domain.Run(ClientRegistersGetsPortStatusAndUnregistersJob);
+			}
+		}
+
+		private void ClientRegistersGetsPortStatusAndUnregistersJob()
+		{
 			// without KeepHeartbeatActive the switch link follows the clients
 			run = new ServiceRun(false);
 			run.StartService("/app");
@@ -194,10 +203,14 @@ namespace Lorritor.Tests
 			private Process process = null;
 			private StringBuilder output = new StringBuilder();
 			private List<IntPtr> windowsBefore = new List<IntPtr>();
+			private const string StatusWindowName = "Core Telephony Service Status";
+			private IntPtr statusWindow = IntPtr.Zero;
+			// holds the prefix for this run (see FreePrefix)
+			private readonly Socket hold;
 
 			public ServiceRun(bool keepHeartbeatActive)
 			{
-				Prefix = FreePrefix();
+				Prefix = FreePrefix(out hold);
 				Folder = Path.Combine(Path.GetTempPath(), "BrivaZoRunTests-" + Guid.NewGuid().ToString("N"));
 				Directory.CreateDirectory(Path.Combine(Folder, "RunLocal"));
 				string from = AppDomain.CurrentDomain.BaseDirectory;
@@ -243,9 +256,11 @@ namespace Lorritor.Tests
 			}
 
 			/// <summary>
-			/// A port prefix whose ports (switch, service, remoting, clients) nothing here uses.
+			/// A port prefix whose ports (switch, service, remoting, clients) nothing here uses, held for
+			/// this run by a listening socket on its port 999 until Dispose: a run starting at the same
+			/// time, in this application domain or another, cannot take it between the check and the binds.
 			/// </summary>
-			private static int FreePrefix()
+			private static int FreePrefix(out Socket hold)
 			{
 				for (int prefix = 31; prefix < 57; prefix++)
 				{
@@ -253,12 +268,23 @@ namespace Lorritor.Tests
 					{
 						continue;
 					}
+					hold = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+					try
+					{
+						hold.Bind(new IPEndPoint(IPAddress.Any, prefix * 1000 + 999));
+						hold.Listen(1);
+					}
+					catch (SocketException)
+					{
+						hold.Close();
+						continue;
+					}
 					bool free = true;
 					foreach (int offset in new int[] { 4, 5, 6, 500, 501, 502 })
 					{
 						free = free && Free(prefix * 1000 + offset, ProtocolType.Tcp);
 					}
-					foreach (int offset in new int[] { 90, 91, 92, 96 })
+					foreach (int offset in new int[] { 90, 91, 92, 96, 99 })
 					{
 						free = free && Free(prefix * 1000 + offset, ProtocolType.Udp);
 					}
@@ -266,6 +292,7 @@ namespace Lorritor.Tests
 					{
 						return prefix;
 					}
+					hold.Close();
 				}
 				throw new InvalidOperationException("no free port prefix");
 			}
@@ -276,6 +303,8 @@ namespace Lorritor.Tests
 				{
 					using (Socket socket = new Socket(AddressFamily.InterNetwork, protocol == ProtocolType.Tcp ? SocketType.Stream : SocketType.Dgram, protocol))
 					{
+						// Mono sets SO_REUSEADDR on its sockets, with which a UDP port bound by another such socket binds again
+						socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
 						socket.Bind(new IPEndPoint(IPAddress.Any, port));
 					}
 					return true;
@@ -286,14 +315,35 @@ namespace Lorritor.Tests
 				}
 			}
 
+			/// <summary>
+			/// Starts the service. Runs in this process start one at a time until the status window of
+			/// the service (/app) shows: the new status window is then this run's own, not that of a
+			/// service another run (in this application domain or another) starts meanwhile.
+			/// </summary>
 			public void StartService(params string[] args)
 			{
-				windowsBefore = X.TopWindows();
-				lock (output)
+				using (Mutex starting = new Mutex(false, "Lorritor.Tests.ServiceRun.StartService"))
 				{
-					output.Length = 0;
+					starting.WaitOne();
+					try
+					{
+						windowsBefore = X.TopWindows();
+						lock (output)
+						{
+							output.Length = 0;
+						}
+						process = Start("BrivaZo.exe", args, output);
+						statusWindow = IntPtr.Zero;
+						if (Array.IndexOf(args, "/app") >= 0)
+						{
+							WaitFor(() => (statusWindow = NewWindow(StatusWindowName)) != IntPtr.Zero || process.HasExited, 30);
+						}
+					}
+					finally
+					{
+						starting.ReleaseMutex();
+					}
 				}
-				process = Start("BrivaZo.exe", args, output);
 			}
 
 			private Process Start(string exe, string[] args, StringBuilder text)
@@ -364,22 +414,35 @@ namespace Lorritor.Tests
 			}
 
 			/// <summary>
-			/// Closes the service's new top-level window of this name once it shows (WM_DELETE_WINDOW).
+			/// Closes the service's new top-level window of this name once it shows (WM_DELETE_WINDOW);
+			/// for the status window, the one that showed at the start.
 			/// </summary>
 			public bool CloseWindow(string name)
 			{
 				return WaitFor(() =>
 				{
-					foreach (IntPtr window in X.TopWindows())
+					IntPtr window = NewWindow(name);
+					if (window != IntPtr.Zero && (name != StatusWindowName || statusWindow == IntPtr.Zero || window == statusWindow))
 					{
-						if (!windowsBefore.Contains(window) && X.Name(window) == name)
-						{
-							X.Close(window);
-							return true;
-						}
+						X.Close(window);
+						return true;
 					}
 					return false;
 				}, 30);
+			}
+
+			// the first top-level window of this name that was not there when the service started (else zero);
+			// the status window found at the start counts first. A window gone since is forgotten: the
+			// X server may give its id to a window of a client that connects later.
+			private IntPtr NewWindow(string name)
+			{
+				List<IntPtr> windows = X.TopWindows();
+				windowsBefore.RemoveAll(w => !windows.Contains(w));
+				if (windows.Contains(statusWindow) && X.Name(statusWindow) == name)
+				{
+					return statusWindow;
+				}
+				return windows.Find(w => !windowsBefore.Contains(w) && X.Name(w) == name);
 			}
 
 			public int WaitForExit()
@@ -397,6 +460,7 @@ namespace Lorritor.Tests
 					process.WaitForExit();
 				}
 				StandIn.Stop();
+				hold.Close();
 				try { Directory.Delete(Folder, true); } catch (IOException) { }
 			}
 		}

@@ -40,53 +40,17 @@ namespace Lorritor.Tests
 		/// An application domain of its own for ElroZoTapi's static client state (one client per
 		/// process, as in the programs; other tests register clients too): the jobs run in it.
 		/// </summary>
-		public class CallsDomain : IDisposable
+		public class CallsDomain : ClientAppDomain
 		{
-			private readonly AppDomain domain = AppDomain.CreateDomain("CallsTests", null, AppDomain.CurrentDomain.SetupInformation);
-			private readonly JobRunner runner;
-
-			public CallsDomain()
+			public CallsDomain() : base("CallsTests")
 			{
-				runner = (JobRunner)domain.CreateInstanceAndUnwrap(typeof(JobRunner).Assembly.FullName, typeof(JobRunner).FullName);
 				Run(Start);
 			}
 
-			/// <summary>Runs the static method in the domain; its failure comes back as text (xunit's exceptions do not cross).</summary>
-			public void Run(ThreadStart job)
-			{
-				string failure = runner.Run(job.Method.Name);
-				if (failure != null)
-				{
-					throw new Xunit.Sdk.XunitException(failure);
-				}
-			}
-
-			public void Dispose()
+			public override void Dispose()
 			{
 				Run(Stop);
-				try
-				{
-					AppDomain.Unload(domain);
-				}
-				catch (CannotUnloadAppDomainException)
-				{
-				}
-			}
-		}
-
-		public class JobRunner : MarshalByRefObject
-		{
-			public string Run(string job)
-			{
-				try
-				{
-					typeof(CallsTests).GetMethod(job, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-					return null;
-				}
-				catch (TargetInvocationException ex)
-				{
-					return ex.InnerException.ToString();
-				}
+				base.Dispose();
 			}
 		}
 

@@ -19,6 +19,7 @@ namespace Lorritor.Tests
 	/// Instant messages (issue 14) between a client of the service and the extensions of the
 	/// phone-system stand-in: 003's LorritorInstantMessaging in this process, registered with
 	/// BrivaZo.exe /app the way ElroZoTapi.CoreTapi registers, both run as issue 6's ServiceRun does.
+	/// The client runs in an application domain of its own (see ClientAppDomain).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
 	public class InstantMessagingTests : IDisposable
@@ -77,6 +78,14 @@ namespace Lorritor.Tests
 
 		[Fact]
 		public void MessagesPresenceAndPicturesPassBetweenTheClientAndTheStandInsExtensions()
+		{
+			using (ClientAppDomain domain = new ClientAppDomain("InstantMessagingTests"))
+			{
+				domain.Run(MessagesPresenceAndPicturesJob);
+			}
+		}
+
+		private void MessagesPresenceAndPicturesJob()
 		{
 			Start();
 			LorritorInstantMessagingContactRow me = new LorritorInstantMessagingContactRow();

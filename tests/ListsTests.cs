@@ -28,27 +28,19 @@ namespace Lorritor.Tests
 			this.client = client;
 		}
 
-		public class ClientDomain : IDisposable
+		public class ClientDomain : ClientAppDomain
 		{
-			private readonly AppDomain domain;
 			internal readonly ListsSystem System;
 
-			public ClientDomain()
+			public ClientDomain() : base("ListsTests")
 			{
-				domain = AppDomain.CreateDomain("ListsTests", null, AppDomain.CurrentDomain.SetupInformation);
-				System = (ListsSystem)domain.CreateInstanceAndUnwrap(typeof(ListsSystem).Assembly.FullName, typeof(ListsSystem).FullName);
+				System = Create<ListsSystem>();
 			}
 
-			public void Dispose()
+			public override void Dispose()
 			{
 				System.Dispose();
-				try
-				{
-					AppDomain.Unload(domain);
-				}
-				catch (CannotUnloadAppDomainException)
-				{
-				}
+				base.Dispose();
 			}
 		}
 

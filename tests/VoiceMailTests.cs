@@ -23,7 +23,7 @@ namespace Lorritor.Tests
 	/// (LorritorCallLog, LorritorVoiceMail, LorritorContacts, LorritorAccountCodes), BrivaZo.exe /app
 	/// and the phone-system stand-in (issue 6's ServiceRun), registered as their client. The client side
 	/// runs in an application domain of its own: ElroZoTapi registers its callback object
-	/// (ElroZoTapiClientUri) once per domain, and other tests register theirs in the test host's domain.
+	/// (ElroZoTapiClientUri) once per domain (see ClientAppDomain).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
 	public class VoiceMailTests : IClassFixture<VoiceMailTests.ClientDomain>
@@ -35,27 +35,19 @@ namespace Lorritor.Tests
 			this.client = client;
 		}
 
-		public class ClientDomain : IDisposable
+		public class ClientDomain : ClientAppDomain
 		{
-			private readonly AppDomain domain;
 			internal readonly VoiceMailSystem System;
 
-			public ClientDomain()
+			public ClientDomain() : base("VoiceMailTests")
 			{
-				domain = AppDomain.CreateDomain("VoiceMailTests", null, AppDomain.CurrentDomain.SetupInformation);
-				System = (VoiceMailSystem)domain.CreateInstanceAndUnwrap(typeof(VoiceMailSystem).Assembly.FullName, typeof(VoiceMailSystem).FullName);
+				System = Create<VoiceMailSystem>();
 			}
 
-			public void Dispose()
+			public override void Dispose()
 			{
 				System.Dispose();
-				try
-				{
-					AppDomain.Unload(domain);
-				}
-				catch (CannotUnloadAppDomainException)
-				{
-				}
+				base.Dispose();
 			}
 		}
 

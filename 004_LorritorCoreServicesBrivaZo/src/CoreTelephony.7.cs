@@ -287,7 +287,16 @@ namespace Lorritor.CoreServices.BrivaZo {
 					template.ProcessDynamicListMessage(vspMessage);
 					if (template.IsComplete()) {
 						DynamicListEventArg nlea = new DynamicListEventArg();
-						nlea.DynamicList = template.DynamicList;
+						// a copy of the list as it is now: the template's own list is cleared and filled
+						// again by the next reply, which may come before the event goes out to the clients
+						nlea.DynamicList = new DynamicList();
+						nlea.DynamicList.DynamicListType = template.DynamicList.DynamicListType;
+						nlea.DynamicList.DynamicListFormat = template.DynamicList.DynamicListFormat;
+						nlea.DynamicList.Seperator = template.DynamicList.Seperator;
+						nlea.DynamicList.Schema = template.DynamicList.Schema;
+						foreach (KeyValuePair<string, DynamicListRow> row in template.DynamicList.DynamicListDataDictionary) {
+							nlea.DynamicList.DynamicListDataDictionary[row.Key] = row.Value;
+						}
 
 						// Min/max extension scan; the numbers are worked out here but not used
 						// further in this method. Extensions that do not parse as numbers are

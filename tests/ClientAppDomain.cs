@@ -1,0 +1,90 @@
+using System;
+using System.Reflection;
+using System.Threading;
+
+namespace Lorritor.Tests
+{
+	/// <summary>
+	/// An application domain of its own for a test's ElroZoTapi client: ElroZoTapi keeps one client per
+	/// domain in its statics (one per process, as in the programs) and registers its callback object
+	/// (ElroZoTapiClientUri) once per domain, so each test group that registers a client does it in one
+	/// of these. Jobs run in it (Run), and objects made in it (Create) run their methods there.
+	/// </summary>
+	public class ClientAppDomain : IDisposable
+	{
+		private readonly AppDomain domain;
+		private readonly JobRunner runner;
+
+		public ClientAppDomain(string name)
+		{
+			domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
+			runner = Create<JobRunner>();
+		}
+
+		/// <summary>
+		/// Runs the method in the domain: a static one as it is, an instance one on a new instance of its
+		/// class made there (and disposed after, as xunit does for a test). Its failure comes back as text
+		/// (xunit's exceptions do not cross).
+		/// </summary>
+		public void Run(ThreadStart job)
+		{
+			string failure = runner.Run(job.Method.DeclaringType.AssemblyQualifiedName, job.Method.Name);
+			if (failure != null)
+			{
+				throw new Xunit.Sdk.XunitException(failure);
+			}
+		}
+
+		/// <summary>An object of this type made in the domain.</summary>
+		public T Create<T>() where T : MarshalByRefObject
+		{
+			return (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+		}
+
+		public virtual void Dispose()
+		{
+			try
+			{
+				AppDomain.Unload(domain);
+			}
+			catch (CannotUnloadAppDomainException)
+			{
+			}
+		}
+
+		public class JobRunner : MarshalByRefObject
+		{
+			public string Run(string type, string job)
+			{
+				MethodInfo method = Type.GetType(type).GetMethod(job, BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				object target = method.IsStatic ? null : Activator.CreateInstance(method.DeclaringType);
+				string failure = null;
+				try
+				{
+					method.Invoke(target, null);
+				}
+				catch (TargetInvocationException ex)
+				{
+					failure = ex.InnerException.ToString();
+				}
+				if (target is IDisposable)
+				{
+					try
+					{
+						((IDisposable)target).Dispose();
+					}
+					catch (Exception ex)
+					{
+						failure = failure ?? ex.ToString();
+					}
+				}
+				return failure;
+			}
+
+			public override object InitializeLifetimeService()
+			{
+				return null;
+			}
+		}
+	}
+}
