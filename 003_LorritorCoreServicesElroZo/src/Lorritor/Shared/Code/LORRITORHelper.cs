@@ -450,13 +450,17 @@ namespace Lorritor.Shared.Code
         // static method which does a threadsafe invoke on the given control
         public static void UIThread(this Control control, Action code)
         {
-            // Mono's InvokeRequired is false for a control without a handle yet (on a tab not shown);
-            // .NET asks the nearest parent that has one, as done here.
+            // Mono's InvokeRequired is false for a control without a handle yet (on a tab not shown),
+            // and for one whose handle Mono made without noting the thread (a view added to a tab):
+            // its top-level form is asked; for a view started before it is placed (009,
+            // StationProgrammingDlg), the application's form.
             Control marshal = control;
-            while (!marshal.IsHandleCreated && marshal.Parent != null)
+            while (marshal.Parent != null)
                 marshal = marshal.Parent;
+            if (!marshal.IsHandleCreated && Application.OpenForms.Count > 0)
+                marshal = Application.OpenForms[0];
             if (marshal.InvokeRequired)
-                control.BeginInvoke(code);
+                marshal.BeginInvoke(code);
             else
                 code.Invoke();
         }
