@@ -82,9 +82,7 @@ namespace Lorritor.Tests
 			CoreTapiServer server = UseService(run.ServerPort);
 			int clientPort = server.RegisterClient("alice", "BrivaZoRunTests");
 			Assert.Equal(run.ServerPort + 1, clientPort);
-			ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-			CoreTapiClient.AttachClient(tapi);
-			typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
+			AttachClient(clientPort);
 			Assert.True(ElroZoTapi.RegisterClient("alice", "BrivaZoRunTests"));
 			Assert.True(run.WaitFor(() => run.Count("LcdDisplay") >= 1, 30), run.Output);
 
@@ -190,6 +188,29 @@ namespace Lorritor.Tests
 			CoreTapiServer server = (CoreTapiServer)Activator.GetObject(typeof(CoreTapiServer), "tcp://127.0.0.1:" + port + "/BrivaZoUri");
 			typeof(ElroZoTapi).GetField("coreTapiServer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, server);
 			return server;
+		}
+
+		/// <summary>
+		/// What ElroZoTapi.CoreTapi does with the port the service gave: opens the callback there and
+		/// attaches it as this domain's client.
+		/// </summary>
+		internal static void AttachClient(int clientPort)
+		{
+			ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
+			CoreTapiClient.AttachClient(tapi);
+			typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
+		}
+
+		/// <summary>
+		/// Registers this domain with the service at the port as the client named identifier, as
+		/// ElroZoTapi.RegisterClient does; returns the callback port the service gave.
+		/// </summary>
+		internal static int RegisterAsClient(int serverPort, string identifier)
+		{
+			int clientPort = UseService(serverPort).RegisterClient(Environment.UserName, identifier);
+			AttachClient(clientPort);
+			Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, identifier));
+			return clientPort;
 		}
 
 		/// <summary>

@@ -69,10 +69,8 @@ namespace Lorritor.Tests
 		/// their client the way ElroZoTapi.CoreTapi registers (see BrivaZoRunTests), for all the jobs;
 		/// every event ElroZoTapi raises is written down.
 		/// </summary>
-		public class CallsSystem : IDisposable
+		public class CallsSystem : ClientEvents, IDisposable
 		{
-			internal readonly BrivaZoRunTests.ServiceRun Run;
-			private readonly List<object> events = new List<object>();
 
 			public CallsSystem()
 			{
@@ -80,12 +78,7 @@ namespace Lorritor.Tests
 				Run.StartService("/app");
 				Assert.True(Run.WaitFor(() => Run.Count("LcdDisplay") >= 1, 30), Run.Output);
 
-				CoreTapiServer server = BrivaZoRunTests.UseService(Run.ServerPort);
-				int clientPort = server.RegisterClient(Environment.UserName, "CallsTests");
-				ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-				CoreTapiClient.AttachClient(tapi);
-				typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
-				Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "CallsTests"));
+				BrivaZoRunTests.RegisterAsClient(Run.ServerPort, "CallsTests");
 
 				ElroZoTapi.ExtensionStatusChanged += Add;
 				ElroZoTapi.LCDChanged += Add;
@@ -102,13 +95,6 @@ namespace Lorritor.Tests
 				LorritorOperator.CallStateNotificationEvent += Add;
 			}
 
-			private void Add(object e)
-			{
-				lock (events)
-				{
-					events.Add(e);
-				}
-			}
 
 			// the handlers each event type needs
 			private void Add(ExtensionStatusEventArgs e) { Add((object)e); }
@@ -125,29 +111,7 @@ namespace Lorritor.Tests
 			private void Add(ConferenceStatusEventArgs e) { Add((object)e); }
 			private void Add(CallStateNotificationEventArg e) { Add((object)e); }
 
-			/// <summary>Forgets the events so far.</summary>
-			public void Clear()
-			{
-				lock (events)
-				{
-					events.Clear();
-				}
-			}
 
-			/// <summary>The first event of type T since Clear that passes, waiting up to 15 s for it (null if none).</summary>
-			public T Wait<T>(Predicate<T> passes) where T : class
-			{
-				T found = null;
-				Run.WaitFor(() =>
-				{
-					lock (events)
-					{
-						found = (T)events.Find(e => e is T && passes((T)e));
-					}
-					return found != null;
-				}, 15);
-				return found;
-			}
 
 			/// <summary>Whether the start-up sequence (ENDPNT ... LcdDisplay) ran after the first received requests, waiting up to 30 s.</summary>
 			public bool StartedUp(int received)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 
@@ -85,6 +86,48 @@ namespace Lorritor.Tests
 			{
 				return null;
 			}
+		}
+	}
+
+	/// <summary>
+	/// The events a test's client got from ElroZoTapi, written down as they come (Add), forgotten
+	/// (Clear) and waited for (Wait), with the service run they come from.
+	/// </summary>
+	public class ClientEvents : MarshalByRefObject
+	{
+		internal BrivaZoRunTests.ServiceRun Run;
+		protected readonly List<object> events = new List<object>();
+
+		protected void Add(object e)
+		{
+			lock (events)
+			{
+				events.Add(e);
+			}
+		}
+
+		/// <summary>Forgets the events so far.</summary>
+		public void Clear()
+		{
+			lock (events)
+			{
+				events.Clear();
+			}
+		}
+
+		/// <summary>The first event of type T since Clear that passes, waiting up to 15 s (or as told) for it (null if none).</summary>
+		public T Wait<T>(Predicate<T> passes, int seconds = 15) where T : class
+		{
+			T found = null;
+			Run.WaitFor(() =>
+			{
+				lock (events)
+				{
+					found = (T)events.Find(e => e is T && passes((T)e));
+				}
+				return found != null;
+			}, seconds);
+			return found;
 		}
 	}
 }

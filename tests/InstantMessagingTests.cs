@@ -44,12 +44,7 @@ namespace Lorritor.Tests
 			run = new BrivaZoRunTests.ServiceRun(true);
 			run.StartService("/app");
 			Assert.True(run.WaitFor(() => run.Count("LcdDisplay") >= 1, 30), run.Output);
-			CoreTapiServer server = BrivaZoRunTests.UseService(run.ServerPort);
-			int clientPort = server.RegisterClient(Environment.UserName, "InstantMessagingTests");
-			ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-			CoreTapiClient.AttachClient(tapi);
-			typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
-			Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "InstantMessagingTests"));
+			BrivaZoRunTests.RegisterAsClient(run.ServerPort, "InstantMessagingTests");
 			LorritorInstantMessaging.InstantMessageEvent += Received;
 		}
 

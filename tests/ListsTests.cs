@@ -66,10 +66,8 @@ namespace Lorritor.Tests
 		/// The stand-in (its lists sent in parts of at most 200 bytes) and the service, with every list
 		/// update, wrap status and video viewer event written down; and the jobs.
 		/// </summary>
-		public class ListsSystem : MarshalByRefObject, IDisposable
+		public class ListsSystem : ClientEvents, IDisposable
 		{
-			internal readonly BrivaZoRunTests.ServiceRun Run;
-			private readonly List<object> events = new List<object>();
 
 			public ListsSystem()
 			{
@@ -79,12 +77,7 @@ namespace Lorritor.Tests
 				Run.StartService("/app");
 				Assert.True(Run.WaitFor(() => Run.Count("LcdDisplay") >= 1, 30), Run.Output);
 
-				CoreTapiServer server = BrivaZoRunTests.UseService(Run.ServerPort);
-				int clientPort = server.RegisterClient(Environment.UserName, "ListsTests");
-				ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-				CoreTapiClient.AttachClient(tapi);
-				typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
-				Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "ListsTests"));
+				BrivaZoRunTests.RegisterAsClient(Run.ServerPort, "ListsTests");
 
 				DynamicList.DynamicListUpdate += Add;
 				ElroZoTapi.WrapStatusUpdate += Add;
@@ -92,41 +85,13 @@ namespace Lorritor.Tests
 				LorritorVideoViewer.VideoViewerEvent += Add;
 			}
 
-			private void Add(object e)
-			{
-				lock (events)
-				{
-					events.Add(e);
-				}
-			}
 
 			private void Add(DynamicListEventArg e) { Add((object)e); }
 			private void Add(WrapStatusEventArg e) { Add((object)e); }
 			private void Add(AuthorizedVideoAdapterEventArg e) { Add((object)e); }
 			private void Add(VideoViewerEventArg e) { Add((object)e); }
 
-			public void Clear()
-			{
-				lock (events)
-				{
-					events.Clear();
-				}
-			}
 
-			/// <summary>The first event of type T since Clear that passes, waiting up to 15 s for it (null if none).</summary>
-			public T Wait<T>(Predicate<T> passes) where T : class
-			{
-				T found = null;
-				Run.WaitFor(() =>
-				{
-					lock (events)
-					{
-						found = (T)events.Find(e => e is T && passes((T)e));
-					}
-					return found != null;
-				}, 15);
-				return found;
-			}
 
 			/// <summary>Whether an event of type T that passes came since Clear (not waiting).</summary>
 			public bool Has<T>(Predicate<T> passes = null) where T : class

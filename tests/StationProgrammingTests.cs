@@ -101,10 +101,8 @@ namespace Lorritor.Tests
 		/// The stand-in (with two DSS consoles, unified messaging for 100 and one-second greetings) and
 		/// the service, every station-programming event written down, and the jobs.
 		/// </summary>
-		public class ProgrammingSystem : MarshalByRefObject, IDisposable
+		public class ProgrammingSystem : ClientEvents, IDisposable
 		{
-			internal readonly BrivaZoRunTests.ServiceRun Run;
-			private readonly List<object> events = new List<object>();
 
 			public ProgrammingSystem()
 			{
@@ -115,52 +113,19 @@ namespace Lorritor.Tests
 				Run.StartService("/app");
 				Assert.True(Run.WaitFor(() => Run.Count("LcdDisplay") >= 1, 30), Run.Output);
 
-				CoreTapiServer server = BrivaZoRunTests.UseService(Run.ServerPort);
-				int clientPort = server.RegisterClient(Environment.UserName, "StationProgrammingTests");
-				ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-				CoreTapiClient.AttachClient(tapi);
-				typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
-				Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "StationProgrammingTests"));
+				BrivaZoRunTests.RegisterAsClient(Run.ServerPort, "StationProgrammingTests");
 
 				ElroZoTapi.StationProgrammingEvent += Add;
 				ElroZoTapi.ExtensionStatusChanged += Add;
 				FindMeFollowMe.FindMeFollowMeNotificationEvent += Add;
 			}
 
-			private void Add(object e)
-			{
-				lock (events)
-				{
-					events.Add(e);
-				}
-			}
 
 			private void Add(StationProgrammingEventArgs e) { Add((object)e); }
 			private void Add(ExtensionStatusEventArgs e) { Add((object)e); }
 			private void Add(FindMeFollowMeNotificationEventArg e) { Add((object)e); }
 
-			public void Clear()
-			{
-				lock (events)
-				{
-					events.Clear();
-				}
-			}
 
-			/// <summary>The first event of type T since Clear that passes, waiting up to 15 s for it (null if none).</summary>
-			public T Wait<T>(Predicate<T> passes) where T : class
-			{
-				T found = null;
-				Run.WaitFor(() =>
-				{
-					lock (events)
-					{
-						found = (T)events.Find(e => e is T && passes((T)e));
-					}
-					return found != null;
-				}, 15);
-				return found;
-			}
 
 			/// <summary>The settings of this notification type that pass, once they come (a failed assertion if they do not).</summary>
 			public T Settings<T>(PribeLorNotificationType type, Predicate<T> passes) where T : StationProgrammingBase

@@ -73,10 +73,8 @@ namespace Lorritor.Tests
 		/// The stand-in (quick replies, callbacks and downloads; an unanswered call goes to voice mail
 		/// after 2 s) and the service, every event of the four classes written down, and the jobs.
 		/// </summary>
-		public class VoiceMailSystem : MarshalByRefObject, IDisposable
+		public class VoiceMailSystem : ClientEvents, IDisposable
 		{
-			internal readonly BrivaZoRunTests.ServiceRun Run;
-			private readonly List<object> events = new List<object>();
 			private int clientPort;
 
 			public VoiceMailSystem()
@@ -90,12 +88,7 @@ namespace Lorritor.Tests
 				Run.StartService("/app");
 				Assert.True(Run.WaitFor(() => Run.Count("LcdDisplay") >= 1, 30), Run.Output);
 
-				CoreTapiServer server = BrivaZoRunTests.UseService(Run.ServerPort);
-				clientPort = server.RegisterClient(Environment.UserName, "VoiceMailTests");
-				ElroZoTapi tapi = (ElroZoTapi)Activator.CreateInstance(typeof(ElroZoTapi), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { clientPort }, null);
-				CoreTapiClient.AttachClient(tapi);
-				typeof(ElroZoTapi).GetField("elroZoTapi", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, tapi);
-				Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "VoiceMailTests"));
+				clientPort = BrivaZoRunTests.RegisterAsClient(Run.ServerPort, "VoiceMailTests");
 
 				LorritorCallLog.CallLogNotificationEvent += Add;
 				LorritorCallLog.CallLogStateNotificationEvent += Add;
@@ -106,13 +99,6 @@ namespace Lorritor.Tests
 				LorritorAccountCodes.AccountCodesNotificationEvent += Add;
 			}
 
-			private void Add(object e)
-			{
-				lock (events)
-				{
-					events.Add(e);
-				}
-			}
 
 			private void Add(CallLogNotificationEventArg e) { Add((object)e); }
 			private void Add(CallLogStateNotificationEventArg e) { Add((object)e); }
@@ -122,28 +108,7 @@ namespace Lorritor.Tests
 			private void Add(ContactsNotificationEventArg e) { Add((object)e); }
 			private void Add(AccountCodesNotificationEventArg e) { Add((object)e); }
 
-			public void Clear()
-			{
-				lock (events)
-				{
-					events.Clear();
-				}
-			}
 
-			/// <summary>The first event of type T since Clear that passes, waiting up to 15 s (or as told) for it (null if none).</summary>
-			public T Wait<T>(Predicate<T> passes, int seconds = 15) where T : class
-			{
-				T found = null;
-				Run.WaitFor(() =>
-				{
-					lock (events)
-					{
-						found = (T)events.Find(e => e is T && passes((T)e));
-					}
-					return found != null;
-				}, seconds);
-				return found;
-			}
 
 			public List<T> All<T>() where T : class
 			{
