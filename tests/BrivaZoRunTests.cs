@@ -396,9 +396,10 @@ namespace Lorritor.Tests
 				StringBuilder text = new StringBuilder();
 				using (Process contactSync = Start("ContactSync.exe", new string[0], text))
 				{
-					Assert.True(contactSync.WaitForExit(60000), text.ToString());
+					bool exited = contactSync.WaitForExit(60000);
 					contactSync.WaitForExit();
-					ContactSyncOutput = text.ToString();
+					lock (text) ContactSyncOutput = text.ToString();
+					Assert.True(exited, ContactSyncOutput);
 					return contactSync.ExitCode;
 				}
 			}
