@@ -336,6 +336,10 @@ namespace Lorritor.Tests
 				Clear();
 				Assert.True(LorritorVoiceMail.SaveWaveFile(cancelled, unknown.Id));
 				Assert.True(Wait<VoiceMailDownloadEventArg>(e => e.CurrentBlock >= 5, 30) != null, "second download under way");
+				// the cancel is taken when the next block comes: it is given while a block is asked for
+				// (one given as the service sends its request closes the transfer without a word)
+				standIn.Data.WaveBlockDelayMilliseconds = 3000;
+				Thread.Sleep(500);
 				LorritorVoiceMail.CancelSaveWaveFile();
 				VoiceMailDownloadEventArg stopped = Wait<VoiceMailDownloadEventArg>(e => e.Cancelled);
 				Assert.True(stopped != null, "second download cancelled");
