@@ -159,7 +159,9 @@ namespace Lorritor.Tests
 			// the switch is back: the service runs the start-up sequence again
 			run.StartStandIn();
 			Assert.True(run.WaitFor(() => run.Count("LcdDisplay") >= 1, 45), run.Output);
-			Assert.True(run.WaitFor(() => run.Count("HEART") >= 2, 45), run.Output);
+			// a start-up that overlaps the switch's own start loses its first messages; the next
+			// heartbeat (30 s) then runs the sequence again, and the one after that is the second
+			Assert.True(run.WaitFor(() => run.Count("HEART") >= 2, 75), run.Output);
 		}
 
 		[Fact]

@@ -194,7 +194,7 @@ namespace Lorritor.Tests
 				// record greeting 3: the station goes off hook; Stop (Release) ends it, and it is recorded
 				Clear();
 				ManageGreetings.Record(3);
-				Assert.NotNull(Wait<ExtensionStatusEventArgs>(e => e.ExtHookMode != OffHookMode.OnHook));
+				Assert.True(Wait<ExtensionStatusEventArgs>(e => e.ExtHookMode != OffHookMode.OnHook) != null, Run.Output);
 				Assert.True(Received("Record 3"));
 				ManageGreetings.Stop();
 				Assert.NotNull(Wait<ExtensionStatusEventArgs>(e => e.ExtHookMode == OffHookMode.OnHook));
