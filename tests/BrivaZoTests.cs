@@ -22,7 +22,7 @@ namespace Lorritor.Tests
 	/// </summary>
 	public class BrivaZoTests : IDisposable
 	{
-		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+		internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "BrivaZoTests-" + Guid.NewGuid().ToString("N"));
 		private SQLiteConnection connection = null;
 
@@ -40,17 +40,17 @@ namespace Lorritor.Tests
 			try { Directory.Delete(folder, true); } catch (IOException) { }
 		}
 
-		private static object Get(object target, string name)
+		internal static object Get(object target, string name)
 		{
 			return typeof(CoreTelephony).GetField(name, Any).GetValue(target);
 		}
 
-		private static void Set(object target, string name, object value)
+		internal static void Set(object target, string name, object value)
 		{
 			typeof(CoreTelephony).GetField(name, Any).SetValue(target, value);
 		}
 
-		private static object Call(object target, string name, params object[] args)
+		internal static object Call(object target, string name, params object[] args)
 		{
 			try
 			{

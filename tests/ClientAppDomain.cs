@@ -90,10 +90,53 @@ namespace Lorritor.Tests
 	}
 
 	/// <summary>
+	/// A test group's fixture: its T made in a client domain of its own (System), disposed with it.
+	/// </summary>
+	public class ClientAppDomain<T> : ClientAppDomain where T : DomainJobs, IDisposable
+	{
+		internal readonly T System;
+
+		public ClientAppDomain() : base(typeof(T).Name)
+		{
+			System = Create<T>();
+		}
+
+		public override void Dispose()
+		{
+			System.Dispose();
+			base.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// An object made in a client domain (it lives as long as the domain), whose jobs are run by name.
+	/// </summary>
+	public class DomainJobs : MarshalByRefObject
+	{
+		/// <summary>Runs a job here; what fails comes back as an exception that crosses domains.</summary>
+		public void Job(string name)
+		{
+			try
+			{
+				GetType().GetMethod(name).Invoke(this, null);
+			}
+			catch (TargetInvocationException ex)
+			{
+				throw new Exception(ex.InnerException.ToString());
+			}
+		}
+
+		public override object InitializeLifetimeService()
+		{
+			return null;
+		}
+	}
+
+	/// <summary>
 	/// The events a test's client got from ElroZoTapi, written down as they come (Add), forgotten
 	/// (Clear) and waited for (Wait), with the service run they come from.
 	/// </summary>
-	public class ClientEvents : MarshalByRefObject
+	public class ClientEvents : DomainJobs
 	{
 		internal BrivaZoRunTests.ServiceRun Run;
 		protected readonly List<object> events = new List<object>();

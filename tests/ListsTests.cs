@@ -19,29 +19,13 @@ namespace Lorritor.Tests
 	/// client in an application domain of its own (as VoiceMailTests does).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
-	public class ListsTests : IClassFixture<ListsTests.ClientDomain>
+	public class ListsTests : IClassFixture<ClientAppDomain<ListsTests.ListsSystem>>
 	{
-		private readonly ClientDomain client;
+		private readonly ClientAppDomain<ListsSystem> client;
 
-		public ListsTests(ClientDomain client)
+		public ListsTests(ClientAppDomain<ListsSystem> client)
 		{
 			this.client = client;
-		}
-
-		public class ClientDomain : ClientAppDomain
-		{
-			internal readonly ListsSystem System;
-
-			public ClientDomain() : base("ListsTests")
-			{
-				System = Create<ListsSystem>();
-			}
-
-			public override void Dispose()
-			{
-				System.Dispose();
-				base.Dispose();
-			}
 		}
 
 		[Fact]
@@ -112,11 +96,6 @@ namespace Lorritor.Tests
 				return e.DynamicList;
 			}
 
-			public override object InitializeLifetimeService()
-			{
-				return null;
-			}
-
 			public void Dispose()
 			{
 				DynamicList.DynamicListUpdate -= Add;
@@ -125,19 +104,6 @@ namespace Lorritor.Tests
 				LorritorVideoViewer.VideoViewerEvent -= Add;
 				ElroZoTapi.UnregisterClient();
 				Run.Dispose();
-			}
-
-			/// <summary>Runs a job here; what fails comes back as an exception that crosses domains.</summary>
-			public void Job(string name)
-			{
-				try
-				{
-					GetType().GetMethod(name).Invoke(this, null);
-				}
-				catch (TargetInvocationException ex)
-				{
-					throw new Exception(ex.InnerException.ToString());
-				}
 			}
 
 			// Job 1: each list type, without and with Force Refresh; the list's columns are its schema,

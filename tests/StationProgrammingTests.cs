@@ -14,6 +14,7 @@ using Lorritor.CoreServices.ElroZo.Tapi.DynamicLists;
 using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
 using Lorritor.Stubs.PhoneSystem;
 using Xunit;
+using static Lorritor.Tests.BrivaZoTests;
 
 namespace Lorritor.Tests
 {
@@ -24,29 +25,13 @@ namespace Lorritor.Tests
 	/// side runs in an application domain of its own (see ClientAppDomain).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
-	public class StationProgrammingTests : IClassFixture<StationProgrammingTests.ClientDomain>
+	public class StationProgrammingTests : IClassFixture<ClientAppDomain<StationProgrammingTests.ProgrammingSystem>>
 	{
-		private readonly ClientDomain client;
+		private readonly ClientAppDomain<ProgrammingSystem> client;
 
-		public StationProgrammingTests(ClientDomain client)
+		public StationProgrammingTests(ClientAppDomain<ProgrammingSystem> client)
 		{
 			this.client = client;
-		}
-
-		public class ClientDomain : ClientAppDomain
-		{
-			internal readonly ProgrammingSystem System;
-
-			public ClientDomain() : base("StationProgrammingTests")
-			{
-				System = Create<ProgrammingSystem>();
-			}
-
-			public override void Dispose()
-			{
-				System.Dispose();
-				base.Dispose();
-			}
 		}
 
 		[Fact]
@@ -146,24 +131,6 @@ namespace Lorritor.Tests
 				{
 					return Run.StandIn.StationProgrammingReceived.Contains(request);
 				}
-			}
-
-			/// <summary>Runs a job here; what fails comes back as an exception that crosses domains.</summary>
-			public void Job(string name)
-			{
-				try
-				{
-					GetType().GetMethod(name).Invoke(this, null);
-				}
-				catch (TargetInvocationException ex)
-				{
-					throw new Exception(ex.InnerException.ToString());
-				}
-			}
-
-			public override object InitializeLifetimeService()
-			{
-				return null;
 			}
 
 			public void Dispose()
@@ -515,52 +482,35 @@ namespace Lorritor.Tests
 	/// service object is made without its constructor and reached by reflection (as in BrivaZoTests),
 	/// in an application domain of its own: its statics are not shared with BrivaZoTests.
 	/// </summary>
-	public class StationProgrammingRulesTests : IClassFixture<StationProgrammingRulesTests.RulesDomain>
+	public class StationProgrammingRulesTests : IClassFixture<ClientAppDomain<StationProgrammingRulesTests.Rules>>
 	{
-		private readonly RulesDomain rules;
+		private readonly ClientAppDomain<Rules> rules;
 
-		public StationProgrammingRulesTests(RulesDomain rules)
+		public StationProgrammingRulesTests(ClientAppDomain<Rules> rules)
 		{
 			this.rules = rules;
-		}
-
-		public class RulesDomain : ClientAppDomain
-		{
-			internal readonly Rules Rules;
-
-			public RulesDomain() : base("StationProgrammingRulesTests")
-			{
-				Rules = Create<Rules>();
-			}
-
-			public override void Dispose()
-			{
-				Rules.Dispose();
-				base.Dispose();
-			}
 		}
 
 		[Fact]
 		public void GreetingsGeneralSettingsAudiblesAndPassword()
 		{
-			rules.Rules.Job("GreetingsGeneralSettingsAudiblesAndPassword");
+			rules.System.Job("GreetingsGeneralSettingsAudiblesAndPassword");
 		}
 
 		[Fact]
 		public void MessageNotificationAndPresence()
 		{
-			rules.Rules.Job("MessageNotificationAndPresence");
+			rules.System.Job("MessageNotificationAndPresence");
 		}
 
 		[Fact]
 		public void KeysInPartsAndFindMeEntries()
 		{
-			rules.Rules.Job("KeysInPartsAndFindMeEntries");
+			rules.System.Job("KeysInPartsAndFindMeEntries");
 		}
 
-		public class Rules : MarshalByRefObject, IDisposable
+		public class Rules : DomainJobs, IDisposable
 		{
-			private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 			private readonly string folder = Path.Combine(Path.GetTempPath(), "StationProgrammingRulesTests-" + Guid.NewGuid().ToString("N"));
 			private readonly SQLiteConnection connection;
 			private readonly CoreTelephony service;
@@ -605,28 +555,6 @@ namespace Lorritor.Tests
 				data.PortNumberPrefix = 64;
 				standIn = new PhoneSystemStandIn(data);
 				extension = data.FindExtension("100");
-			}
-
-			private static object Get(object target, string name)
-			{
-				return typeof(CoreTelephony).GetField(name, Any).GetValue(target);
-			}
-
-			private static void Set(object target, string name, object value)
-			{
-				typeof(CoreTelephony).GetField(name, Any).SetValue(target, value);
-			}
-
-			private static object Call(object target, string name, params object[] args)
-			{
-				try
-				{
-					return typeof(CoreTelephony).GetMethod(name, Any).Invoke(target, args);
-				}
-				catch (TargetInvocationException ex)
-				{
-					throw ex.InnerException;
-				}
 			}
 
 			private PhoneSystemStandIn.Request Request(VspMessage message)
@@ -905,24 +833,6 @@ namespace Lorritor.Tests
 				Assert.Equal(FindMeFollowMeType.Rank, current.FindMeFollowMeType);
 				Assert.Equal("95551234", ((FindMeFollowMeDataItem)current.DataItems[0]).Number);
 				Assert.Equal(3, ((FindMeFollowMeDataItem)current.DataItems[0]).RingCount);
-			}
-
-			/// <summary>Runs a rule here; what fails comes back as an exception that crosses domains.</summary>
-			public void Job(string name)
-			{
-				try
-				{
-					GetType().GetMethod(name).Invoke(this, null);
-				}
-				catch (TargetInvocationException ex)
-				{
-					throw new Exception(ex.InnerException.ToString());
-				}
-			}
-
-			public override object InitializeLifetimeService()
-			{
-				return null;
 			}
 
 			public void Dispose()

@@ -15,6 +15,7 @@ using Lorritor.CoreServices.ElroZo.Tapi.Contacts;
 using Lorritor.CoreServices.ElroZo.Tapi.VoiceMail;
 using Lorritor.Stubs.PhoneSystem;
 using Xunit;
+using static Lorritor.Tests.BrivaZoTests;
 
 namespace Lorritor.Tests
 {
@@ -26,29 +27,13 @@ namespace Lorritor.Tests
 	/// (ElroZoTapiClientUri) once per domain (see ClientAppDomain).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
-	public class VoiceMailTests : IClassFixture<VoiceMailTests.ClientDomain>
+	public class VoiceMailTests : IClassFixture<ClientAppDomain<VoiceMailTests.VoiceMailSystem>>
 	{
-		private readonly ClientDomain client;
+		private readonly ClientAppDomain<VoiceMailSystem> client;
 
-		public VoiceMailTests(ClientDomain client)
+		public VoiceMailTests(ClientAppDomain<VoiceMailSystem> client)
 		{
 			this.client = client;
-		}
-
-		public class ClientDomain : ClientAppDomain
-		{
-			internal readonly VoiceMailSystem System;
-
-			public ClientDomain() : base("VoiceMailTests")
-			{
-				System = Create<VoiceMailSystem>();
-			}
-
-			public override void Dispose()
-			{
-				System.Dispose();
-				base.Dispose();
-			}
 		}
 
 		[Fact]
@@ -142,24 +127,6 @@ namespace Lorritor.Tests
 				Assert.Equal(clientPort, BrivaZoRunTests.UseService(Run.ServerPort).RegisterClient(Environment.UserName, "VoiceMailTests"));
 				Assert.True(ElroZoTapi.RegisterClient(Environment.UserName, "VoiceMailTests"));
 				Clear();
-			}
-
-			/// <summary>Runs a job here; what fails comes back as an exception that crosses domains.</summary>
-			public void Job(string name)
-			{
-				try
-				{
-					GetType().GetMethod(name).Invoke(this, null);
-				}
-				catch (TargetInvocationException ex)
-				{
-					throw new Exception(ex.InnerException.ToString());
-				}
-			}
-
-			public override object InitializeLifetimeService()
-			{
-				return null;
 			}
 
 			public void Dispose()
@@ -464,7 +431,6 @@ namespace Lorritor.Tests
 	/// </summary>
 	public class VoiceMailStoreTests : IDisposable
 	{
-		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "VoiceMailStoreTests-" + Guid.NewGuid().ToString("N"));
 		private SQLiteConnection connection = null;
 
@@ -480,28 +446,6 @@ namespace Lorritor.Tests
 				connection.Close();
 			}
 			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		private static object Get(object target, string name)
-		{
-			return typeof(CoreTelephony).GetField(name, Any).GetValue(target);
-		}
-
-		private static void Set(object target, string name, object value)
-		{
-			typeof(CoreTelephony).GetField(name, Any).SetValue(target, value);
-		}
-
-		private static object Call(object target, string name, params object[] args)
-		{
-			try
-			{
-				return typeof(CoreTelephony).GetMethod(name, Any).Invoke(target, args);
-			}
-			catch (TargetInvocationException ex)
-			{
-				throw ex.InnerException;
-			}
 		}
 
 		/// <summary>A service object for the user given, on the test folder's database (with its tables unless told).</summary>
