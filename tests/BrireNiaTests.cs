@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Remoting;
@@ -14,7 +15,10 @@ using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
 using Lorritor.Applications.BrireNia.TestClient;
+using Lorritor.Applications.BrireNia.TestControls;
 using Lorritor.CoreServices.ElroZo.ClientServer;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Xunit;
@@ -113,6 +117,93 @@ namespace Lorritor.Tests
 			{
 				CoreTapiServer.DetachServer();
 			}
+		}
+
+		[Fact]
+		public void FileExitSavesTheWindowSettings()
+		{
+			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LORRITOR", "LorritorTesting", "TestClientUtilitySettings.xml");
+			File.Delete(file);
+			CoreTapiServer.AttachServer(FakeService.Server);
+			BrivaZoRunTests.UseService(FakeService.Port);
+			try
+			{
+				using (TestClientUtilityForm form = new TestClientUtilityForm())
+				{
+					form.Shown += (sender, e) =>
+					{
+						((TabControl)form.Controls.Find("tabControl", true)[0]).SelectedIndex = 3;
+						((ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems["exitToolStripMenuItem"].PerformClick();
+					};
+					Application.Run(form);
+				}
+			}
+			finally
+			{
+				CoreTapiServer.DetachServer();
+			}
+
+			Assert.Equal(3, TestClientUtilitySettings.Load(file).SelectedTab);
+		}
+
+		[Fact]
+		public void BuildMapsUser32ToTheStandInBesideTheRedirects()
+		{
+			XmlDocument config = new XmlDocument();
+			config.Load(typeof(TestClientUtilityForm).Assembly.Location + ".config");
+
+			Assert.Equal("libuser32stub.so", config.SelectSingleNode("/configuration/dllmap[@dll='user32']/@target").Value);
+			Assert.NotNull(config.SelectSingleNode("//*[local-name()='bindingRedirect']"));
+		}
+
+		[Fact]
+		public void SaveActivityLogWritesTheLogAndCancelWritesNothing()
+		{
+			string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+			string cancelled = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+			string shown = null;
+			using (TapiTestDlg dlg = new TapiTestDlg())
+			{
+				dlg.Shown += (sender, e) =>
+				{
+					shown = dlg.Controls.Find("rtbActivity", true)[0].Text;
+					AnswerSaveDialog(saved, "Save");
+					((Button)dlg.Controls.Find("btnExport", true)[0]).PerformClick();
+					AnswerSaveDialog(cancelled, "Cancel");
+					((Button)dlg.Controls.Find("btnExport", true)[0]).PerformClick();
+					dlg.Close();
+				};
+				dlg.ShowDialog();
+			}
+
+			try
+			{
+				Assert.Contains("TAPI Tester started;", shown);
+				Assert.Equal(shown, File.ReadAllText(saved));
+				Assert.False(File.Exists(cancelled));
+			}
+			finally
+			{
+				File.Delete(saved);
+			}
+		}
+
+		/// <summary>Once the save dialog shows, types the file name and presses the button.</summary>
+		private static void AnswerSaveDialog(string fileName, string button)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 200;
+			timer.Tick += (sender, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Save Activity Log...");
+				if (dialog != null)
+				{
+					timer.Dispose();
+					dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+					dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+				}
+			};
+			timer.Start();
 		}
 
 		private static int FreePort()

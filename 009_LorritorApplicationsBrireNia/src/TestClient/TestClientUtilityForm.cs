@@ -143,7 +143,7 @@ namespace Lorritor.Applications.BrireNia.TestClient
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            this.Close(); // ends Application.Run as Application.Exit does, and under Mono also raises FormClosed (settings saved)
         }
 
         private void optionsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -537,6 +537,20 @@ namespace Lorritor.Applications.BrireNia.TestControls
         }
 
         /// <summary>
+        /// Writes the activity log's text to the file chosen in the save dialog; Cancel writes nothing.
+        /// </summary>
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Title = "Save Activity Log...";
+            dialog.Filter = "Text Files (*.txt)|*.txt|All files (*.*)|*.*";
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                System.IO.File.WriteAllText(dialog.FileName, this.rtbActivity.Text);
+            }
+        }
+
+        /// <summary>
         /// Dispatches on the caption that AdjustButtonState chose. A caption outside the three
         /// cases does nothing.
         /// </summary>
@@ -890,6 +904,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
             this.btnExport.TabIndex = 19;
             this.btnExport.Text = "&Save Activity Log";
             this.btnExport.UseVisualStyleBackColor = true;
+            this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
             // 
             // btnExit
             // 
