@@ -10,7 +10,8 @@ using Lorritor.CoreServices.ElroZo.Logging;
 namespace Lorritor.CoreServices.LoggingService
 {
     /// <summary>
-    /// The "LORRITOR Logging Service" as a plain program. It reads LogSettings.xml from
+    /// The "LORRITOR Logging Service" as a plain program (and, started by the Windows service control
+    /// manager, as the Windows service, LoggingWindowsService). It reads LogSettings.xml from
     /// Log.GetLogSettingsDirectory() (RunLocal beside the exe, else the common application data
     /// folder), writes the logs to its Logs folder, serves Logging at
     /// tcp://127.0.0.1:{ConnectionLogging}/LORRITORLoggingUri and Log's pipe
@@ -26,6 +27,14 @@ namespace Lorritor.CoreServices.LoggingService
 
         public static void Main(string[] args)
         {
+            // Started by the Windows service control manager (no desktop): runs as the Windows
+            // service. Mono has no service control manager and always starts the console program.
+            if (!Environment.UserInteractive && Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                System.ServiceProcess.ServiceBase.Run(new LoggingWindowsService());
+                return;
+            }
+
             Start(Log.GetLogSettingsDirectory());
             Console.WriteLine("LORRITOR Logging Service: logs in " + loggingObserver.GetLoggingDirectory() + ". Press Enter to stop.");
 
