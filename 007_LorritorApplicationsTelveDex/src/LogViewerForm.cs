@@ -270,7 +270,7 @@ namespace Lorritor.Applications.TelveDex
                     pGMD.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" \"\" \"TelveDex.exe\" \"LorritorUtilities.dll\" \"TalvoTo.dll\"", logViewerSettings.UpgradeLocation, Application.StartupPath, oldAppExe);
                     pGMD.StartInfo.CreateNoWindow = false;
                     pGMD.Start();
-                    Application.Exit();
+                    this.Close(); // ends Application.Run as Application.Exit does, and under Mono also raises FormClosed (settings saved, MainLoop ended)
                 }
                 else
                 {
