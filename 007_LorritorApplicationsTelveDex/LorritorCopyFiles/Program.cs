@@ -43,11 +43,13 @@ namespace Lorritor.Applications.LorritorCopyFiles
             }
             if (Directory.Exists("/proc"))
             {
+                int self = Process.GetCurrentProcess().Id;
+                string name = Path.GetFileName(exe);
                 foreach (Process process in Process.GetProcesses())
                 {
                     try
                     {
-                        if (process.Id != Process.GetCurrentProcess().Id && Array.Exists(File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'), arg => Path.GetFileName(arg) == Path.GetFileName(exe)))
+                        if (process.Id != self && Array.Exists(File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'), arg => Path.GetFileName(arg) == name))
                         {
                             return true;
                         }
