@@ -227,7 +227,7 @@ namespace Lorritor.Tests
 				VoiceMailNotificationEventArg list = Wait<VoiceMailNotificationEventArg>(e => status == null
 					? !e.VoiceMailList.VoiceMailListDataDictionary.ContainsKey(id)
 					: e.VoiceMailList.VoiceMailListDataDictionary.ContainsKey(id) && e.VoiceMailList.VoiceMailListDataDictionary[id].Status == status);
-				Assert.NotNull(list);
+				Assert.True(list != null, Run.Output);
 				return status == null ? null : list.VoiceMailList.VoiceMailListDataDictionary[id];
 			}
 

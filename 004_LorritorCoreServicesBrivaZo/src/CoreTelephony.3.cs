@@ -463,7 +463,7 @@ namespace Lorritor.CoreServices.BrivaZo
         private void rcvAddInPortSocket_OnReceiveMessage( byte[] message )
         {
             Logging.Log.OutputDebug( "rcvAddInPortSocket_OnReceiveMessage" );
-            vmListCommandQ.Enqueue( message );
+            vmListCommandSynchQ.Enqueue( message );
             vmListCommandQHandle.Set();
         }
 
