@@ -170,6 +170,9 @@ namespace TalvoTo.TalvoTo
 
                     brush.Color = System.Drawing.SystemColors.Highlight;
                     e.Graphics.FillRectangle(brush, recBack);
+
+                    brush.Color = (Color)(this.Items[e.Index]);
+                    e.Graphics.FillRectangle(brush, rect);
                 }
 
                 e.Graphics.DrawRectangle(System.Drawing.Pens.Black, rect);
