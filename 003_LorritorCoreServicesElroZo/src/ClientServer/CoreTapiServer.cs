@@ -439,7 +439,7 @@ namespace Lorritor.CoreServices.ElroZo.ClientServer
         }
 
         /// <summary>
-        /// Always returns false, whatever the forwarded call does.
+        /// Returns false when no server is attached or the forwarded call throws.
         /// </summary>
         public bool AddArchiveContacts(LorritorContactRow contact, LorritorContactArchiveState lorritorContactArchiveState)
         {
@@ -447,7 +447,7 @@ namespace Lorritor.CoreServices.ElroZo.ClientServer
             try
             {
                 if (tapiServer != null)
-                    tapiServer.AddArchiveContacts(contact, lorritorContactArchiveState);
+                    result = tapiServer.AddArchiveContacts(contact, lorritorContactArchiveState);
             }
             catch (Exception ex)
             {
