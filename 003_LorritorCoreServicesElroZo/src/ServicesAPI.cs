@@ -332,9 +332,9 @@ namespace Lorritor.CoreServices.ElroZo
 
             try
             {
-                // The manager is opened with create-service access even though this only reads; an
-                // account without that right gets false here, the same as a missing service.
-                hscm = OpenSCManagerA(null, null, ServiceControlManagerType.SC_MANAGER_CREATE_SERVICE);
+                // The manager is opened with connect access only, since this only reads; an
+                // account that cannot connect gets false here, the same as a missing service.
+                hscm = OpenSCManagerA(null, null, ServiceControlManagerType.SC_MANAGER_CONNECT);
 
                 if (hscm == IntPtr.Zero)
                 {
