@@ -37,7 +37,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.AccountCodes
         }
 
         /// <summary>
-        /// Always returns false as written, even when the update call succeeds.
+        /// Returns true when the update call succeeds; false when it throws.
         /// </summary>
         public static bool UpdateAccountCodes(LorritorAccountCodes accountCodes)
         {
@@ -45,6 +45,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.AccountCodes
             try
             {
                 ElroZoTapi.CoreTapi.UpdateAccountCodes(accountCodes);
+                result = true;
             }
             catch (Exception ex)
             {
@@ -66,9 +67,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.AccountCodes
 
                 // Only the target of the last delegate in the invocation list is checked, and the
                 // whole multicast event is then run on that control's thread.
-                if (AccountCodesNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                if (ElroZoTapi.LastTarget(AccountCodesNotificationEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                 {
-                    var control = (System.Windows.Forms.Control)(AccountCodesNotificationEvent.Target);
+                    var control = (System.Windows.Forms.Control)(ElroZoTapi.LastTarget(AccountCodesNotificationEvent));
                     // The result flag is set inside the lambda, so it reads true only if the
                     // marshalled call has completed before returning.
                     control.UIThread(() =>
