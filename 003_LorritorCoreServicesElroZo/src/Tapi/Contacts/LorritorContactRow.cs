@@ -203,6 +203,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
             set
             {
                 companyName = value;
+                if (companyName == null)
+                {
+                    companyName = "";
+                }
             }
         }
 
