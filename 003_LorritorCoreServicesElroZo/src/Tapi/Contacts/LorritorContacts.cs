@@ -56,10 +56,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
 			{
 				Log.OutputDebug("Contacts Notification Event");
 
-				// A null Target, as with a static method subscriber, makes this line throw.
-				if(LorritorContacts.m_ContactsNotificationEventHandler.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				// A static method subscriber, with no target, is called on the calling thread.
+				if(ElroZoTapi.LastTarget(LorritorContacts.m_ContactsNotificationEventHandler).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
-					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)LorritorContacts.m_ContactsNotificationEventHandler.Target;
+					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(LorritorContacts.m_ContactsNotificationEventHandler);
 
 					LorritorHelper.UIThread(ctrlTarget, delegate() {
 							LorritorContacts.m_ContactsNotificationEventHandler(lorritorEventArg);
@@ -109,7 +109,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
 		}
 
 		/// <summary>
-		/// Always returns false whatever the outcome; errors are only logged.
+		/// Returns true when the update call succeeds; errors are only logged.
 		/// </summary>
 		public static bool UpdateContacts(LorritorContacts contacts, bool saveToDatabase, bool waitUntilComplete)
 		{
@@ -117,6 +117,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
 			try
 			{
 				ElroZoTapi.CoreTapi.UpdateContacts(contacts, saveToDatabase, waitUntilComplete);			
+				ret = true;
 			}
 			catch(Exception ex)
 			{
@@ -198,7 +199,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
         }
 
         /// <summary>
-        /// Always returns false; the core call's result is not captured.
+        /// Returns true when the core call succeeds; errors are only logged.
         /// </summary>
         public static bool UpdateSyncContacts()
         {
@@ -206,6 +207,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
             try
             {
                 ElroZoTapi.CoreTapi.UpdateSyncContacts();
+                ret = true;
             }
             catch (Exception ex)
             {
@@ -227,14 +229,14 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Contacts
         }
 
         /// <summary>
-        /// Always returns false, so callers cannot detect a failed archive.
+        /// Returns the service's result; false when the call fails.
         /// </summary>
         public static bool AddArchiveContacts(LorritorContactRow contact, LorritorContactArchiveState lorritorContactArchiveState)
         {
             bool ret = false;
             try
             {
-                ElroZoTapi.CoreTapi.AddArchiveContacts(contact, lorritorContactArchiveState);
+                ret = ElroZoTapi.CoreTapi.AddArchiveContacts(contact, lorritorContactArchiveState);
             }
             catch (Exception ex)
             {
