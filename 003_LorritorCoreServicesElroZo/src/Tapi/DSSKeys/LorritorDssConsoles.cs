@@ -113,8 +113,8 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 		/// (false) they are the same</returns>
 		public bool IsDirty(LorritorDSSConsoles compareLorritorDSSConsoles)
 		{
-			// Stays false until one key pair compares unequal. Once it is set, the later lists are
-			// skipped.
+			// Stays false until one key pair compares unequal or two lists differ in count. Once it
+			// is set, the later lists are skipped.
 			bool isDirty = false;
 
 			int index = 0;
@@ -122,6 +122,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 			LorritorDSSKey currentDSSKey, comparableDSSKey;
 
 			// Phone buttons
+			isDirty = isDirty || (phoneButtons.Count != compareLorritorDSSConsoles.phoneButtons.Count);
 			if (phoneButtons.Count == compareLorritorDSSConsoles.phoneButtons.Count)
 			{
 				for (index = 0; index < phoneButtons.Count; index++)
@@ -139,6 +140,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 
 			// Console 1 buttons
 			index = 0;
+			isDirty = isDirty || (console1Buttons.Count != compareLorritorDSSConsoles.console1Buttons.Count);
 			// Console lists follow the same rule as the phone list: compare only when the counts
 			// match, and stop at the first key that differs.
 			if ((!isDirty) && (console1Buttons.Count == compareLorritorDSSConsoles.console1Buttons.Count))
@@ -158,6 +160,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 
 			// Console 2 buttons
 			index = 0;
+			isDirty = isDirty || (console2Buttons.Count != compareLorritorDSSConsoles.console2Buttons.Count);
 			if ((!isDirty) && (console2Buttons.Count == compareLorritorDSSConsoles.console2Buttons.Count))
 			{
 				for (index = 0; index < console2Buttons.Count; index++)
@@ -175,6 +178,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 
 			// Console 3 buttons
 			index = 0;
+			isDirty = isDirty || (console3Buttons.Count != compareLorritorDSSConsoles.console3Buttons.Count);
 			if ((!isDirty) && (console3Buttons.Count == compareLorritorDSSConsoles.console3Buttons.Count))
 			{
 				for (index = 0; index < console3Buttons.Count; index++)
@@ -192,6 +196,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 
 			// Console 4 buttons
 			index = 0;
+			isDirty = isDirty || (console4Buttons.Count != compareLorritorDSSConsoles.console4Buttons.Count);
 			if ((!isDirty) && (console4Buttons.Count == compareLorritorDSSConsoles.console4Buttons.Count))
 			{
 				for (index = 0; index < console4Buttons.Count; index++)
