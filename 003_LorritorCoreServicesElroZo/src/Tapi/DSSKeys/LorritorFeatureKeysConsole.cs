@@ -55,11 +55,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 				Log.OutputDebug("Lorritor Feature Keys Console Codes Notification Event");
 
 				// Only the last subscriber's Target is checked, so one Control subscriber decides
-				// whether the whole list runs on its UI thread. A static handler has a null Target
-				// and would throw here.
-				if(LorritorFeatureKeysConsole.m_LorritorFeatureKeysConsoleNotificationEventHandler.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				// whether the whole list runs on its UI thread.
+				if(ElroZoTapi.LastTarget(LorritorFeatureKeysConsole.m_LorritorFeatureKeysConsoleNotificationEventHandler).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
-					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)LorritorFeatureKeysConsole.m_LorritorFeatureKeysConsoleNotificationEventHandler.Target;
+					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(LorritorFeatureKeysConsole.m_LorritorFeatureKeysConsoleNotificationEventHandler);
 
 					// ret is set inside the callback, so the result reflects the call only if
 					// UIThread runs it before returning.
@@ -105,7 +104,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 		}
 
 		/// <summary>
-		/// Always returns false, even when the update succeeds; failures are only logged.
+		/// Returns true when the update succeeds; failures are only logged.
 		/// </summary>
 		public static bool UpdateLorritorFeatureKeysConsole(LorritorFeatureKeysConsole lorritorFeatureKeysConsole)
 		{
@@ -113,6 +112,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 			try
 			{
 				ElroZoTapi.CoreTapi.UpdateLorritorFeatureKeysConsole(lorritorFeatureKeysConsole);			
+				ret = true;
 			}
 			catch(Exception ex)
 			{
