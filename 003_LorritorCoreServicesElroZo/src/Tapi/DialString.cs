@@ -135,7 +135,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 				return phoneNumber;
 			}
 			
-			// The post dial portion is the string starting with the first #, P, * or F
+			// The post dial portion is the string starting with the first #, P, *, F, , or ;
 			string postDialPortion = extractPostDialPortion( phoneNumber );
 			
 			// The dial portion is up to the first post dial character.
@@ -282,7 +282,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 		}
 
 		/// <summary>
-		/// Find the first of '#', 'P', '*' or 'F', from that position forward, remove
+		/// Find the first of '#', 'P', '*', 'F', ',' or ';', from that position forward, remove
 		///  all separator chars from the string.
 		///  
 		/// </summary>
@@ -661,7 +661,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 		private const int MAX_HYPHEN = 4;
 
 		/// <summary>
-		/// Returns the index just before the first # P * or F, or the last index if none is
+		/// Returns the index just before the first # P * F , or ;, or the last index if none is
 		/// present. For example, "555P1" gives 2, and "P1" gives -1, so the whole string is
 		/// post-dial.
 		/// </summary>
@@ -672,9 +672,13 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 			int ipause = a.IndexOf( LORRITOR_PAUSE );
 			int istar = a.IndexOf( LORRITOR_STAR );
 			int iflash = a.IndexOf( LORRITOR_FLASH );
+			int icomma = a.IndexOf( PAUSE );
+			int iwait = a.IndexOf( WAIT );
 			int postDialSeparator = minPositive( ipause, ihash );
 			postDialSeparator = minPositive( postDialSeparator, istar );
 			postDialSeparator = minPositive( postDialSeparator, iflash );
+			postDialSeparator = minPositive( postDialSeparator, icomma );
+			postDialSeparator = minPositive( postDialSeparator, iwait );
 			if ( postDialSeparator < 0 )
 			{
 				return len - 1;
