@@ -202,7 +202,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         {
 			if (runInBackground)
 			{
-                messageQ.Enqueue(vspMessage);
+                messageSynchQ.Enqueue(vspMessage);
                 messageQHandle.Set();
 			}
         }
@@ -213,7 +213,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 			{
                 Log.OutputDebug("ProcessVspEvent - " + lorritorEventArg.GetType().ToString());
 
-                eventQ.Enqueue(lorritorEventArg);
+                eventSynchQ.Enqueue(lorritorEventArg);
                 eventQHandle.Set();
 			}
         }
@@ -229,7 +229,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         {
 			if (runInBackground)
 			{
-                portStatusQ.Enqueue(message);
+                portStatusSynchQ.Enqueue(message);
                 portStatusQHandle.Set();
 			}
         }
@@ -794,10 +794,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         public static void Transfer(string number, TransferType transferType, bool blind)
         {
-            string blindMode = "ENABLED";
+            string blindMode = "DISABLED";
             if (blind)
             {
-                blindMode = "DISABLED";
+                blindMode = "ENABLED";
             }
 
             if (transferType == TransferType.Extension)
