@@ -74,6 +74,14 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
 					callLogPrivacyAllowed = false;
 
+					conference = false;
+
+					backgroundAnnounceReady = false;
+
+					backgroundAnnounceActive = false;
+
+					extensionHold = false;
+
                     // OffHook Time
                     offHookTime = 0;
                     // A missing or non-numeric OFFH_TIME gives 0.
