@@ -57,11 +57,15 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
             {
                 s = EventArg.Message + new string(' ', EventArg.Length - EventArg.Message.Length);
             }
+            else if (EventArg.Message.Length > EventArg.Length)
+            {
+                s = EventArg.Message.Substring(0, EventArg.Length);
+            }
             // Remove throws if Start + Length passes the end of the buffer; the exception is not
             // caught here.
             tempLcd = Lcd.Remove(EventArg.Start, EventArg.Length);
-            // A message longer than Length is inserted whole and lengthens the buffer, after which
-            // RefreshLCD stops updating the labels.
+            // A message longer than Length is cut to Length so the buffer keeps its 56-character
+            // length.
             tempLcd = tempLcd.Insert(EventArg.Start, s);
 
             Lcd = tempLcd;
