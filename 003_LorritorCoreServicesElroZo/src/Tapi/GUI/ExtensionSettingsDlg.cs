@@ -261,6 +261,8 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
 
         bool displaySuccessfulMessage = true;
 
+        bool lastSaveFailed = false;
+
 
 
         public ExtensionSettingsDlg()
@@ -320,7 +322,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
 
         private void oKButton_Click(object sender, EventArgs e)
         {
-            bool isdirty = IsDirty();
+            bool isdirty = IsDirty() || lastSaveFailed;
 
             // With no edits, OK closes only when AllowSavewithoutChange is set. Otherwise the user
             // gets a message and the dialog stays open.
@@ -338,14 +340,22 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
                     this.oKButton.Enabled = false;
                     Application.DoEvents();
 
+                    int vipPort, portNumberPrefix;
+                    if (!int.TryParse(this.vipPortTextBox.Text, out vipPort) || !int.TryParse(this.portNumberPrefixTextBox.Text, out portNumberPrefix))
+                    {
+                        MessageBox.Show("Extension Settings Error:\r\rPort Number Prefix and VIP Port must be numbers.");
+                        this.oKButton.Enabled = true;
+                        return;
+                    }
+
                     // The loaded settings object is edited in place. It is both the baseline for
                     // IsDirty and the object handed to UpdateExtensionSettings.
                     extensionSettings.NspPrivateIPAddress = this.nspPrivateIPTextBox.Text;
                     extensionSettings.Extension = this.extensionTextBox.Text;
                     extensionSettings.Password = this.passwordTextBox.Text;
                     extensionSettings.NspPublicIPAddress = this.nspPublicIPTextBox.Text;
-                    extensionSettings.VipPort = int.Parse(this.vipPortTextBox.Text);
-                    extensionSettings.PortNumberPrefix = int.Parse(this.portNumberPrefixTextBox.Text);
+                    extensionSettings.VipPort = vipPort;
+                    extensionSettings.PortNumberPrefix = portNumberPrefix;
                     extensionSettings.LocalOperatingMode = this.localRadioButton.Checked;
 
                     // first validate the extension setting
@@ -355,6 +365,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
                     if (!extensionSettings.ValidateExtensionSettings(out errorString))
                     {
                         MessageBox.Show("Extension Settings Error:\r\r" + errorString);
+                        lastSaveFailed = true;
                         this.oKButton.Enabled = true;
                         Application.DoEvents();
 
@@ -376,6 +387,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
                     else
                     {
                         MessageBox.Show("Extension update failed - " + errorString);
+                        lastSaveFailed = true;
                     }
 
                     // On update failure the dialog stays open with OK usable again, so the user
@@ -476,8 +488,8 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.GUI
                     || (passwordTextBox.Text != extensionSettings.Password)
                     || (nspPrivateIPTextBox.Text != extensionSettings.NspPrivateIPAddress)
                     || (nspPublicIPTextBox.Text != extensionSettings.NspPublicIPAddress)
-                    || ((i = int.Parse(portNumberPrefixTextBox.Text)) != extensionSettings.PortNumberPrefix)
-                    || ((i = int.Parse(vipPortTextBox.Text)) != extensionSettings.VipPort)
+                    || !int.TryParse(portNumberPrefixTextBox.Text, out i) || (i != extensionSettings.PortNumberPrefix)
+                    || !int.TryParse(vipPortTextBox.Text, out i) || (i != extensionSettings.VipPort)
                     || (localRadioButton.Checked != extensionSettings.LocalOperatingMode))
                 {
                     isdirty = true;
