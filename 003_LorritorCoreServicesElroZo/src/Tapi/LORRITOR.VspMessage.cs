@@ -665,7 +665,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 			messageRet = messageRet.Replace("[PWD]",pwd);
 			messageRet = messageRet.Replace("[IP]",ip);
 			messageRet = messageRet.Replace("[LOCALIP]",localIP);
-			messageRet = messageRet.Trim();
+			messageRet = this.includeHeader ? messageRet.TrimEnd() : messageRet.Trim();
 
 			Trace.WriteLine(string.IsNullOrEmpty(pwd) ? messageRet : messageRet.Replace(pwd, "****"));
 
@@ -697,7 +697,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 			ushort localIP = 0;
 			
 
-			if(byMsg.Length>20)
+			if(byMsg.Length>24)
 			{
 				ushort mpxMsgType			= ConvertBytesToShort(byMsg,0);  //bytes 0 and 1
 				ushort payLoad				= ConvertBytesToShort(byMsg,2);     //bytes 2 and 3
