@@ -91,7 +91,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.StationProgramming
             else if ( findMeFollowMeDataItem.startTime.Hour == 0 && findMeFollowMeDataItem.startTime.Minute == 0 &&
                         findMeFollowMeDataItem.endTime.Hour == 0 &&findMeFollowMeDataItem.endTime.Minute == 0 )
                 isMatch = true;
-            else if ( this.startTime < findMeFollowMeDataItem.startTime && findMeFollowMeDataItem.startTime < thisEndTime )
+            else if ( this.startTime < matchedEndTime && findMeFollowMeDataItem.startTime < thisEndTime )
                 isMatch = false;
             else if ( this.startTime < matchedEndTime && matchedEndTime < thisEndTime )
                 isMatch = false;
