@@ -58,6 +58,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.StationProgramming
 			try
 			{
 				ElroZoTapi.CoreTapi.UpdateFindMeFollowMe(findMeFollowMe);
+				ret = true;
 			}
 			catch (Exception ex)
 			{
@@ -82,9 +83,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.StationProgramming
                 Log.OutputDebug("Find Me Follow Me Notification Event");
 				// IsSubclassOf is false for a Target whose type is exactly Control, so such a
 				// handler is called directly.
-				if (FindMeFollowMeNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				if (ElroZoTapi.LastTarget(FindMeFollowMeNotificationEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
-					System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)FindMeFollowMeNotificationEvent.Target;
+					System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(FindMeFollowMeNotificationEvent);
 					LorritorHelper.UIThread(ctrl, delegate()
 					{
 						FindMeFollowMeNotificationEvent( lorritorEventArg );
