@@ -51,7 +51,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi {
             this.pribeLorNotificationType = pribeLorNotificationType;
             // The below code is to clone the station programming so user can't 
             // change information of this obejct from application side.
-            this.stationProgrammingBase = (StationProgrammingBase)stationProgrammingBase.Clone();
+            this.stationProgrammingBase = stationProgrammingBase == null ? null : (StationProgrammingBase)stationProgrammingBase.Clone();
             return true;
         }
 
