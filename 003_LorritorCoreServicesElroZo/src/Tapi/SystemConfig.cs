@@ -655,17 +655,17 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                     }
                 }
 
-                // The space always separates date from time. An empty date leaves combine as " ",
-                // so the time pieces are still joined with ':' after it and parsing then fails.
+                // The space always separates date from time, and the time pieces are joined with ':'
+                // after it. An empty date leaves combine as " " and the time, so parsing then fails.
                 combine = combine + " ";
 
                 foreach (string currentSplit in splitTime)
                 {
                     if (currentSplit != "")
                     {
-                        if (combine == "")
+                        if (combine.EndsWith(" "))
                         {
-                            combine = currentSplit;
+                            combine = combine + currentSplit;
                         }
                         else
                         {
@@ -678,7 +678,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                 // The format is month first with an unpadded hour, for example "05/07/2024
                 // 9:05:30". A string that does not match keeps the previous timestamp, which
                 // starts as the local time at construction, but the method still returns true.
-                if (DateTime.TryParseExact(combine, "MM/dd/yyyy h:mm:ss", ci, System.Globalization.DateTimeStyles.None, out tempDateTime))
+                if (DateTime.TryParseExact(combine, "MM/dd/yyyy H:mm:ss", ci, System.Globalization.DateTimeStyles.None, out tempDateTime))
                 {
                     this.pbxTimeStamp = tempDateTime;
                 }
