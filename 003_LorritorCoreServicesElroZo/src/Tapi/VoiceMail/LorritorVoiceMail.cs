@@ -126,52 +126,60 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.VoiceMail
         }
 
         /// <summary>
-        /// Only the delegate's Target is checked, which for a multicast delegate is the last
-        /// subscriber; if that is a Control, every subscriber runs on that control's thread.
+        /// Each subscriber's Target is checked separately; handlers owned by a Control run on
+        /// that control's thread, others are called directly.
         /// </summary>
         internal static void ProcessVoiceMailDownloadEvent(VoiceMailDownloadEventArg lorritorEventArg)
         {
             if (voiceMailDownloadEvent != null)
-                if (voiceMailDownloadEvent.Target != null && voiceMailDownloadEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                foreach (VoiceMailDownloadEventHandler subscriber in voiceMailDownloadEvent.GetInvocationList())
                 {
-                    // This forces the event to be handled on the thread that created the calling control
-                    System.Windows.Forms.Control target = (System.Windows.Forms.Control)voiceMailDownloadEvent.Target;
-                    Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                    VoiceMailDownloadEventHandler handler = subscriber;
+                    if (handler.Target != null && handler.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                     {
-                        voiceMailDownloadEvent(lorritorEventArg);
-                    });
-                }
-                else
-                {
-                    // This is a non-UI thread, let it do its calling directly
-                    voiceMailDownloadEvent(lorritorEventArg);
+                        // This forces the event to be handled on the thread that created the calling control
+                        System.Windows.Forms.Control target = (System.Windows.Forms.Control)handler.Target;
+                        Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                        {
+                            handler(lorritorEventArg);
+                        });
+                    }
+                    else
+                    {
+                        // This is a non-UI thread, let it do its calling directly
+                        handler(lorritorEventArg);
+                    }
                 }
         }
 
         /// <summary>
-        /// Same dispatch rule as the download event: the last subscriber decides whether all
-        /// handlers are marshalled to a UI thread.
+        /// Same dispatch rule as the download event: each subscriber decides whether its own
+        /// handler is marshalled to a UI thread.
         /// </summary>
         internal static void ProcessVoiceMailNotificationEvent(VoiceMailNotificationEventArg lorritorEventArg)
         {            
             if (voiceMailNotificationEvent != null)
             {
                 Lorritor.CoreServices.ElroZo.Logging.Log.OutputDebug("Voicemail Notification Event");
-                if (voiceMailNotificationEvent.Target != null && voiceMailNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                foreach (VoiceMailNotificationEventHandler subscriber in voiceMailNotificationEvent.GetInvocationList())
                 {
-                    // This forces the event to be handled on the thread that created the calling control
-                    System.Windows.Forms.Control target = (System.Windows.Forms.Control)voiceMailNotificationEvent.Target;
-                    // The field is read again inside the delegate when it runs, so a handler
-                    // removed before then may not be called, and a cleared field would throw.
-                    Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                    VoiceMailNotificationEventHandler handler = subscriber;
+                    if (handler.Target != null && handler.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                     {
-                        voiceMailNotificationEvent(lorritorEventArg);
-                    });
-                }
-                else
-                {
-                    // This is a non-UI thread, let it do its calling directly
-                    voiceMailNotificationEvent(lorritorEventArg);
+                        // This forces the event to be handled on the thread that created the calling control
+                        System.Windows.Forms.Control target = (System.Windows.Forms.Control)handler.Target;
+                        // The handler is captured before dispatch, so it is still called even if
+                        // removed from the event before the delegate runs.
+                        Lorritor.Shared.Code.LorritorHelper.UIThread(target, delegate()
+                        {
+                            handler(lorritorEventArg);
+                        });
+                    }
+                    else
+                    {
+                        // This is a non-UI thread, let it do its calling directly
+                        handler(lorritorEventArg);
+                    }
                 }
             }
         }
