@@ -590,6 +590,8 @@ namespace Lorritor.CoreServices.BrivaZo
                 catch (Exception exp)
                 {
                     Log.OutputError("Error Connecting Xfer Port Sockets" + exp.Message);
+                    returnVal = false;
+                    CloseXferSockets(true);
                 }
             }
             return returnVal;
