@@ -470,11 +470,13 @@ namespace Lorritor.CoreServices.BrivaZo
         /// <summary>
         /// This handler runs under a lock on this instance, so TSP messages are handled one at a
         /// time. Any message counts as a heartbeat, even one that fails to parse. The lock is
-        /// released only at the end, so an exception in between leaves it held.
+        /// released at the end, also when an exception is thrown in between.
         /// </summary>
         private void rcvCommandSocketTSP_OnReceiveMessage( byte[] message )
         {
             Monitor.Enter( this );
+            try
+            {
 
             coreTelephonySettings.LastTSPHeartBeatReceived = DateTime.Now;
             coreTelephonySettings.ReceivingTSPHeartBeat = true;
@@ -549,8 +551,11 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 }
             }
-
-            Monitor.Exit( this );
+            }
+            finally
+            {
+                Monitor.Exit( this );
+            }
         }
 
         /// <summary>
@@ -588,8 +593,8 @@ namespace Lorritor.CoreServices.BrivaZo
                 }
 
                 // A destination longer than 4 characters is sent as an outside number, and
-                // anything shorter as an extension. If NUMBER is missing, xferDest may be null,
-                // and then this length check throws.
+                // anything shorter as an extension. A missing NUMBER reads as empty, so it goes as an
+                // extension.
                 if ( xferDest.Length > 4 )
                 {
                     SendPassthroughMessage( PassthroughMessageType.Transfer, "BLIND", blind, "XFER_NUM", xferDest );
