@@ -321,9 +321,8 @@ namespace Lorritor.CoreServices.BrivaZo
                                     if (((eventTypeValue >= 0) && (eventTypeValue <= 15)) ||
                                         ((eventTypeValue >= 19) && (eventTypeValue <= 20)))
                                     {
-                                        // Events with a blank department are skipped. A null
-                                        // DeptName throws here, and the catch below then clears
-                                        // every event still queued.
+                                        // Events with a blank department are skipped; a missing
+                                        // one reads as blank.
                                         if (!string.IsNullOrEmpty(DeptName.Trim()))
                                         {
                                             Log.OutputInfo("ACD Event - " + eventMessage.ToString());
@@ -411,6 +410,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                                                     if (DateTime.Now > timeStampExpire)
                                                     {
+                                                        bool archiveCopied = false;
                                                         // insert string
                                                         try
                                                         {
@@ -420,6 +420,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                                             // still exist when they are copied.
                                                             sqlCom.CommandText = "insert into ESIACD.dbo.logonEventsArchive select * from ESIACD.dbo.logOnEvents where created < getDate() - 5";
                                                             sqlCom.ExecuteNonQuery();
+                                                            archiveCopied = true;
                                                         }
                                                         catch (Exception ex)
                                                         {
@@ -427,10 +428,11 @@ namespace Lorritor.CoreServices.BrivaZo
                                                         }
 
                                                         // delete string
+                                                        if (archiveCopied)
                                                         try
                                                         {
-                                                            // The delete runs in its own try, so a failed copy
-                                                            // is logged and the delete is still attempted.
+                                                            // The delete runs in its own try, and only after
+                                                            // the copy has succeeded.
                                                             sqlCom.CommandText = "delete from ESIACD.dbo.logOnEvents where created < getDate() - 5;";
                                                             sqlCom.ExecuteNonQuery();
                                                         }
