@@ -29,9 +29,9 @@ namespace Lorritor.CoreServices.BrivaZo
                     // Status "2" is a middle part and is only merged when a first part ("1") is
                     // buffered. If merging fails the buffer is dropped, and later parts up to "4"
                     // are then ignored until a new "1" arrives.
-                    if ((status == "2") && (vspMessageStartup != null))
+                    if (status == "2")
                     {
-                        if (!vspMessageStartup.CombineMessages(vspMessage, null))
+                        if ((vspMessageStartup != null) && (!vspMessageStartup.CombineMessages(vspMessage, null)))
                         {
                             vspMessageStartup = null;
                         }
@@ -125,11 +125,11 @@ namespace Lorritor.CoreServices.BrivaZo
                         vspMessageConference = vspMessage;
                         return;
                     }
-                    else if ((status == "2") && (vspMessageConference != null))
+                    else if (status == "2")
                     {
                         // CONF_ST is passed to the merge while parts are combined. As with
                         // VspStart, only the completed conference message reaches clients.
-                        if (!vspMessageConference.CombineMessages(vspMessage, new string[] { "CONF_ST" }))
+                        if ((vspMessageConference != null) && (!vspMessageConference.CombineMessages(vspMessage, new string[] { "CONF_ST" })))
                         {
                             vspMessageConference = null;
                         }
