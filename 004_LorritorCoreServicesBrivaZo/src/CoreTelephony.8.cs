@@ -260,7 +260,7 @@ namespace Lorritor.CoreServices.BrivaZo {
         /// </summary>
         public void PostEventToCoreService(LorritorEventArgs lorritorEventArg)
         {
-            clientEventQ.Enqueue(lorritorEventArg);
+            clientEventSynchQ.Enqueue(lorritorEventArg);
             clientEventQHandle.Set();
         }
 
