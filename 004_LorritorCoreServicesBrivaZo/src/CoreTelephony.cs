@@ -583,16 +583,19 @@ namespace Lorritor.CoreServices.BrivaZo
                             mySQLCommand.CommandText = string.Format(cmd);
                             mySQLCommand.ExecuteNonQuery();
                         }
-                    }
 
-                    mySQLCommand.Transaction.Commit();
+                        mySQLCommand.Transaction.Commit();
+                    }
                 }
                 catch (System.Exception ex)
                 {
                     Log.OutputError("Error Saving Account Codes - " + ex.Message);
                     // The error is logged and rolled back without being rethrown, and the saving
                     // flag is still cleared afterwards.
-                    mySQLCommand.Transaction.Rollback();
+                    if (mySQLCommand.Transaction != null)
+                    {
+                        mySQLCommand.Transaction.Rollback();
+                    }
                 }
             }
 
@@ -714,11 +717,16 @@ namespace Lorritor.CoreServices.BrivaZo
                 {
                     // Errors are logged and rolled back here, not rethrown, so callers of this
                     // save never see the exception.
-                    mySQLCommand.Transaction.Rollback();
+                    if (mySQLCommand.Transaction != null)
+                    {
+                        mySQLCommand.Transaction.Rollback();
+                    }
                     Log.OutputError("Error Saving LORRITOR Keys Console - " + ex.Message);
                 }
-
-                Monitor.Exit(this);
+                finally
+                {
+                    Monitor.Exit(this);
+                }
             }
 
             this.saving = false;
