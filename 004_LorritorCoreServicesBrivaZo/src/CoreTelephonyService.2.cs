@@ -153,6 +153,7 @@ namespace Lorritor.CoreServices.BrivaZo
             IDictionary channelProperties = new Hashtable();
             channelProperties["name"] = "tcp-core-tapi";
             channelProperties["port"] = ElroZoTapi.GetServerConnectionPort().ToString();
+            channelProperties["rejectRemoteRequests"] = true;
             TcpChannel channel = new TcpChannel(channelProperties, null, null);
 
             ChannelServices.RegisterChannel(channel, false);
