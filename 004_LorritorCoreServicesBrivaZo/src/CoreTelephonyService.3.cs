@@ -175,10 +175,13 @@ namespace Lorritor.CoreServices.BrivaZo
                         // The last part completes the buffer, and the keys are then parsed from
                         // the whole text rather than from this message alone.
                         phoneConsoleDSS += data.Substring(1);  // remove first line char
-                        // If the last-part test fails, dataLines still holds this one message's
-                        // fields. Those fields still carry the empty entry at index 0, so the
-                        // pairs are shifted by one.
+                        // If the last-part test fails, the else below splits this one message's
+                        // fields again without the leading '~', so the pairs line up.
                         dataLines = phoneConsoleDSS.Split('~');
+                    }
+                    else
+                    {
+                        dataLines = (data.StartsWith("~") ? data.Substring(1) : data).Split('~');
                     }
 
                     // the dss key and key type (feature or softkey) to set for each key
@@ -294,6 +297,10 @@ namespace Lorritor.CoreServices.BrivaZo
                         console1DSS += data.Substring(1);  // remove first line char
                         dataLines = console1DSS.Split('~');
                     }
+                    else
+                    {
+                        dataLines = (data.StartsWith("~") ? data.Substring(1) : data).Split('~');
+                    }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
                     LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
@@ -359,6 +366,10 @@ namespace Lorritor.CoreServices.BrivaZo
                     {
                         console2DSS += data.Substring(1);  // remove first line char
                         dataLines = console2DSS.Split('~');
+                    }
+                    else
+                    {
+                        dataLines = (data.StartsWith("~") ? data.Substring(1) : data).Split('~');
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
@@ -433,6 +444,10 @@ namespace Lorritor.CoreServices.BrivaZo
                         console3DSS += data.Substring(1);  // remove first line char
                         dataLines = console3DSS.Split('~');
                     }
+                    else
+                    {
+                        dataLines = (data.StartsWith("~") ? data.Substring(1) : data).Split('~');
+                    }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
                     LorritorFeatureKeyType featureKey = LorritorFeatureKeyType.None;
@@ -493,6 +508,10 @@ namespace Lorritor.CoreServices.BrivaZo
                     {
                         console4DSS += data.Substring(1);  // remove first line char
                         dataLines = console4DSS.Split('~');
+                    }
+                    else
+                    {
+                        dataLines = (data.StartsWith("~") ? data.Substring(1) : data).Split('~');
                     }
 
                     LorritorDssKeyType dssKeyType = LorritorDssKeyType.Unknown;
@@ -683,13 +702,9 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 // Index 2 is read with no length check. A reply with fewer than three fields
                 // throws IndexOutOfRangeException.
-                if (Int32.TryParse(dataLines[2], out defaultInt))
-                {
-                    // The same number sets both DefaultRecording and the security level below. If
-                    // it does not parse, the security level becomes 0 while DefaultRecording keeps
-                    // its old value.
-                    stationSettings.ManageGreetings.DefaultRecording = defaultInt;
-                }
+                // The number is the security level set below. If it does not parse, the security
+                // level becomes 0.
+                Int32.TryParse(dataLines[2], out defaultInt);
 
                 // When the encoded password matches the one already stored, the stored plain
                 // password is reused and decoding is skipped.
@@ -702,8 +717,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     stationSettings.PasswordSecurity.Password = ExtensionSettings.DecodePassword(dataLines[1]);
                 }
 
-                // The security level is a cast of the same field index 2 that was just used as the
-                // default recording.
+                // The security level is a cast of field index 2 parsed above.
                 stationSettings.PasswordSecurity.LorritorPasswordSecurityLevel = (LorritorPasswordSecurityLevel)defaultInt;
                 // update the core telephony DLL with changes
                 StationProgrammingEventArgs spea = new StationProgrammingEventArgs();
@@ -802,12 +816,12 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 // The email profile is used only when unified messaging is on in the system
                 // config. Otherwise both email choices are cleared, whatever the controller sent.
-                if (profile == "MAIN" && lorritorSystemConfig.UnifiedMessaging)
+                if (profile == "MAIN" && lorritorSystemConfig != null && lorritorSystemConfig.UnifiedMessaging)
                 {
                     stationSettings.MessageNotification.UseMainEmail = true;
                     stationSettings.MessageNotification.UseAlternateEmail = false;
                 }
-                else if (profile == "ALTERNATE" && lorritorSystemConfig.UnifiedMessaging)
+                else if (profile == "ALTERNATE" && lorritorSystemConfig != null && lorritorSystemConfig.UnifiedMessaging)
                 {
                     stationSettings.MessageNotification.UseMainEmail = false;
                     stationSettings.MessageNotification.UseAlternateEmail = true;
