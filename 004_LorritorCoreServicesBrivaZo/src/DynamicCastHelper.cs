@@ -313,7 +313,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     #endregion
                     // Members whose type is not in the list above are skipped and consume no
                     // bytes, so the layout of the record must not contain them.
-                    if (readMethodInfo != null)
+                    if (readMethodInfo != null && info.GetSetMethod() != null)
                     {
                         LoadArg(methodIL, objType, 1); // We Ldarga_S for structs or Ldarg_S for classes
                         methodIL.Emit(OpCodes.Ldarg_2); // We put Ldarg_2 on the stack for the argument to "readMethodInfo" below.
@@ -375,7 +375,7 @@ namespace Lorritor.CoreServices.BrivaZo
         /// <summary>_GenerateFieldsCast generates logic to convert a a set of bytes into the fields of the class using a BinaryReader</summary>
         private static void _GenerateFieldsCast(ILGenerator methodIL, Type objType)
         {
-            FieldInfo[] newFields = objType.GetFields();
+            FieldInfo[] newFields = objType.GetFields(BindingFlags.Public | BindingFlags.Instance);
             Type readerType = typeof(BinaryReader);
             Type dynamicClassType = typeof(IDynamicCastBaseClass);
             // Only public instance fields returned by GetFields are read, and they are read in the
