@@ -156,6 +156,9 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                     SocketData theData = new SocketData(socket, new byte[2048]);
 
                     WaitForData(theData);
+                    // Each accepted connection immediately re-arms accept, so several clients can be
+                    // served at once, each with its own buffer.
+                    mainSoc.BeginAccept(acceptCallback, null);
                 }
             }
             catch (Exception exException)
@@ -175,9 +178,6 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
             else
             {
                 data.Socket.BeginReceive(data.Buffer, 0, data.Buffer.Length, SocketFlags.None, receivedCallback, data);
-                // Each accepted connection immediately re-arms accept, so several clients can be
-                // served at once, each with its own buffer.
-                mainSoc.BeginAccept(acceptCallback, null);
             }
         }
 
@@ -244,11 +244,15 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                         invokeOnReceive(recvMsg);
 
                         // In TCP mode, zero bytes (peer closed) or having no subscriber ends
-                        // reading on that connection. UDP always re-arms.
+                        // reading on that connection and closes it. UDP always re-arms.
                         if (endPoint.Address != IPAddress.Any)
                         {
                             WaitForData(theData);
                         }
+                    }
+                    else if (endPoint.Address != IPAddress.Any)
+                    {
+                        theData.Socket.Close();
                     }
                     if (endPoint.Address == IPAddress.Any)
                     {
@@ -259,6 +263,17 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
             catch (Exception exception)
             {
                 Log.OutputError("Error during receive - " + endPoint.Address.ToString() + "   Port - " + endPoint.Port.ToString() + " - " + exception.Message);
+                if (endPoint.Address == IPAddress.Any && CoreTelephony.ShuttingDown == false && disconnecting == false)
+                {
+                    try
+                    {
+                        WaitForData(receiveData);
+                    }
+                    catch (Exception rearmException)
+                    {
+                        Log.OutputError("Error during receive - " + endPoint.Address.ToString() + "   Port - " + endPoint.Port.ToString() + " - " + rearmException.Message);
+                    }
+                }
             }
             finally
             {
