@@ -77,13 +77,16 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
 			bool result = false;
 			try 
 			{
-                // Reconnect path: it tears down and then reconnects on the same mainSoc. Whether a
-                // closed socket can reconnect depends on how BaseSocket manages it, which is why
-                // Connected is checked again below.
+                // Reconnect path: it tears down the old mainSoc and connects a new one in its place.
+                // Connect swallows errors, which is why Connected is checked again below.
                 if(!mainSoc.Connected)
                 {
                     Log.OutputError("Send Socket Not Connected Attempting Reconnect - " + endPoint.Address + "   Port - " + endPoint.Port);
+                    AddressFamily socFamily = mainSoc.AddressFamily;
+                    SocketType socType = mainSoc.SocketType;
+                    ProtocolType socProtocol = mainSoc.ProtocolType;
                     Disconnect();
+                    mainSoc = new Socket(socFamily, socType, socProtocol);
                     Connect();
                 }
                 
