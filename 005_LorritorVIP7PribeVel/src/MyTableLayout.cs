@@ -228,7 +228,7 @@ namespace Lorritor.VIP7.PribeVel
             {
                 first = false;
                 this.ClosePage(newChatCtrl);
-                this.addChat(buddy); 
+                newChatCtrl = this.addChat(buddy); 
             }
 
             return newChatCtrl;
@@ -436,7 +436,7 @@ namespace Lorritor.VIP7.PribeVel
                     ChatCtrl prevCtrl = this.GetControlFromPosition(0, index + 1) as ChatCtrl;
                     this.RowStyles[index + 1].Height -= delta;
                     Size sz = this.Size;
-                    sz.Height += delta;
+                    sz.Height -= delta;
                     this.Size = sz;
                 }
 
