@@ -170,7 +170,7 @@ namespace Lorritor.VIP7.PribeVel
             {
                 if (arg.MessageType == LorritorInstantMessagingEventType.Info)
                 {
-                    if (arg.OrigNumber != LorritorInstantMessaging.Myself.ExtNumber)
+                    if (contact != null && arg.OrigNumber == contact.ExtNumber)
                     {
                         State = arg.State;
                     }
@@ -283,6 +283,7 @@ namespace Lorritor.VIP7.PribeVel
             kryptonPanel.Size = new System.Drawing.Size(378, 40);
             kryptonPanel.TabIndex = 1;
             kryptonPanel.MouseLeave += new System.EventHandler(this.control_MouseLeave);
+            kryptonPanel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.control_MouseMove);
             // 
             // talkBtn
             // 
