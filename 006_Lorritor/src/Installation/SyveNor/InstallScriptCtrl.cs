@@ -19,6 +19,7 @@ namespace Lorritor.Installation.SyveNor
 		private   bool				installMode = true;
 		private   int				currentStep;
 		private   bool				abortInstall;
+		private   bool				failureReported;
 		/// <summary>
 		/// Filled by ActivateControl and cleared by the completion handler once a run succeeds; a
 		/// failed run leaves its steps in the list.
@@ -224,6 +225,7 @@ namespace Lorritor.Installation.SyveNor
 		public virtual void StartProcess()
 		{
 			bool	result = true;
+			failureReported = false;
 
 			DoProcessStart();
 
@@ -274,7 +276,7 @@ namespace Lorritor.Installation.SyveNor
 				{
 					DoProcessCompleted(true);
 				}
-				else
+				else if (!failureReported)
 				{
 					// the process has failed
 					DoProcessFailed();
@@ -373,13 +375,14 @@ namespace Lorritor.Installation.SyveNor
 		#region Event Receivers
 
 		/// <summary>
-		/// Can be raised together with the failed-step break in StartProcess, so the failure path
-		/// may run twice for one step.
+		/// Can be raised together with the failed-step break in StartProcess, which then skips its
+		/// own failure call, so the failure path runs once for one step.
 		/// </summary>
 		private void ps_ProcessFailed(ProcessStep processStep)
 		{
 			MessageBox.Show("Processing failed");
 
+			failureReported = true;
 			DoProcessFailed();
 		}
 
