@@ -279,12 +279,8 @@ namespace Lorritor.Installation.SyveNor {
         public String FileName {
             get { return fileName; }
             set {
+                // Path building adds ".lnk" after fileName.
                 fileName = value;
-                // The property adds ".idl", but path building adds ".lnk" after fileName. The
-                // constructor overloads set the field directly and skip this.
-                if (!fileName.EndsWith(".idl")) {
-                    FileName += ".idl";
-                }
             }
         }
 
@@ -664,9 +660,9 @@ namespace Lorritor.Installation.SyveNor {
 
             try {
                 if (this.iwshDesktopLink != null && this.desktop) {
-                    // The FormWindowState integer is passed straight through as the WSH window
-                    // style. Normal is 0, Minimized 1, Maximized 2.
-                    this.iwshDesktopLink.WindowStyle = (int)this.state;
+                    // The FormWindowState is mapped to the WSH window style. Normal is 1,
+                    // Maximized 3, Minimized 7.
+                    this.iwshDesktopLink.WindowStyle = getWindowStyle();
                     this.iwshDesktopLink.Save();
                 }
             }
@@ -677,7 +673,7 @@ namespace Lorritor.Installation.SyveNor {
 
             try {
                 if (this.iwshQuickLaunchLink != null && this.quickLaunch) {
-                    this.iwshQuickLaunchLink.WindowStyle = (int)this.state;
+                    this.iwshQuickLaunchLink.WindowStyle = getWindowStyle();
                     this.iwshQuickLaunchLink.Save();
                 }
             }
@@ -687,7 +683,7 @@ namespace Lorritor.Installation.SyveNor {
             }
             try {
                 if (this.iwshAllProgramsLink != null && this.allPrograms) {
-                    this.iwshAllProgramsLink.WindowStyle = (int)this.state;
+                    this.iwshAllProgramsLink.WindowStyle = getWindowStyle();
                     this.iwshAllProgramsLink.Save();
                 }
             }
@@ -697,6 +693,17 @@ namespace Lorritor.Installation.SyveNor {
             }
 
             return ret;
+        }
+
+        private int getWindowStyle() {
+            switch (this.state) {
+                case System.Windows.Forms.FormWindowState.Maximized:
+                    return 3;
+                case System.Windows.Forms.FormWindowState.Minimized:
+                    return 7;
+                default:
+                    return 1;
+            }
         }
 
         private bool DoSetStartInPath() {
