@@ -108,7 +108,9 @@ namespace Lorritor.Applications.TelveDex
         {
             if (key.GetType() != typeof(System.String))
                 throw new System.ArgumentException("key must be of type string.", "key");
-            if (oldValue.GetType() != typeof(Lorritor.Applications.TelveDex.LogFilterItem))
+            if (oldValue == null)
+                m_aOrdered.Add(key);
+            else if (oldValue.GetType() != typeof(Lorritor.Applications.TelveDex.LogFilterItem))
                 throw new System.ArgumentException("oldValue must be of type LogFilterItem.", "oldValue");
             if (newValue.GetType() != typeof(Lorritor.Applications.TelveDex.LogFilterItem))
                 throw new System.ArgumentException("newValue must be of type LogFilterItem.", "newValue");
