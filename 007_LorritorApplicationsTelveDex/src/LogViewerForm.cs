@@ -226,6 +226,7 @@ namespace Lorritor.Applications.TelveDex
                         if (logQueryResults.QueryType == QueryType.Session || logQueryResults.QueryType == QueryType.ActiveSession)
                             RefreshQuery();
                     }
+                    querying = false;
                 }
                 else
                     statusStrip.Items[1].Text = logQueryResults.LogEntriesFiltered.Count.ToString() + " of " + logQueryResults.LogEntries.Count.ToString() + " Rows";
@@ -513,6 +514,7 @@ namespace Lorritor.Applications.TelveDex
 
             logViewerSettings.ColWidthMessage = logViewerSettings.ColWidthMessage * -1;
             BuildColumns();
+            listViewLogEntry.VirtualListSize = logQueryResults.LogEntriesFiltered.Count;
         }
 
         private void toolStripButtonHideShowFilter_Click(object sender, EventArgs e)
@@ -1341,14 +1343,15 @@ namespace Lorritor.Applications.TelveDex
                 {
                     sessionComboBox.SelectedItem = logQueryResults.GetSession(currentLogQuery.QuerySessionID);
 
-                    if (sessionComboBox.SelectedIndex == -1)
+                    if (sessionComboBox.SelectedIndex == -1 && sessionComboBox.Items.Count > 0)
                     {
                         sessionComboBox.SelectedIndex = 0;
                     }
                 }
                 else if (currentLogQuery.QueryType == QueryType.ActiveSession)
                 {
-                    sessionComboBox.SelectedItem = sessionComboBox.Items[sessionComboBox.Items.Count - 1];
+                    if (sessionComboBox.Items.Count > 0)
+                        sessionComboBox.SelectedItem = sessionComboBox.Items[sessionComboBox.Items.Count - 1];
                 }
                 querying = false;
             }
