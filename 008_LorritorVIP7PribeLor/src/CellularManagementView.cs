@@ -121,8 +121,8 @@ namespace Lorritor.VIP7.PribeLor
 				LoadUI();
 				UpdateUI();
 			}
-			// Any notification type enables the view, not only a presence change.
-			Enabled = true;
+			// Any notification type enables the view once presence data has arrived.
+			if (presenceManagement != null) Enabled = true;
 		}
 		#endregion
 
