@@ -225,7 +225,8 @@ namespace Lorritor.VIP7.PribeLor
             }
 
             // We can only change values after we have loaded everything.
-            Enabled = true;
+            if (presenceManagement != null)
+                Enabled = true;
         }
 
         /// <summary>
