@@ -796,6 +796,7 @@ namespace Lorritor.VIP7.PribeLor
             Int32                buttonHeight                  = 15;
             Int32                maxRow                        = 10;
             Int32                maxColumn                     = 3;
+            paperPositionOffset                                = new Point(0, 0);
             StringFormat stringFormat        = new StringFormat();
             stringFormat.Alignment           = StringAlignment.Center;
             stringFormat.LineAlignment       = StringAlignment.Center;
