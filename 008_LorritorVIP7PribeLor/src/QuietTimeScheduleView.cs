@@ -120,8 +120,8 @@ namespace Lorritor.VIP7.PribeLor
             {
                 // Schedule stores both times as "hh:mm tt" text, for example "09:30 PM".
                 // CheckDirty compares against this same format.
-                presenceManagement.StartQuiet[entry] = startDate.Value.ToString("hh:mm tt");
-                presenceManagement.EndQuiet[entry] = endDate.Value.ToString("hh:mm tt");
+                presenceManagement.StartQuiet[entry] = startDate.Value.ToString("hh:mm tt", CultureInfo.InvariantCulture);
+                presenceManagement.EndQuiet[entry] = endDate.Value.ToString("hh:mm tt", CultureInfo.InvariantCulture);
             }
 
             else
@@ -381,11 +381,11 @@ namespace Lorritor.VIP7.PribeLor
                     }
                     // Times are compared as formatted text, so a stored time written differently,
                     // such as "9:30 PM", counts as changed.
-                    if (presenceManagement.StartQuiet[entryNumber] != startDate.Value.ToString("hh:mm tt"))
+                    if (presenceManagement.StartQuiet[entryNumber] != startDate.Value.ToString("hh:mm tt", CultureInfo.InvariantCulture))
                     {
                         isDirty = true;
                     }
-                    if (presenceManagement.EndQuiet[entryNumber] != endDate.Value.ToString("hh:mm tt"))
+                    if (presenceManagement.EndQuiet[entryNumber] != endDate.Value.ToString("hh:mm tt", CultureInfo.InvariantCulture))
                     {
                         isDirty = true;
                     }
