@@ -90,36 +90,42 @@ namespace Lorritor.VIP7.PribeLor
 
 		private void normalRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!normalRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.Normal;
 			SendNotification();
 		}
 
 		private void slowRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!slowRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.Slow;
 			SendNotification();
 		}
 
 		private void highToneRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!highToneRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.HighTone;
 			SendNotification();
 		}
 
 		private void lowToneRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!lowToneRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.LowTone;
 			SendNotification();
 		}
 
 		private void fastLowRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!fastLowRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.FastLow;
 			SendNotification();
 		}
 
 		private void fastHighRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!fastHighRadioButton.Checked) return;
 			_stationAudibleType = LorritorStationAudibleType.FastHigh;
 			SendNotification();
 		}
@@ -166,7 +172,7 @@ namespace Lorritor.VIP7.PribeLor
 			{
 				// Delegate.Target is the last subscriber's object, so that one subscriber decides
 				// how every handler is invoked.
-				if (SelectionChanged.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				if (SelectionChanged.Target != null && SelectionChanged.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
 					LorritorHelper.UIThread((System.Windows.Forms.Control)SelectionChanged.Target, () => SelectionChanged(new EventArgs()));
 				}
