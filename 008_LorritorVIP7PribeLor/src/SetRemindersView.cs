@@ -357,6 +357,8 @@ namespace Lorritor.VIP7.PribeLor
       // Truncates to the hour and then adds the hours. For example, 14:37 plus 3 gives 17:00.
       DateTime calcDateTime = new DateTime(year, month, day, hour, 0, 0);
       calcDateTime = calcDateTime + new TimeSpan(calcHours, 0, 0);
+      if (calcDateTime > _setMaxTimeStamp)
+        calcDateTime = _setMaxTimeStamp;
       datePickerKryptonDateTimePicker.Value = calcDateTime;
       timePickerKryptonDateTimePicker.Value = calcDateTime;
       return calcDateTime;
@@ -402,6 +404,7 @@ namespace Lorritor.VIP7.PribeLor
       // Only the minute part is checked, so leftover seconds alone do not round up.
       if (span.Minutes > 0)
         hours++;
+      hours = Math.Max((int)activateHoursKryptonNumericUpDown.Minimum, Math.Min(hours, (int)activateHoursKryptonNumericUpDown.Maximum));
       // For a target between the start of this hour and 500 hours after it, the result stays
       // within the box's range of 0 to 500.
       activateHoursKryptonNumericUpDown.Value = hours;
