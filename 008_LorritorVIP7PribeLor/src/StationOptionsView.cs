@@ -328,9 +328,12 @@ namespace Lorritor.VIP7.PribeLor
 
             if (isValid)
             {
-                // Both objects are committed only after validation passes; on failure nothing is
+                // Loaded objects are committed only after validation passes; on failure nothing is
                 // sent and the error is shown instead.
-                generalStationSettings.Commit();
+                if (generalStationSettings != null)
+                {
+                    generalStationSettings.Commit();
+                }
                 messageNotification.Commit();
                 if (IsDialogMode)
                 {
