@@ -146,14 +146,20 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
             // The grid is rebuilt on a tick only while some department has an active wait, so its
             // Wait column keeps counting. Otherwise it is left as the last update drew it.
-            foreach (AgentDepartment dept in acdStatsList)
+            bool anyWaitActive = false;
+            lock (this)
             {
-                if (dept.WaitActive)
+                foreach (AgentDepartment dept in acdStatsList)
                 {
-                    this.PopulateList();
-                    break;
+                    if (dept.WaitActive)
+                    {
+                        anyWaitActive = true;
+                        break;
+                    }
                 }
             }
+            if (anyWaitActive)
+                this.PopulateList();
 
             wrapTimer.Enabled = true;
         }
