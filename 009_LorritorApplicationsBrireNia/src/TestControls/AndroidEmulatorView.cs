@@ -79,7 +79,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
           string szListenPort = this.textBoxIncomingPort.Text;
 
           int   nListenPort = 0;
-          if ( !int.TryParse(szListenPort, out nListenPort))
+          if ( !int.TryParse(szListenPort, out nListenPort) || nListenPort < IPEndPoint.MinPort || nListenPort > IPEndPoint.MaxPort)
           {
             nListenPort = 8221;
           }
@@ -144,6 +144,18 @@ namespace Lorritor.Applications.BrireNia.TestControls
         catch (SocketException se)
         {
           MessageBox.Show(se.Message);
+        }
+        catch (FormatException fe)
+        {
+          MessageBox.Show(fe.Message);
+        }
+        catch (OverflowException oe)
+        {
+          MessageBox.Show(oe.Message);
+        }
+        catch (ArgumentOutOfRangeException ae)
+        {
+          MessageBox.Show(ae.Message);
         }
       }
 
