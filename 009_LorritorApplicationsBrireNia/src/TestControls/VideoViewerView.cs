@@ -82,10 +82,10 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
             foreach (int videoID in arg.AuthorizedEvidList)
             {
-                // Each authorized ID must already be a key in adapters; the indexer throws on an
-                // unknown ID.
-                VideoViewerDynamicListRow row = adapters[videoID];
-                row.Authorized = true;
+                // An authorized ID that matches no loaded adapter is skipped.
+                VideoViewerDynamicListRow row;
+                if (adapters.TryGetValue(videoID, out row))
+                    row.Authorized = true;
             }
 
             LoadVideoList();
@@ -94,8 +94,10 @@ namespace Lorritor.Applications.BrireNia.TestControls
 
         void ElroZoTapi_VideoViewerEvent(VideoViewerEventArg arg)
         {
-            // The event's VideoID must match a loaded adapter; the indexer throws otherwise.
-            VideoViewerDynamicListRow row = adapters[arg.VideoID];
+            // An event whose VideoID matches no loaded adapter is ignored.
+            VideoViewerDynamicListRow row;
+            if (!adapters.TryGetValue(arg.VideoID, out row))
+                return;
             row.EventState = arg.EventType;
 
             LoadVideoList();
