@@ -1011,10 +1011,11 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
         #region Task Methods
 
         // The last subscriber's target, what Target gives on .NET; Mono's Target of a combined delegate is null.
+        // A static last subscriber has no target: the delegate itself is given, so the event is raised directly.
         internal static object LastTarget(Delegate handler)
         {
             Delegate[] handlers = handler.GetInvocationList();
-            return handlers[handlers.Length - 1].Target;
+            return handlers[handlers.Length - 1].Target ?? handler;
         }
 
         private void MessageQueueLoop()

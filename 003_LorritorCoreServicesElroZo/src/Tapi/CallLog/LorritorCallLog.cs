@@ -123,9 +123,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.CallLog
 				// subscriber derives from Control, every subscriber runs on that control's thread.
 				// IsSubclassOf is false for an object whose exact type is Control, so such a
 				// subscriber is called on the calling thread.
-				if (CallLogNotificationEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				if (ElroZoTapi.LastTarget(CallLogNotificationEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
-					System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)CallLogNotificationEvent.Target;
+					System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(CallLogNotificationEvent);
                     Shared.Code.LorritorHelper.UIThread(ctrl, () =>
                         {
 						    CallLogNotificationEvent(lorritorEventArg);
@@ -187,9 +187,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.CallLog
                     CPEventArgs cpEventArgs = new CPEventArgs();
                     if (cpEventArgs.InitializeMessage(vspMessage))
                     {
-                        if (CPEventUpdateEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                        if (ElroZoTapi.LastTarget(CPEventUpdateEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                         {
-                            System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)CPEventUpdateEvent.Target;
+                            System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(CPEventUpdateEvent);
                             Shared.Code.LorritorHelper.UIThread(ctrl, () =>
                                 {
                                     CPEventUpdateEvent(cpEventArgs);

@@ -61,11 +61,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.DSSKeys
 				Log.OutputDebug("Lorritor Keys Console Notification Event");
 
 				// Only the last subscriber's Target is checked, so one Control subscriber decides
-				// whether the whole list runs on its UI thread. A static handler has a null Target
-				// and would throw here.
-				if(LorritorKeysConsole.m_LorritorKeysConsoleNotificationEventHandler.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+				// whether the whole list runs on its UI thread.
+				if(ElroZoTapi.LastTarget(LorritorKeysConsole.m_LorritorKeysConsoleNotificationEventHandler).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
 				{
-					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)LorritorKeysConsole.m_LorritorKeysConsoleNotificationEventHandler.Target;
+					System.Windows.Forms.Control ctrlTarget = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(LorritorKeysConsole.m_LorritorKeysConsoleNotificationEventHandler);
 
 					// ret is set inside the callback, so the result reflects the call only if
 					// UIThread runs it before returning.

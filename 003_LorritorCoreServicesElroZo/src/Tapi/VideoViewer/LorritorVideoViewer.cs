@@ -73,9 +73,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.VideoViewer
                             Log.OutputDebug("Video Viewer Event Message");
                             // Same rule as the other notifiers: the last subscriber's Target
                             // decides whether UIThread is used.
-                            if (VideoViewerEvent.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                            if (ElroZoTapi.LastTarget(VideoViewerEvent).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                             {
-                                System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)VideoViewerEvent.Target;
+                                System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(VideoViewerEvent);
                                 Shared.Code.LorritorHelper.UIThread(ctrl, () =>
                                     {
                                         VideoViewerEvent(videoViewerEventArg);
@@ -98,9 +98,9 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.VideoViewer
                 AuthorizedVideoAdapterEventArg authorizedVideoAdapterEventArg = new AuthorizedVideoAdapterEventArg();
                 if (authorizedVideoAdapterEventArg.InitializeMessage(vspMessage))
                 {
-                    if (AuthorizedVideoAdapterUpdate.Target.GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
+                    if (ElroZoTapi.LastTarget(AuthorizedVideoAdapterUpdate).GetType().IsSubclassOf(typeof(System.Windows.Forms.Control)))
                     {
-                        System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)AuthorizedVideoAdapterUpdate.Target;
+                        System.Windows.Forms.Control ctrl = (System.Windows.Forms.Control)ElroZoTapi.LastTarget(AuthorizedVideoAdapterUpdate);
                         Shared.Code.LorritorHelper.UIThread(ctrl, () =>
                             {
 							AuthorizedVideoAdapterUpdate(authorizedVideoAdapterEventArg);
