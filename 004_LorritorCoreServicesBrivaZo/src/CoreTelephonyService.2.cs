@@ -393,7 +393,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 TimeSpan TwoDays = new TimeSpan(48, 0, 0);
                 this.acdArchiveTimeStamp = DateTime.Now - TwoDays;
 
-                commandQ = new Queue();
+                commandQ = Queue.Synchronized(new Queue());
                 commandSynchQ = Queue.Synchronized(commandQ);
 
                 ThreadStart commandThreadStart = new ThreadStart(CommandQueueLoop);
@@ -409,7 +409,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 commandTSPThread.Start();
 
-                vmCommandQ = new Queue();
+                vmCommandQ = Queue.Synchronized(new Queue());
                 vmCommandSynchQ = Queue.Synchronized(vmCommandQ);
 
                 ThreadStart vmCommandThreadStart = new ThreadStart(vmCommandQueueLoop);
@@ -417,7 +417,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 vmCommandThread.Start();
 
-                vmXferQ = new Queue();
+                vmXferQ = Queue.Synchronized(new Queue());
                 vmXferSynchQ = Queue.Synchronized(vmXferQ);
 
                 ThreadStart vmXferThreadStart = new ThreadStart(vmXferQueueLoop);
@@ -425,10 +425,10 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 vmXferThread.Start();
 
-                sequentialQ = new Queue();
+                sequentialQ = Queue.Synchronized(new Queue());
                 sequentialSynchQ = Queue.Synchronized(sequentialQ);
 
-                clientEventQ = new Queue();
+                clientEventQ = Queue.Synchronized(new Queue());
                 clientEventSynchQ = Queue.Synchronized(clientEventQ);
 
                 ThreadStart clientEventThreadStart = new ThreadStart(clientEventQueueLoop);
@@ -444,7 +444,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 vmListCommandThread.Start();
 
-                acdEventQ = new Queue();
+                acdEventQ = Queue.Synchronized(new Queue());
                 acdEventSynchQ = Queue.Synchronized(acdEventQ);
 
                 ThreadStart acdEventThreadStart = new ThreadStart(acdEventQueueLoop);
@@ -452,7 +452,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 acdEventThread.Start();
                 
-                mpxQ = new Queue();
+                mpxQ = Queue.Synchronized(new Queue());
                 mpxSynchQ = Queue.Synchronized(mpxQ);
 
                 ThreadStart mpxThreadStart = new ThreadStart(mpxQueueLoop);
@@ -460,7 +460,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 mpxThread.Start();
 
-                instantMessageReceiveQ = new Queue();
+                instantMessageReceiveQ = Queue.Synchronized(new Queue());
                 instantMessageReceiveSynchQ = Queue.Synchronized(instantMessageReceiveQ);
 
                 ThreadStart instantMessageReceiveThreadStart = new ThreadStart(InstantMessageReceiveQueueLoop);
@@ -468,7 +468,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                 instantMessageReceiveThread.Start();
 
-                instantMessageSendQ = new Queue();
+                instantMessageSendQ = Queue.Synchronized(new Queue());
                 instantMessageSendSynchQ = Queue.Synchronized(instantMessageSendQ);
 
                 ThreadStart instantMessageSendThreadStart = new ThreadStart(InstantMessageSendQueueLoop);
