@@ -52,6 +52,7 @@ namespace Lorritor.Tests
 		[InlineData("9011441234567", "9@011441234567")] // dialled line access code
 		[InlineData("555-1234 P12", "9@5551234P12")]  // post-dial part kept
 		[InlineData("5551234p12", "9@555123412")]     // lowercase p is dropped, not post-dial
+		[InlineData("555-1234,12", "9@5551234,12")]   // a pause and what follows kept
 		public void GetDialPlanNumberAppliesTheFirstMatchingRule(string number, string expected)
 		{
 			Assert.Equal(expected, DialString.GetDialPlanNumber(number));

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
@@ -11,6 +12,7 @@ using Lorritor.CoreServices.ElroZo.ClientServer;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.DSSKeys;
 using Lorritor.CoreServices.ElroZo.Tapi.DynamicLists;
+using Lorritor.CoreServices.ElroZo.Tapi.StationProgramming;
 using Lorritor.VIP7.PribeLor;
 using Xunit;
 
@@ -294,6 +296,69 @@ namespace Lorritor.Tests
 			}
 		}
 
+		[Fact]
+		public void QuietTimesAreStoredAsThePhoneSystemReadsThem()
+		{
+			// The times go to the phone system as "hh:mm tt" text, whatever the culture.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (QuietTimeScheduleView view = new QuietTimeScheduleView())
+				{
+					PresenceManagement presence = new PresenceManagement();
+					for (int day = 0; day < 7; day++)
+					{
+						presence.StartQuiet[day] = "Normal";
+						presence.EndQuiet[day] = "Normal";
+					}
+					presence.StartQuiet[0] = "09:30 PM";
+					presence.EndQuiet[0] = "11:00 PM";
+					presence = (PresenceManagement)Arrives(view, PribeLorNotificationType.PresenceManagement, presence);
+					Call(view, "applyButton_Click", view, EventArgs.Empty);
+					Assert.Equal("09:30 PM", presence.StartQuiet[0]);
+					Assert.Equal("11:00 PM", presence.EndQuiet[0]);
+					Assert.Contains("UpdateStationProgrammingData", service.Calls);
+				}
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void StationOptionsApplyCommitsTheMessageNotificationAlone()
+		{
+			// Only the message notification has arrived, no general station settings.
+			using (StationOptionsView view = new StationOptionsView())
+			{
+				Arrives(view, PribeLorNotificationType.MessageNotification, new MessageNotification());
+				Assert.True(view.Enabled);
+				Call(view, "applyButton_Click", view, EventArgs.Empty);
+				Assert.Contains("UpdateStationProgrammingData", service.Calls);
+			}
+		}
+
+		[Fact]
+		public void PresenceViewsWaitForThePresenceData()
+		{
+			using (CellularManagementView cellular = new CellularManagementView())
+			using (EntryExitSettingsView entryExit = new EntryExitSettingsView())
+			{
+				// Audibles or greetings alone leave the views disabled.
+				Arrives(cellular, PribeLorNotificationType.StationAudibles, new StationAudibles());
+				Arrives(entryExit, PribeLorNotificationType.ManageGreeting, new ManageGreetings());
+				Assert.False(cellular.Enabled);
+				Assert.False(entryExit.Enabled);
+
+				Arrives(cellular, PribeLorNotificationType.PresenceManagement, new PresenceManagement());
+				Arrives(entryExit, PribeLorNotificationType.PresenceManagement, new PresenceManagement());
+				Assert.True(cellular.Enabled);
+				Assert.True(entryExit.Enabled);
+			}
+		}
+
 		private static LorritorDSSConsoles Consoles(LorritorPhoneType phoneType, int phoneKeys, int consoleKeys)
 		{
 			LorritorDSSConsoles consoles = new LorritorDSSConsoles();
@@ -392,6 +457,17 @@ namespace Lorritor.Tests
 		private static object Call(object target, string method, params object[] args)
 		{
 			return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+		}
+
+		/// <summary>
+		/// Hands the data to the view as ElroZoTapi does, and returns the copy the view keeps.
+		/// </summary>
+		private static StationProgrammingBase Arrives(Control view, PribeLorNotificationType type, StationProgrammingBase data)
+		{
+			StationProgrammingEventArgs arg = new StationProgrammingEventArgs();
+			arg.InitializeMessage(type, data);
+			Call(view, "ElroZoTapi_StationProgrammingEvent", arg);
+			return arg.StationProgrammingBase;
 		}
 
 		private static void ListArrives(FeatureKeysView view, DynamicListType type, string[] columns, params string[][] rows)

@@ -235,6 +235,10 @@ namespace Lorritor.Tests
 			LogQueryCriteria text = Query(QueryType.AllDates);
 			text.MessageText = "BETA";
 			Assert.Equal("beta two,Beta Four,beta six", Texts(Run(results, text)));
+
+			// A name set through the indexer is listed like an added one.
+			results.DicNames["AppZ"] = new LogFilterItem("AppZ", false, true, true);
+			Assert.Equal("AppZ", results.DicNames.OrderedKeys[results.DicNames.OrderedKeys.Count - 1]);
 		}
 
 		// Job 3: saved filters (with the protected default filter) come back after a restart.

@@ -353,6 +353,9 @@ namespace Lorritor.Tests
 				return e.AccountCodes;
 			}
 
+			private static int staticCodesHandled = 0;
+			private static void StaticCodesHandler(AccountCodesNotificationEventArg e) { staticCodesHandled++; }
+
 			public void ContactsAndAccountCodesRefreshUpdateDeleteAndAreKeptAcrossARestart()
 			{
 				// contacts: two saved, one changed alone and put in the quick contact list, one deleted
@@ -391,8 +394,11 @@ namespace Lorritor.Tests
 					codes.AccountCodesDictionary.Add(id, code);
 				}
 				Clear();
-				LorritorAccountCodes.UpdateAccountCodes(codes);
+				LorritorAccountCodes.AccountCodesNotificationEvent += StaticCodesHandler; // a static last subscriber: no target
+				Assert.True(LorritorAccountCodes.UpdateAccountCodes(codes));
 				WaitCodes(2);
+				Assert.True(Run.WaitFor(() => staticCodesHandled > 0, 10));
+				LorritorAccountCodes.AccountCodesNotificationEvent -= StaticCodesHandler;
 				codes.AccountCodesDictionary.Remove("a1");
 				Clear();
 				LorritorAccountCodes.UpdateAccountCodes(codes);

@@ -30,6 +30,9 @@ namespace Lorritor.Tests
 			Assert.Equal(127, back.VspMessageHeader.byte1);
 			Assert.Equal("100", back.GetMessageValue("EXT"));
 			Assert.Equal("1234", back.GetMessageValue("PW"));
+
+			msg.VspMessageHeader.byte1 = 10; // a 10.x address: its first byte is '\n', kept
+			Assert.Equal(new byte[] { 10, 0, 0, 1, (byte)VspMsgType.Passthrough }, msg.GetBinaryMessage("100", "1234", "", "").Take(5).ToArray());
 		}
 
 		[Fact]
@@ -203,6 +206,7 @@ namespace Lorritor.Tests
 			Assert.Equal(new byte[] { 0xff }, VspMessage.GetMessageFromMpxBinaryMessage(new byte[20], out service));
 			Assert.Equal(MpxServiceType.Unknown, service);
 			Assert.Equal(0, new VspMessage().SetMpxBinaryMessage(new byte[20]));
+			Assert.Equal(0, new VspMessage().SetMpxBinaryMessage(new byte[22])); // too short for the header it reads (bytes 20 to 23)
 		}
 
 		[Theory]
