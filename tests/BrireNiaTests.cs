@@ -206,7 +206,7 @@ namespace Lorritor.Tests
 			timer.Start();
 		}
 
-		private static int FreePort()
+		internal static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();

@@ -1,11 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading;
 using Lorritor.CoreServices.BrivaZo;
+using Lorritor.CoreServices.BrivaZo.Sockets;
 using Lorritor.CoreServices.ElroZo.Tapi;
 using Lorritor.CoreServices.ElroZo.Tapi.AccountCodes;
 using Lorritor.CoreServices.ElroZo.Tapi.CallLog;
@@ -267,6 +272,75 @@ namespace Lorritor.Tests
 
 			Assert.Equal("1001200007", stamped.GetMessageValue("CALL_ID"));
 			Assert.Equal(7, CoreTelephony.StationSettings.CallSequence);
+		}
+
+		[Fact]
+		public void UdpReceiveSocketGoesOnAfterItsHandlerThrows()
+		{
+			int port = CallsTests.FreeUdpPort();
+			ReceiveSocket socket = new ReceiveSocket(IPAddress.Any, port, ProtocolType.Udp);
+			List<byte> got = new List<byte>();
+			// the handler throws on the first datagram
+			socket.OnReceiveMessage += delegate(byte[] m) { lock (got) got.Add(m[0]); if (m[0] == 1) throw new InvalidOperationException(); };
+			socket.Connect();
+			using (UdpClient client = new UdpClient())
+			{
+				for (byte b = 1; b <= 3; b++)
+				{
+					client.Send(new byte[] { b }, 1, new IPEndPoint(IPAddress.Loopback, port));
+				}
+				for (int i = 0; i < 50 && got.Count < 3; i++)
+				{
+					Thread.Sleep(100);
+				}
+			}
+			socket.Disconnect();
+			lock (got) Assert.Equal(new List<byte> { 1, 2, 3 }, got);
+		}
+
+		[Fact]
+		public void TcpSendSocketReconnectsOnSendOnceAListenerIsUp()
+		{
+			int port = BrireNiaTests.FreePort();
+			SendSocket socket = new SendSocket(IPAddress.Loopback, port, ProtocolType.Tcp);
+			// nothing listens yet: the first connect fails
+			socket.Connect();
+			Assert.False(socket.IsConnected());
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			try
+			{
+				Assert.True(socket.Send(new byte[] { 1 }, 1));
+				Assert.True(socket.IsConnected());
+			}
+			finally
+			{
+				socket.Disconnect();
+				listener.Stop();
+			}
+		}
+
+		[Fact]
+		public void TspHandlerReleasesTheServiceLockWhenItThrows()
+		{
+			CoreTelephony service = (CoreTelephony)FormatterServices.GetUninitializedObject(typeof(CoreTelephony));
+			CoreTelephonySettings settings = CoreTelephony.CoreTelephonySettings;
+			// no settings: the handler throws at its first line
+			CoreTelephony.CoreTelephonySettings = null;
+			try
+			{
+				Assert.Throws<NullReferenceException>(() => Call(service, "rcvCommandSocketTSP_OnReceiveMessage", new byte[] { 0 }));
+			}
+			finally
+			{
+				CoreTelephony.CoreTelephonySettings = settings;
+			}
+			// another thread gets the lock
+			bool taken = false;
+			Thread other = new Thread(() => taken = Monitor.TryEnter(service));
+			other.Start();
+			other.Join();
+			Assert.True(taken);
 		}
 	}
 }

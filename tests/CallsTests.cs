@@ -494,7 +494,7 @@ namespace Lorritor.Tests
 			Assert.True(system.Run.WaitFor(() => !system.Extension("100").Dnd, 15));
 		}
 
-		private static int FreeUdpPort()
+		internal static int FreeUdpPort()
 		{
 			using (UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 			{

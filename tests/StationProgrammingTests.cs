@@ -509,6 +509,18 @@ namespace Lorritor.Tests
 			rules.System.Job("KeysInPartsAndFindMeEntries");
 		}
 
+		[Fact]
+		public void PasswordReplyKeepsTheDefaultGreeting()
+		{
+			rules.System.Job("PasswordReplyKeepsTheDefaultGreeting");
+		}
+
+		[Fact]
+		public void KeysInOneUnsequencedReply()
+		{
+			rules.System.Job("KeysInOneUnsequencedReply");
+		}
+
 		public class Rules : DomainJobs, IDisposable
 		{
 			private readonly string folder = Path.Combine(Path.GetTempPath(), "StationProgrammingRulesTests-" + Guid.NewGuid().ToString("N"));
@@ -833,6 +845,30 @@ namespace Lorritor.Tests
 				Assert.Equal(FindMeFollowMeType.Rank, current.FindMeFollowMeType);
 				Assert.Equal("95551234", ((FindMeFollowMeDataItem)current.DataItems[0]).Number);
 				Assert.Equal(3, ((FindMeFollowMeDataItem)current.DataItems[0]).RingCount);
+			}
+
+			public void PasswordReplyKeepsTheDefaultGreeting()
+			{
+				// FUNC 5 ~password~level~: the level is not the default greeting
+				StationSettings kept = CoreTelephony.StationSettings;
+				kept.ManageGreetings.DefaultRecording = 3;
+				extension.PasswordSecurityLevel = 2;
+				Answer("5");
+				Assert.Equal(LorritorPasswordSecurityLevel.RemoteAccessPassword, kept.PasswordSecurity.LorritorPasswordSecurityLevel);
+				Assert.Equal(3, kept.ManageGreetings.DefaultRecording);
+			}
+
+			public void KeysInOneUnsequencedReply()
+			{
+				// FUNC 2 in one message (no SEQUENCE, no MSGNUM): code~name pairs
+				VspMessage reply = new VspMessage(VspMsgType.Passthrough);
+				reply.AddMessagePair("FUNC", "2");
+				reply.AddMessagePair("DATA", "~570~Conference~564~Headset~");
+				Call(service, "ProcessUserProgramming", reply);
+				ArrayList keys = CoreTelephony.StationSettings.LorritorDSSConsoles.PhoneButtons;
+				Assert.Equal(2, keys.Count);
+				Assert.Equal(LorritorFeatureKeyType.Conference, ((LorritorDSSKey)keys[0]).LorritorFeatureKeyType);
+				Assert.Equal(LorritorFeatureKeyType.Headset, ((LorritorDSSKey)keys[1]).LorritorFeatureKeyType);
 			}
 
 			public void Dispose()
