@@ -12,7 +12,7 @@
 //   (PhoneSystemStandIn.Calls.cs); a call ringing unanswered goes to voice mail and leaves a message.
 //   These go to the service's add-in port (UDP prefix*1000+AddInPort) without the 5-byte header.
 //   TCP prefix*1000+WavXferPort: a message's wave data, in the download format at the top of 004's
-//   CoreTelephony.11.cs, answered on the service's wave listen port (UDP prefix*1000+WavXferListenPort).
+//   CoreTelephony.StatusAndWavePorts.cs, answered on the service's wave listen port (UDP prefix*1000+WavXferListenPort).
 using System;
 using System.Collections.Generic;
 using System.IO;
