@@ -17,7 +17,7 @@ using Xunit;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Issue 6's jobs from BrivaZo.exe's start: the phone-system stand-in runs in this process, the
+	/// The service's jobs from BrivaZo.exe's start: the phone-system stand-in runs in this process, the
 	/// service (BrivaZo.exe /app) runs from a copy in a folder of its own whose RunLocal points it at
 	/// the stand-in on 127.0.0.1, on ports no running system uses (a free port prefix, chosen here).
 	/// The test host has no RunLocal of its own, so the client side here is told the service's port

@@ -20,7 +20,7 @@ using Xunit;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Calls, status and messages (issue 10): the jobs of the test client's top panel and its call
+	/// Calls, status and messages: the jobs of the test client's top panel and its call
 	/// and status tabs through ElroZoTapi, the service and the phone-system stand-in.
 	/// </summary>
 	[Collection("Calls")]
@@ -65,7 +65,7 @@ namespace Lorritor.Tests
 		}
 
 		/// <summary>
-		/// The stand-in and BrivaZo.exe /app (issue 6's ServiceRun), and this domain registered as
+		/// The stand-in and BrivaZo.exe /app (BrivaZoRunTests' ServiceRun), and this domain registered as
 		/// their client the way ElroZoTapi.CoreTapi registers (see BrivaZoRunTests), for all the jobs;
 		/// every event ElroZoTapi raises is written down.
 		/// </summary>

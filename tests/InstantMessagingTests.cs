@@ -16,9 +16,9 @@ using Xunit;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Instant messages (issue 14) between a client of the service and the extensions of the
+	/// Instant messages between a client of the service and the extensions of the
 	/// phone-system stand-in: 003's LorritorInstantMessaging in this process, registered with
-	/// BrivaZo.exe /app the way ElroZoTapi.CoreTapi registers, both run as issue 6's ServiceRun does.
+	/// BrivaZo.exe /app the way ElroZoTapi.CoreTapi registers, both run as BrivaZoRunTests' ServiceRun does.
 	/// The client runs in an application domain of its own (see ClientAppDomain).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
@@ -149,9 +149,9 @@ namespace Lorritor.Tests
 	}
 
 	/// <summary>
-	/// The installer's phone-system page (issue 15) against the phone-system stand-in: 006's
+	/// The installer's phone-system page against the phone-system stand-in: 006's
 	/// NspDiscoveryCtrl, through the ElroZoUtil stand-in, finds it and checks passwords with it.
-	/// The stand-in runs on a free port prefix (issue 6's ServiceRun, without the service).
+	/// The stand-in runs on a free port prefix (BrivaZoRunTests' ServiceRun, without the service).
 	/// </summary>
 	[Collection("Phone-system discovery")]
 	public class PhoneSystemDiscoveryTests : IDisposable

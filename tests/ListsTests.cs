@@ -13,9 +13,9 @@ using Xunit;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Lists, ACD and video viewer (issue 11): the jobs of the test client's Dynamic Lists, ACD and
+	/// Lists, ACD and video viewer: the jobs of the test client's Dynamic Lists, ACD and
 	/// Video Viewer tabs through 003's classes (DynamicList, LorritorKeysCommands, LorritorVideoViewer),
-	/// BrivaZo.exe /app and the phone-system stand-in (issue 6's ServiceRun), registered as their
+	/// BrivaZo.exe /app and the phone-system stand-in (BrivaZoRunTests' ServiceRun), registered as their
 	/// client in an application domain of its own (as VoiceMailTests does).
 	/// </summary>
 	[Collection("ElroZoTapi client")]
@@ -106,7 +106,7 @@ namespace Lorritor.Tests
 				Run.Dispose();
 			}
 
-			// Job 1: each list type, without and with Force Refresh; the list's columns are its schema,
+			// Each list type, without and with Force Refresh; the list's columns are its schema,
 			// every row has them in that order, and the rows are the stand-in's records (in parts).
 			public void DynamicLists()
 			{
@@ -140,7 +140,7 @@ namespace Lorritor.Tests
 				Assert.Equal("5557654321", new SpeedDialDynamicListRow(speedDials.DynamicListDataDictionary["601"]).Number);
 			}
 
-			// Job 2: department statistics, the agents of a department with their logged-in flag,
+			// Department statistics, the agents of a department with their logged-in flag,
 			// the wait, Wrap with its time and its end, log off/on, Refresh.
 			public void Acd()
 			{
@@ -188,7 +188,7 @@ namespace Lorritor.Tests
 				Assert.Equal("0", new ACDStatsDynamicListRow(List(DynamicListType.ACDStatsList, true).DynamicListDataDictionary["21"]).Wait);
 			}
 
-			// Job 3: the adapters, their authorisation and the viewer mode, each authorised adapter's
+			// The adapters, their authorisation and the viewer mode, each authorised adapter's
 			// last event, a new event, and Refresh.
 			public void VideoViewer()
 			{

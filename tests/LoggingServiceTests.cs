@@ -21,7 +21,7 @@ namespace Lorritor.Tests
 	}
 
 	/// <summary>
-	/// Issue 3's jobs through Log and the service (Program.Start/Stop) in this process. Log reads its
+	/// The logging jobs through Log and the service (Program.Start/Stop) in this process. Log reads its
 	/// ports from the common application data LogSettings.xml (the test host has no RunLocal), so the
 	/// service gets the same file's ports: the defaults 14300/14301 unless that file says otherwise.
 	/// </summary>

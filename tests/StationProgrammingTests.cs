@@ -19,8 +19,8 @@ using static Lorritor.Tests.BrivaZoTests;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Station programming (issue 9): each 003 class's round trip through BrivaZo.exe /app and the
-	/// phone-system stand-in (issue 6's ServiceRun): Refresh asks with FUNC n, the answer comes back
+	/// Station programming: each 003 class's round trip through BrivaZo.exe /app and the
+	/// phone-system stand-in (BrivaZoRunTests' ServiceRun): Refresh asks with FUNC n, the answer comes back
 	/// as a StationProgrammingEvent, Commit saves and the next answer holds what was saved. The client
 	/// side runs in an application domain of its own (see ClientAppDomain).
 	/// </summary>

@@ -99,7 +99,7 @@ namespace Lorritor.Tests
 			return texts;
 		}
 
-		// Job 1: a folder loads in file-name order, sessions alternate white and light gray.
+		// A folder loads in file-name order, sessions alternate white and light gray.
 		[Fact]
 		public void FolderLoadsWithSessionsInAlternatingColours()
 		{
@@ -126,7 +126,7 @@ namespace Lorritor.Tests
 			Assert.False(new LogQueryResults().LoadLogs(Path.Combine(dir, "missing"), 0));
 		}
 
-		// Job 2: the filter types in the order the filter type list shows them.
+		// The filter types in the order the filter type list shows them.
 		[Fact]
 		public void QueryTypesInTheFilterListOrder()
 		{
@@ -134,7 +134,7 @@ namespace Lorritor.Tests
 				QueryType.TimestampRange, QueryType.PreviousDays, QueryType.Session, QueryType.ActiveSession }, (QueryType[])Enum.GetValues(typeof(QueryType)));
 		}
 
-		// Job 2: the date branches, with start and end set as RefreshQuery sets them.
+		// The date branches, with start and end set as RefreshQuery sets them.
 		[Fact]
 		public void DateFiltersPickTheirDays()
 		{
@@ -171,7 +171,7 @@ namespace Lorritor.Tests
 			Assert.Equal("alpha eight,gamma nine", Texts(Run(results, previousDays)));
 		}
 
-		// Job 2: an end before the start is refused with the status bar's message.
+		// An end before the start is refused with the status bar's message.
 		[Fact]
 		public void RangeEndingBeforeItsStartIsRefused()
 		{
@@ -185,7 +185,7 @@ namespace Lorritor.Tests
 			Assert.Equal("Error: End Date/Time is before the Start Date/Time", error);
 		}
 
-		// Job 2: a chosen session, "All Sessions" (-1), and the active (last) session.
+		// A chosen session, "All Sessions" (-1), and the active (last) session.
 		[Fact]
 		public void SessionFiltersPickTheirSession()
 		{
@@ -204,7 +204,7 @@ namespace Lorritor.Tests
 			Assert.Equal("alpha eight,gamma nine", Texts(Run(results, active)));
 		}
 
-		// Job 2: entry types, the application name/file/function lists and the message text.
+		// Entry types, the application name/file/function lists and the message text.
 		[Fact]
 		public void TypeListAndTextFiltersNarrowTheRows()
 		{
@@ -241,7 +241,7 @@ namespace Lorritor.Tests
 			Assert.Equal("AppZ", results.DicNames.OrderedKeys[results.DicNames.OrderedKeys.Count - 1]);
 		}
 
-		// Job 3: saved filters (with the protected default filter) come back after a restart.
+		// Saved filters (with the protected default filter) come back after a restart.
 		[Fact]
 		public void SavedFiltersSurviveARestart()
 		{
@@ -289,7 +289,7 @@ namespace Lorritor.Tests
 			Assert.Equal(new object[] { "Stop" }, ((LogQueryCriteria)back.Clone()).ApplicationFunctions.ToArray());
 		}
 
-		// Job 4: the filtered rows exported as LogEntry lines load back from their folder.
+		// The filtered rows exported as LogEntry lines load back from their folder.
 		[Fact]
 		public void ExportedRowsLoadBack()
 		{
@@ -327,7 +327,7 @@ namespace Lorritor.Tests
 			Assert.Equal("alpha seven", Texts(Run(results, onDate)));
 		}
 
-		// Job 5: the defaults open a usable window; hidden columns and filter panel are kept; the dialogs open.
+		// The defaults open a usable window; hidden columns and filter panel are kept; the dialogs open.
 		[Fact]
 		public void ViewSettingsAndDialogs()
 		{
@@ -367,7 +367,7 @@ namespace Lorritor.Tests
 			}
 		}
 
-		// Job 6: a live entry runs through the last query; an active-session query follows a new session.
+		// A live entry runs through the last query; an active-session query follows a new session.
 		[Fact]
 		public void LiveEntriesFollowTheActiveSession()
 		{

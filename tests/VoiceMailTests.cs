@@ -20,9 +20,9 @@ using static Lorritor.Tests.BrivaZoTests;
 namespace Lorritor.Tests
 {
 	/// <summary>
-	/// Voice mail, call log, contacts and account codes (issue 12): the jobs through 003's classes
+	/// Voice mail, call log, contacts and account codes: the jobs through 003's classes
 	/// (LorritorCallLog, LorritorVoiceMail, LorritorContacts, LorritorAccountCodes), BrivaZo.exe /app
-	/// and the phone-system stand-in (issue 6's ServiceRun), registered as their client. The client side
+	/// and the phone-system stand-in (BrivaZoRunTests' ServiceRun), registered as their client. The client side
 	/// runs in an application domain of its own: ElroZoTapi registers its callback object
 	/// (ElroZoTapiClientUri) once per domain (see ClientAppDomain).
 	/// </summary>
@@ -429,7 +429,7 @@ namespace Lorritor.Tests
 	}
 
 	/// <summary>
-	/// The service's store (issue 12): the load and save branches of call log, contacts, quick contacts,
+	/// The service's store: the load and save branches of call log, contacts, quick contacts,
 	/// archive and account codes that BrivaZoTests does not go through. As there, the service object
 	/// is made without its constructor and its private members are reached by reflection; only members
 	/// that touch no static queue of the service are called, so a service running in another test is
