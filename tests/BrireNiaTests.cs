@@ -295,7 +295,7 @@ namespace Lorritor.Tests
 				info.EnvironmentVariables["MONO_TRACE_LISTENER"] = "Console.Out";
 				// Its single-instance lock lives in the temp folder: a folder of its own.
 				info.EnvironmentVariables["TMPDIR"] = dir;
-				List<IntPtr> before = X.TopWindows();
+				List<IntPtr> before = X11Windows.TopWindows();
 				using (Process process = Process.Start(info))
 				{
 					process.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
@@ -305,11 +305,11 @@ namespace Lorritor.Tests
 					for (int i = 0; i < 120 && !run.WindowClosed && !process.HasExited; i++)
 					{
 						Thread.Sleep(500);
-						foreach (IntPtr window in X.TopWindows())
+						foreach (IntPtr window in X11Windows.TopWindows())
 						{
-							if (!before.Contains(window) && X.IsViewable(window) && X.Name(window) != null && windowName(X.Name(window)))
+							if (!before.Contains(window) && X11Windows.IsViewable(window) && X11Windows.Name(window) != null && windowName(X11Windows.Name(window)))
 							{
-								X.Close(window);
+								X11Windows.Close(window);
 								run.WindowClosed = true;
 								break;
 							}

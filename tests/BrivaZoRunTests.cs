@@ -349,7 +349,7 @@ namespace Lorritor.Tests
 					starting.WaitOne();
 					try
 					{
-						windowsBefore = X.TopWindows();
+						windowsBefore = X11Windows.TopWindows();
 						lock (output)
 						{
 							output.Length = 0;
@@ -447,7 +447,7 @@ namespace Lorritor.Tests
 					IntPtr window = NewWindow(name);
 					if (window != IntPtr.Zero && (name != StatusWindowName || statusWindow == IntPtr.Zero || window == statusWindow))
 					{
-						X.Close(window);
+						X11Windows.Close(window);
 						return true;
 					}
 					return false;
@@ -459,13 +459,13 @@ namespace Lorritor.Tests
 			// X server may give its id to a window of a client that connects later.
 			private IntPtr NewWindow(string name)
 			{
-				List<IntPtr> windows = X.TopWindows();
+				List<IntPtr> windows = X11Windows.TopWindows();
 				windowsBefore.RemoveAll(w => !windows.Contains(w));
-				if (windows.Contains(statusWindow) && X.Name(statusWindow) == name)
+				if (windows.Contains(statusWindow) && X11Windows.Name(statusWindow) == name)
 				{
 					return statusWindow;
 				}
-				return windows.Find(w => !windowsBefore.Contains(w) && X.Name(w) == name);
+				return windows.Find(w => !windowsBefore.Contains(w) && X11Windows.Name(w) == name);
 			}
 
 			public int WaitForExit()

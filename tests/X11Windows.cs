@@ -7,7 +7,7 @@ namespace Lorritor.Tests
 	/// <summary>
 	/// The few Xlib calls that find the top-level windows of the display, name them and close one.
 	/// </summary>
-	internal static class X
+	internal static class X11Windows
 	{
 		[StructLayout(LayoutKind.Sequential)]
 		private struct XWindowAttributes
