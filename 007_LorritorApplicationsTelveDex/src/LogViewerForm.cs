@@ -1301,11 +1301,11 @@ namespace Lorritor.Applications.TelveDex
                 messageTextBox.Text = currentLogQuery.MessageText;
 
                 entryListBox.SelectedItems.Clear();
-                if ((1 & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 0;
-                if ((2 & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 1;
-                if ((4 & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 2;
-                if ((8 & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 3;
-                if ((16 & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 4;
+                if (((int)ElroZo.Logging.LogEntryType.Debug & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 0;
+                if (((int)ElroZo.Logging.LogEntryType.Information & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 1;
+                if (((int)ElroZo.Logging.LogEntryType.Warning & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 2;
+                if (((int)ElroZo.Logging.LogEntryType.Error & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 3;
+                if (((int)ElroZo.Logging.LogEntryType.Fatal & currentLogQuery.LogEntryTypeFilter) > 0) entryListBox.SelectedIndex = 4;
 
 
 

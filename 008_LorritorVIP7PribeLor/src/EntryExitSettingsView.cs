@@ -118,7 +118,7 @@ namespace Lorritor.VIP7.PribeLor
             {
                 callForwardTextBox.Text = "MB " + number;
             }
-            else if ((int)phoneNumberType == 999)
+            else if (phoneNumberType == LorritorPhoneNumberType.Unknown)
             {
                 // Format phone number.
                 if (DialString.isLorritorLink(number))

@@ -26,8 +26,8 @@ namespace Lorritor.VIP7.PribeLor
         private System.ComponentModel.IContainer components = null;
 
         private LorritorDSSConsoles      lorritorDSSConsoles      = null;
-        private LorritorConsoleType      consoleType         = (LorritorConsoleType)999;
-        private LorritorPhoneType        phoneType           = (LorritorPhoneType)999;
+        private LorritorConsoleType      consoleType         = LorritorConsoleType.Unknown;
+        private LorritorPhoneType        phoneType           = LorritorPhoneType.Unknown;
         private int                 groups              = 0;
         private int                 rows                = 0;
         private int                 cols                = 0;

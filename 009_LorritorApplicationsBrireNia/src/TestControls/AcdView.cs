@@ -86,7 +86,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                 wrapTimeStart = System.DateTime.Now;
                 // A WrapTime of 65535 sets a zero span, and a zero span makes the tick handler
                 // count elapsed time up instead of counting down.
-                if (arg.WrapTime == 65535)
+                if (arg.WrapTime == WrapStatusEventArg.WRAP_FOREVER)
                     wrapTimeSpan = new System.TimeSpan(0, 0, 0);
                 else
                     wrapTimeSpan = new System.TimeSpan(0, 0, arg.WrapTime);

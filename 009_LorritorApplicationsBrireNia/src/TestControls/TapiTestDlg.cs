@@ -215,7 +215,7 @@ namespace Lorritor.Applications.BrireNia.TestControls
                 {
                     if (lvi.Tag == t)
                     {
-                        lvi.SubItems[2].Text = t.CallState.ToString();
+                        lvi.SubItems[COLUMNS_STATE].Text = t.CallState.ToString();
                         // The buttons are refreshed only when the changed call is the selected
                         // one. Other rows just get a new state text.
                         if (GetActiveCall() == t)
@@ -254,8 +254,8 @@ namespace Lorritor.Applications.BrireNia.TestControls
                     {
                         if (lvi.Tag == t)
                         {
-                            lvi.SubItems[3].Text = string.Format("{0} {1}", t.CallerId, t.CallerName);
-                            lvi.SubItems[4].Text = string.Format("{0} {1}", t.CalledId, t.CalledName);
+                            lvi.SubItems[COLUMNS_CALLER].Text = string.Format("{0} {1}", t.CallerId, t.CallerName);
+                            lvi.SubItems[COLUMNS_CALLED].Text = string.Format("{0} {1}", t.CalledId, t.CalledName);
                             break;
                         }
                     }
