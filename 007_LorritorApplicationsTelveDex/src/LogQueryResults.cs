@@ -195,10 +195,10 @@ namespace Lorritor.Applications.TelveDex
 
                                 Lorritor.CoreServices.ElroZo.SplashWindow.ProgressBar.Value += 1;
                                 // Strips the directory part so only the file name is shown.
-                                int filaNameIndex = logFile.LastIndexOf(Path.DirectorySeparatorChar);
-                                if ((filaNameIndex > 0) && filaNameIndex < logFile.Length)
-                                    filaNameIndex ++;
-                                fileName = logFile.Substring(filaNameIndex);
+                                int fileNameIndex = logFile.LastIndexOf(Path.DirectorySeparatorChar);
+                                if ((fileNameIndex > 0) && fileNameIndex < logFile.Length)
+                                    fileNameIndex ++;
+                                fileName = logFile.Substring(fileNameIndex);
                                 Lorritor.CoreServices.ElroZo.SplashWindow.SetLabelText("Loading. . ." + fileName);
                                 Application.DoEvents();
                             }

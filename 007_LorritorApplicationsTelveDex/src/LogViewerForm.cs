@@ -265,12 +265,12 @@ namespace Lorritor.Applications.TelveDex
                 {
                     ElroZo.Logging.Log.OutputInfo("Upgrading . . . " + Application.ProductName);
 
-                    Process pGMD = new Process();
-                    pGMD.StartInfo.WorkingDirectory = "";
-                    pGMD.StartInfo.FileName = exePath;
-                    pGMD.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" \"\" \"TelveDex.exe\" \"LorritorUtilities.dll\" \"TalvoTo.dll\"", logViewerSettings.UpgradeLocation, Application.StartupPath, oldAppExe);
-                    pGMD.StartInfo.CreateNoWindow = false;
-                    pGMD.Start();
+                    Process copyFilesProcess = new Process();
+                    copyFilesProcess.StartInfo.WorkingDirectory = "";
+                    copyFilesProcess.StartInfo.FileName = exePath;
+                    copyFilesProcess.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" \"\" \"TelveDex.exe\" \"LorritorUtilities.dll\" \"TalvoTo.dll\"", logViewerSettings.UpgradeLocation, Application.StartupPath, oldAppExe);
+                    copyFilesProcess.StartInfo.CreateNoWindow = false;
+                    copyFilesProcess.Start();
                     this.Close(); // ends Application.Run as Application.Exit does, and under Mono also raises FormClosed (settings saved, MainLoop ended)
                 }
                 else

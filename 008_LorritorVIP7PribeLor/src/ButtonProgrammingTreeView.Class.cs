@@ -1492,7 +1492,7 @@ namespace Lorritor.VIP7.PribeLor
 
 			// This is true only when Shift is the sole modifier. It picks the level-relative Home
 			// and End moves below.
-			bool bCtrl = (Control.ModifierKeys == Keys.Shift);
+			bool bShift = (Control.ModifierKeys == Keys.Shift);
 			try
 			{
 				if (m_SelectedNode == null && this.TopNode != null)
@@ -1543,7 +1543,7 @@ namespace Lorritor.VIP7.PribeLor
 				} 
 				else if (e.KeyCode == Keys.Home)
 				{
-					if (bCtrl)
+					if (bShift)
 					{
 						// First node at this level
 						if (m_SelectedNode.Parent == null)
@@ -1569,7 +1569,7 @@ namespace Lorritor.VIP7.PribeLor
 				}
 				else if (e.KeyCode == Keys.End)
 				{
-					if (bCtrl)
+					if (bShift)
 					{
 						// Last node at this level
 						if (m_SelectedNode.Parent == null)

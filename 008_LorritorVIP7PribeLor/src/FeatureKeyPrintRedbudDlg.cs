@@ -125,9 +125,9 @@ namespace Lorritor.VIP7.PribeLor
             // Reverses the constructor's scaling. The int cast truncates toward zero, so a
             // horizontal 1.237 becomes 123.
             float vertical = featureKeyAdjustmentCtrl.VerticalOffset * -100.0f;
-            float horiztonal = featureKeyAdjustmentCtrl.HorizontalOffset * 100.0f;
+            float horizontal = featureKeyAdjustmentCtrl.HorizontalOffset * 100.0f;
 
-            offset = new Point((int)horiztonal, (int)vertical);
+            offset = new Point((int)horizontal, (int)vertical);
 
             // Setting DialogResult on a modal form closes it.
             this.DialogResult = DialogResult.OK;

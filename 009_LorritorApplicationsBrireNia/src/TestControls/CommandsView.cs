@@ -130,9 +130,9 @@ namespace Lorritor.Applications.BrireNia.TestControls
 		{
 			if (this.Visible && initialized)
 			{
-				string countryCodeString = (string) commandKeyComboBox.SelectedItem;
+				string commandKeyString = (string) commandKeyComboBox.SelectedItem;
 
-				LorritorKeys.DoKeyPress(countryCodeString);
+				LorritorKeys.DoKeyPress(commandKeyString);
 			}
 		}
 
