@@ -647,7 +647,7 @@ namespace Lorritor.VIP7.PribeLor
             {   // clone
                 dropKey = (LorritorDSSKey)treeDSS.Clone();
                 UpdateChanges();
-                // See defect 1757. The Remote Door Unlock button works a little differently than other buttons. 
+                // The Remote Door Unlock button works a little differently than other buttons. 
                 // When a user drags this door unlock button onto a new button, we have to clear the entire door unlock button.
                  // (Normally, when a user drags a button onto a new button, we just "swap" the contents of the buttons.)
                 if ((treeDSS.LorritorDssKeyType == LorritorDssKeyType.FeatureKey) && (treeDSS.LorritorFeatureKeyType == LorritorFeatureKeyType.DoorUnlock))
@@ -666,7 +666,7 @@ namespace Lorritor.VIP7.PribeLor
             {  // now that we have both keys, do the replacing
                 bool allowKeyValueChanges = true;
 
-                // See defect 1755. The Door Unlock requires an additional confirmation
+                // The Door Unlock requires an additional confirmation
                 if ((dropKey.LorritorDssKeyType == LorritorDssKeyType.FeatureKey) && (dropKey.LorritorFeatureKeyType == LorritorFeatureKeyType.DoorUnlock))
                 {
                     DoorUnlockConfirmationDlg dlg = new DoorUnlockConfirmationDlg();
