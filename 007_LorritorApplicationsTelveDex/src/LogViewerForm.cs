@@ -116,8 +116,7 @@ namespace Lorritor.Applications.TelveDex
             if(logViewerSettings.WindowMax)this.WindowState = FormWindowState.Maximized;
 
 
-            ThreadStart mainLoop = new ThreadStart(MainLoop);
-            Thread loopThread = new Thread(mainLoop);
+            Thread loopThread = new Thread(new ThreadStart(MainLoop));
             loopThread.Start();
 
         }
@@ -147,8 +146,7 @@ namespace Lorritor.Applications.TelveDex
 
         private void listViewLogEntry_RetrieveVirtualItem(object sender, RetrieveVirtualItemEventArgs e)
         {
-            int index = e.ItemIndex;
-            ElroZo.Logging.LogEntry logEntry = (ElroZo.Logging.LogEntry)logQueryResults.LogEntriesFiltered[index];
+            ElroZo.Logging.LogEntry logEntry = (ElroZo.Logging.LogEntry)logQueryResults.LogEntriesFiltered[e.ItemIndex];
             int imageIndex = -1;
 
             if (logEntry.EntryType == ElroZo.Logging.LogEntryType.Debug) imageIndex = 0;
@@ -525,7 +523,7 @@ namespace Lorritor.Applications.TelveDex
             int origSplitterDistance = splitContainer.SplitterDistance;
             int origPanel1MinSize = splitContainer.Panel1MinSize;
 
-            int StepSize = (int)origSplitterDistance / numberOfSteps;
+            int StepSize = origSplitterDistance / numberOfSteps;
 
             if (!splitContainer.Panel1Collapsed)
                 StepSize = StepSize * -1;
@@ -797,15 +795,13 @@ namespace Lorritor.Applications.TelveDex
 
         private void prevButton_Click(object sender, EventArgs e)
         {
-            string searchText = searchTextBox.Text;
-            SearchMessages(searchText, false);
+            SearchMessages(searchTextBox.Text, false);
             listViewLogEntry.Focus();
         }
 
         private void nextButton_Click(object sender, EventArgs e)
         {
-            string searchText = searchTextBox.Text;
-            SearchMessages(searchText, true);
+            SearchMessages(searchTextBox.Text, true);
             listViewLogEntry.Focus();
         }
 

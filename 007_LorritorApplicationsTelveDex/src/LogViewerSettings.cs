@@ -208,8 +208,7 @@ namespace Lorritor.Applications.TelveDex
         public static LogViewerSettings Load(System.IO.Stream fileStream)
         {
             XmlSerializer xs = new XmlSerializer(typeof(LogViewerSettings));
-            LogViewerSettings logViewerSettings = (LogViewerSettings)xs.Deserialize(fileStream);
-            return logViewerSettings;
+            return (LogViewerSettings)xs.Deserialize(fileStream);
         }
     }
 }

@@ -1677,8 +1677,7 @@ namespace Lorritor.VIP7.PribeLor
 					this.BeginUpdate();
 					if (m_SelectedNode == null || Control.ModifierKeys == Keys.Control)
 					{
-						bool bIsSelected = m_SelectedNodes.Contains(node);
-						ToggleNode(node, !bIsSelected);
+						ToggleNode(node, !m_SelectedNodes.Contains(node));
 					}
 					else if (Control.ModifierKeys == Keys.Shift)
 					{

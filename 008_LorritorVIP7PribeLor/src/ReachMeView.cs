@@ -24,12 +24,12 @@ namespace Lorritor.VIP7.PribeLor
             this.Enabled = false;
 
             // Setup the combo box.
-            deliveryOptionsComboBox.Items.Add( ( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.None );
+            deliveryOptionsComboBox.Items.Add( LorritorMessageDelieveryOption.None );
             // Items are listed in the order they are added here.
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallOnly );
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.PageOnly);
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallAndPage);
-            deliveryOptionsComboBox.Items.Add(( LorritorMessageDelieveryOption)LorritorMessageDelieveryOption.CallThenPage);
+            deliveryOptionsComboBox.Items.Add(LorritorMessageDelieveryOption.CallOnly );
+            deliveryOptionsComboBox.Items.Add(LorritorMessageDelieveryOption.PageOnly);
+            deliveryOptionsComboBox.Items.Add(LorritorMessageDelieveryOption.CallAndPage);
+            deliveryOptionsComboBox.Items.Add(LorritorMessageDelieveryOption.CallThenPage);
         }
 
         /// <summary>

@@ -112,8 +112,7 @@ namespace Lorritor.Installation.SyveNor
         public static ApplicationConfiguration Load(System.IO.Stream fileStream)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(ApplicationConfiguration));
-            ApplicationConfiguration configuration = (ApplicationConfiguration) serializer.Deserialize(fileStream);
-            return configuration;
+            return (ApplicationConfiguration) serializer.Deserialize(fileStream);
         }
     }
 }

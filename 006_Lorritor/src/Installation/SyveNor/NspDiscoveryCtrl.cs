@@ -105,8 +105,7 @@ namespace Lorritor.Installation.SyveNor
 
       ProcessStep.ProcessStatus = ProcessStep.ProcessStepStatus.Running;
 
-      ThreadStart theProc = this.StartProcess;
-      processThread = new Thread(theProc);
+      processThread = new Thread(new ThreadStart(this.StartProcess));
       processThread.Name = "Cabinet Discovery";
       processThread.Start();
       // The lists below are read only after the discovery thread has ended. This guarantees they
@@ -237,8 +236,7 @@ namespace Lorritor.Installation.SyveNor
       if (cabinetListView.SelectedItems.Count == 1)
       {
         ListViewItem item = cabinetListView.SelectedItems[0];
-        ListViewItem.ListViewSubItem ipaddrItem = item.SubItems[1];
-        ipAddressTextBox.Text = ipaddrItem.Text;
+        ipAddressTextBox.Text = item.SubItems[1].Text;
       }
 
       // Check to see if button should be enabled.

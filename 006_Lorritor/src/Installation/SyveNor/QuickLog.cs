@@ -68,8 +68,7 @@ namespace Lorritor.Installation.SyveNor
 					
 					// Without symbols this is 0, so the log shows "0"; ToString never returns
 					// null.
-					int temp = callStack.GetFileLineNumber();
-					lineNum = temp.ToString();
+					lineNum = callStack.GetFileLineNumber().ToString();
 
 					if (lineNum == null)
 					{
