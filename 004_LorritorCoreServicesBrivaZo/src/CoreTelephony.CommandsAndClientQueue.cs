@@ -363,7 +363,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 // Message type 1525, or a pending cancel of a wave-file save, ends
                                 // the transfer session. The transfer sockets are closed only after
                                 // this message has gone out.
-                                if (vspMessage.GetMessageValue("MSG_TYP") == "1525" || cancelSaveWaveFile)
+                                if (vspMessage.CompareMsgTypes(PassthroughMessageType.WavXferComplete) || cancelSaveWaveFile)
                                 {
                                     CloseXferSockets(true);
                                 }
@@ -376,7 +376,7 @@ namespace Lorritor.CoreServices.BrivaZo
 
                             // The same end-of-transfer rule applies in remote mode, after the
                             // message is queued.
-                            if (vspMessage.GetMessageValue("MSG_TYP") == "1525" || cancelSaveWaveFile)
+                            if (vspMessage.CompareMsgTypes(PassthroughMessageType.WavXferComplete) || cancelSaveWaveFile)
                             {
                                 CloseXferSockets(true);
                             }
@@ -753,7 +753,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                     // For a type 206 message, STATE must have at least 8
                                     // characters. Character 2 sets connected and character 3 sets
                                     // conference. A shorter state leaves both flags unchanged.
-                                    if (msgTyp == "206")
+                                    if (vspMessage.CompareMsgTypes(PassthroughMessageType.GetStateResponse))
                                     {
                                         string state = vspMessage.GetMessageValue("STATE");
 

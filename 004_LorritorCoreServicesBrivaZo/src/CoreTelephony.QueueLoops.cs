@@ -318,8 +318,8 @@ namespace Lorritor.CoreServices.BrivaZo
                                     // Only event types 0 to 15 and 19 to 20 are recorded. Other
                                     // numeric types are skipped without a log entry, and
                                     // non-numeric types go to the "No Dept" warning below.
-                                    if (((eventTypeValue >= 0) && (eventTypeValue <= 15)) ||
-                                        ((eventTypeValue >= 19) && (eventTypeValue <= 20)))
+                                    if (((eventTypeValue >= (int)LorritorAcdEventType.Unknown) && (eventTypeValue <= (int)LorritorAcdEventType.AcdAgentWrapEndEvent)) ||
+                                        ((eventTypeValue >= (int)LorritorAcdEventType.AcdExclusiveHoldStartEvent) && (eventTypeValue <= (int)LorritorAcdEventType.AcdExclusiveHoldEndEvent)))
                                     {
                                         // Events with a blank department are skipped; a missing
                                         // one reads as blank.

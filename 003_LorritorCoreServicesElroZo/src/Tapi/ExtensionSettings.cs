@@ -121,7 +121,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
                 errorMessage = "Invalid Extension - " + this.extension + ".  Extension must be in Range 100 to 483 or 1000 to 6999.";
                 extensionValid = false;
             }
-            else if ((this.Password.Length < 2) || (this.Password.Length > 8))
+            else if ((this.Password.Length < 2) || (this.Password.Length > maxPassword))
             {
                 errorMessage = "Invalid Password Length, Password must be Two to Eight Digits without leading zeros";
                 extensionValid = false;
