@@ -226,12 +226,12 @@ namespace Lorritor.CoreServices.BrivaZo
                             // built key so they survive a reload.
                             if (stationSettings.DssKeyDictionary.ContainsKey(description))
                             {
-                                LorritorDSSKey GetSetting = (LorritorDSSKey)stationSettings.DssKeyDictionary[description];
+                                LorritorDSSKey storedKey = stationSettings.DssKeyDictionary[description];
 
-                                if (GetSetting != null)
+                                if (storedKey != null)
                                 {
-                                    lorritorDssKey.UseDefault = GetSetting.UseDefault;
-                                    lorritorDssKey.TextColor = GetSetting.TextColor;
+                                    lorritorDssKey.UseDefault = storedKey.UseDefault;
+                                    lorritorDssKey.TextColor = storedKey.TextColor;
                                 }
                             }
                         }

@@ -572,22 +572,22 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
 
         public static bool GetDialNumber(string number, ref string dialNumber, ref string lac)
         {
-            bool flag = false;
+            bool found = false;
             lac = "";
             dialNumber = "";
 
             if (number.Trim().Length > 0)
             {
-                string str = DialString.GetDialPlanNumber(number);
-                string[] strArray = str.Split(new char[] { '@' });
-                if (strArray.Length == 2)
+                string dialPlanNumber = DialString.GetDialPlanNumber(number);
+                string[] parts = dialPlanNumber.Split(new char[] { '@' });
+                if (parts.Length == 2)
                 {
-                    flag = true;
-                    lac = strArray[0];
-                    dialNumber = strArray[1];
+                    found = true;
+                    lac = parts[0];
+                    dialNumber = parts[1];
                 }
             }
-            return flag;
+            return found;
         }
 
         public static string GetLastSyncError()
@@ -612,23 +612,23 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
             string aNumber = DialString.CleanNumber(number);
             string aAddOn = DialString.AddOnNumber(number);
             string dialNumber = DialString.GetDialPlanNumber(aNumber);
-            string[] strArray = dialNumber.Split(new char[] { '@' });
-            if (strArray.Length == 2)
+            string[] parts = dialNumber.Split(new char[] { '@' });
+            if (parts.Length == 2)
             {
-                string lac = strArray[0] + "@";
-                string str3 = strArray[1];
+                string lac = parts[0] + "@";
+                string dialDigits = parts[1];
                 if (!string.IsNullOrEmpty(aAddOn))
                 {
-                    str3 = str3 + aAddOn;
+                    dialDigits = dialDigits + aAddOn;
                 }
 
                 if (string.IsNullOrEmpty(name))
                 {
-                    SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "LAC", lac, "DIAL_ST", str3.ToUpper() });
+                    SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "LAC", lac, "DIAL_ST", dialDigits.ToUpper() });
                 }
                 else
                 {
-                    SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "LAC", lac, "DIAL_ST", str3.ToUpper(), "CALLER", name.ToUpper() });
+                    SendPassthroughMessage(PassthroughMessageType.DialString, new string[] { "LAC", lac, "DIAL_ST", dialDigits.ToUpper(), "CALLER", name.ToUpper() });
                 }
             }
             return dialNumber;

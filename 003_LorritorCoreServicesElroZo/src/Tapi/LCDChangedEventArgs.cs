@@ -21,7 +21,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
             int len = 0;
             string strLen = "";
             
-            int str = 0;
+            int startValue = 0;
             string strStart = "";
 
             string strMsg = "";
@@ -31,10 +31,10 @@ namespace Lorritor.CoreServices.ElroZo.Tapi
             strMsg = vspMessage.GetMessageValue("LCD");
             
             // The LCD text itself is not checked and may be stored as received.
-            if (int.TryParse(strLen, out len) == true && int.TryParse(strStart, out str) == true)
+            if (int.TryParse(strLen, out len) == true && int.TryParse(strStart, out startValue) == true)
                {
                this.length = len;
-               this.start = str;
+               this.start = startValue;
                this.message = strMsg;
                result = true;
                }

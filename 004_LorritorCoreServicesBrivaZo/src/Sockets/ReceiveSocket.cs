@@ -172,7 +172,7 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
             if (endPoint.Address == IPAddress.Any)
             {
                 IPEndPoint locEP = new IPEndPoint(System.Net.IPAddress.Any, endPoint.Port);
-                EndPoint intLocEP = (EndPoint)locEP;
+                EndPoint intLocEP = locEP;
                 data.Socket.BeginReceiveFrom(data.Buffer, 0, data.Buffer.Length, SocketFlags.None, ref intLocEP, receivedCallback, data);
             }
             else
@@ -212,12 +212,12 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                 if (CoreTelephony.ShuttingDown == false && disconnecting == false)
                 {
                     SocketData theData = (SocketData)ar.AsyncState;
-                    int recevedBytes = 0;
+                    int receivedBytes = 0;
                     VspMsgType vspMsgType = VspMsgType.PortUpdate;
                     if (endPoint.Address == IPAddress.Any)
                     {
-                        EndPoint lEndPoint = (EndPoint)endPoint;
-                        recevedBytes = theData.Socket.EndReceiveFrom(ar, ref lEndPoint);
+                        EndPoint lEndPoint = endPoint;
+                        receivedBytes = theData.Socket.EndReceiveFrom(ar, ref lEndPoint);
                         // Buffer.Length is always 2048, so this checks the buffer size, not the
                         // received size. The resulting type value is not used below.
                         if (theData.Buffer.Length > 4)
@@ -227,16 +227,16 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
                     }
                     else
                     {
-                        recevedBytes = theData.Socket.EndReceive(ar);
+                        receivedBytes = theData.Socket.EndReceive(ar);
                     }
 
                     // Copy exactly the received bytes, because the buffer is reused by the next
                     // receive.
-                    if (invokeOnReceive != null && recevedBytes > 0)
+                    if (invokeOnReceive != null && receivedBytes > 0)
                     {
-                        byte[] recvMsg = new byte[recevedBytes];
+                        byte[] recvMsg = new byte[receivedBytes];
                         int i = 0;
-                        while (i < recevedBytes)
+                        while (i < receivedBytes)
                         {
                             recvMsg[i] = theData.Buffer[i];
                             i++;
