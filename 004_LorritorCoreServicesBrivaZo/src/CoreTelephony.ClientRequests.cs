@@ -78,7 +78,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     {
                         foreach (int port in clientListDictionary.Keys)
                         {
-                            int index = (int)port;
+                            int index = port;
                             if (clientListDictionary[index] == null)
                             {
                                 clientPort = index;
@@ -230,8 +230,7 @@ namespace Lorritor.CoreServices.BrivaZo
                 // requires lorritorSystemConfig to be non-null.
                 if (lorritorSystemConfig == null)
                 {
-                    SystemConfig defaultSystemConfig = new SystemConfig(null);
-                    systemConfigEventArg.SystemConfig = defaultSystemConfig;
+                    systemConfigEventArg.SystemConfig = new SystemConfig(null);
                 }
                 else
                 {

@@ -306,7 +306,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 						if (template.DynamicList.DynamicListType == DynamicListType.ExtensionList) {
 							if (lorritorSystemConfig.NumberingPlan != null) {
 								foreach (String rowKey in template.DynamicList.DynamicListDataDictionary.Keys) {
-									DynamicListRow row = (DynamicListRow)template.DynamicList.DynamicListDataDictionary[rowKey];
+									DynamicListRow row = template.DynamicList.DynamicListDataDictionary[rowKey];
 									String extNum = row.DynamicListRowDataDictionary["EXTENSION"];
 									int num = 0;
 									if (Int32.TryParse(extNum, out num)) {
@@ -320,7 +320,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 							// remote-cabinet list.
 							DialString.LorritorLinksList.Clear();
 							foreach (String rowKey in template.DynamicList.DynamicListDataDictionary.Keys) {
-								DynamicListRow row = (DynamicListRow)template.DynamicList.DynamicListDataDictionary[rowKey];
+								DynamicListRow row = template.DynamicList.DynamicListDataDictionary[rowKey];
 								RemoteCabinetDynamicListRow remoteCabinetDynamicListRow = new RemoteCabinetDynamicListRow(row);
 								Lorritor.CoreServices.ElroZo.Tapi.DialString.LorritorLinksList.Add(remoteCabinetDynamicListRow.Extension);
 							}
@@ -341,7 +341,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 						Log.OutputDebug("Startup - Processing Dynamic List " + listType.ToString());
 						stationStatus = new StationsStatus();
 						foreach (String rowKey in template.DynamicList.DynamicListDataDictionary.Keys) {
-							DynamicListRow row = (DynamicListRow)template.DynamicList.DynamicListDataDictionary[rowKey];
+							DynamicListRow row = template.DynamicList.DynamicListDataDictionary[rowKey];
 							Station station = new Station(row);
 							stationStatus.AddStation(station); ;
 						}
@@ -358,7 +358,7 @@ namespace Lorritor.CoreServices.BrivaZo {
 
                         if (template.MessageSeq == "4" || template.MessageSeq == "5") {
                             foreach (String rowKey in template.DynamicList.DynamicListDataDictionary.Keys) {
-                                DynamicListRow row = (DynamicListRow)template.DynamicList.DynamicListDataDictionary[rowKey];
+                                DynamicListRow row = template.DynamicList.DynamicListDataDictionary[rowKey];
                                 String ext = row.DynamicListRowDataDictionary["EXTENSION"];
                                 lorritorLinks.Add(ext);
                             }

@@ -469,8 +469,7 @@ namespace Lorritor.CoreServices.BrivaZo
                         stationSettings.ManageGreetings.Greeting1Name = (string)sqlLiteReader["Greeting1Name"];
                         stationSettings.ManageGreetings.Greeting2Name = (string)sqlLiteReader["Greeting2Name"];
                         stationSettings.ManageGreetings.Greeting3Name = (string)sqlLiteReader["Greeting3Name"];
-                        int callSequence = (int)(long)sqlLiteReader["CallSequence"];
-                        stationSettings.CallSequence = callSequence;
+                        stationSettings.CallSequence = (int)(long)sqlLiteReader["CallSequence"];
                     }
                 }
                 catch (System.Exception ex)
@@ -546,8 +545,7 @@ namespace Lorritor.CoreServices.BrivaZo
                     this.accountCodes.AccountCodesList.Clear();
                     foreach (LorritorAccountCodesRow row in this.accountCodes.AccountCodesDictionary.Values)
                     {
-                        LorritorAccountCodesRow accountCodesItem = row;
-                        this.accountCodes.AccountCodesList.Add(accountCodesItem);
+                        this.accountCodes.AccountCodesList.Add(row);
                     }
 
                     if (sqlLiteConnection != null)
@@ -643,8 +641,7 @@ namespace Lorritor.CoreServices.BrivaZo
                                 // the same ID.
                                 if (string.IsNullOrEmpty(key.Id))
                                 {
-                                    Guid guid = Guid.NewGuid();
-                                    key.Id = guid.ToString();
+                                    key.Id = Guid.NewGuid().ToString();
                                 }
 
                                 // A semicolon goes between statements but not before the first

@@ -100,8 +100,7 @@ namespace Lorritor.Stubs.ContactsAccounts
                 Console.WriteLine("ContactsAccounts <folder> [prefix]");
                 return;
             }
-            ContactsAccountsStandIn standIn = new ContactsAccountsStandIn(args[0], args.Length > 1 ? args[1] : "http://127.0.0.1:15080/");
-            standIn.Start();
+            new ContactsAccountsStandIn(args[0], args.Length > 1 ? args[1] : "http://127.0.0.1:15080/").Start();
             Console.WriteLine("Contacts accounts from " + args[0] + " - Ctrl+C stops");
             Thread.Sleep(Timeout.Infinite);
         }

@@ -154,8 +154,7 @@ namespace Lorritor.CoreServices.BrivaZo.Sockets
 		{
 			byte [] byteMessage = Encoding.UTF8.GetBytes(message);
 
-			bool result = Send(byteMessage,byteMessage.Length);
-			return result;
+			return Send(byteMessage,byteMessage.Length);
 		}
 	}
 }

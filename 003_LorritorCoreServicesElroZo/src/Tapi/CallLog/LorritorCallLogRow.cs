@@ -40,8 +40,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.CallLog
             {
                 // The id is a fresh GUID per row, so the same message processed twice yields two
                 // rows with different ids.
-                Guid callId = System.Guid.NewGuid();
-                this.id = callId.ToString();
+                this.id = System.Guid.NewGuid().ToString();
                 String messageType = vspMessage.GetMessageValue("MSG_TYP");
                 this.timeStamp = vspMessage.GetMessageValue("TIMESTAMP");
                 this.duration = vspMessage.GetMessageValue("DURATION");

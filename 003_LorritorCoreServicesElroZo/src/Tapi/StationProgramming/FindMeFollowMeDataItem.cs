@@ -26,8 +26,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.StationProgramming
         /// </summary>
         public FindMeFollowMeDataItem()
         {
-            Guid newGuid = Guid.NewGuid();
-            this.Id = newGuid.ToString();
+            this.Id = Guid.NewGuid().ToString();
         }
 
         /// <summary>

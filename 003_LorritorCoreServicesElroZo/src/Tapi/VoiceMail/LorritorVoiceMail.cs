@@ -32,8 +32,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.VoiceMail
         /// Returns the result of the core save call unchanged.
         /// </summary>
         public static bool SaveWaveFile(string fileLocation, string msgID) {
-            bool ret = ElroZoTapi.CoreTapi.SaveWaveFile(fileLocation, msgID);
-            return ret;
+            return ElroZoTapi.CoreTapi.SaveWaveFile(fileLocation, msgID);
         }
 
         public static void CancelSaveWaveFile()

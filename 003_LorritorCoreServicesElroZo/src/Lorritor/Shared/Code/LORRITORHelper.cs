@@ -122,13 +122,13 @@ namespace Lorritor.Shared.Code
             int destHeight = (int)(sourceHeight * nPercent);
 
             Bitmap b = new Bitmap(destWidth, destHeight);
-            Graphics g = Graphics.FromImage((System.Drawing.Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
 
-            return (System.Drawing.Image)b;
+            return b;
         }
 
 
@@ -174,14 +174,14 @@ namespace Lorritor.Shared.Code
             bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
 
 
-            Graphics grPhoto = Graphics.FromImage((System.Drawing.Image)bmPhoto);
+            Graphics grPhoto = Graphics.FromImage(bmPhoto);
             grPhoto.Clear(color);
             grPhoto.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             grPhoto.DrawImage(imgPhoto, new Rectangle(destX, destY, destWidth, destHeight), new Rectangle(sourceX, sourceY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
             grPhoto.Dispose();
 
-            return (System.Drawing.Image)bmPhoto;
+            return bmPhoto;
         }
 
         /// <summary>
@@ -240,8 +240,7 @@ namespace Lorritor.Shared.Code
         {
             System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo("en-US", false);
             System.Globalization.TextInfo textInfo = cultureInfo.TextInfo;
-            string result = textInfo.ToTitleCase(text.ToLower());
-            return result;
+            return textInfo.ToTitleCase(text.ToLower());
         }
 
         /// <summary>
