@@ -181,9 +181,7 @@ namespace Lorritor.Tests
 				Assert.Equal(Color.Blue, view.DssConsoleView.GetDynamicButtonColor(LorritorDssKeyType.Extension, "202"));
 
 				// The keys arrive: the view opens on the phone's keys and Apply commits keys and colours.
-				StationProgrammingEventArgs keys = new StationProgrammingEventArgs();
-				keys.InitializeMessage(PribeLorNotificationType.PhoneDSS, Consoles(LorritorPhoneType.Phone24Keys, 30, 0));
-				Call(view, "ElroZoTapi_StationProgrammingEvent", keys);
+				Arrives(view, PribeLorNotificationType.PhoneDSS, Consoles(LorritorPhoneType.Phone24Keys, 30, 0));
 				Assert.True(view.Enabled);
 				Assert.Equal(30, Buttons(view.DssConsoleView).Count);
 				Assert.Equal(LorritorPhoneType.Phone24Keys, view.ButtonProgrammingTreeView.LorritorPhoneType);
