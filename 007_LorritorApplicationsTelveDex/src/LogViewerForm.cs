@@ -76,7 +76,12 @@ namespace Lorritor.Applications.TelveDex
             ElroZo.Logging.Log.LoggingAuthorized = 31;
             ElroZo.Logging.Log.DebugOutput = true;
 
-            System.Runtime.Remoting.Channels.Tcp.TcpChannel channel = new System.Runtime.Remoting.Channels.Tcp.TcpChannel(ElroZo.Logging.Log.GetLogViewingConnectionPort());
+            // Only programs on this machine log to the viewer (tcp://127.0.0.1), so the channel
+            // listens on loopback alone.
+            IDictionary channelProperties = new Hashtable();
+            channelProperties["port"] = ElroZo.Logging.Log.GetLogViewingConnectionPort();
+            channelProperties["bindTo"] = "127.0.0.1";
+            System.Runtime.Remoting.Channels.Tcp.TcpChannel channel = new System.Runtime.Remoting.Channels.Tcp.TcpChannel(channelProperties, null, null);
             System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(channel, false);
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(Lorritor.CoreServices.ElroZo.Logging.LogViewing), "LORRITORLogViewingUri", WellKnownObjectMode.Singleton);
 
