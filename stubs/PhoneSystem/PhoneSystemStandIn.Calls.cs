@@ -507,7 +507,8 @@ namespace Lorritor.Stubs.PhoneSystem
 						e.RecordingMemo = !e.RecordingMemo;
 					}
 					break;
-				case 18:		// Hold / Park
+				case 18:		// Park
+				case 35:		// Hold
 				case 19:		// Exclusive hold
 					if (e.Connected != null)
 					{

@@ -34,8 +34,8 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Keys
             AddKey("Park", "18~", LorritorKeyType.FeatureKey);
             AddKey("ExclusiveHold", "19~", LorritorKeyType.FeatureKey);
             AddKey("MuteDND", "20~", LorritorKeyType.FeatureKey);
-            // Answer and Speaker share one code, as do Release and End, Park and Hold, and
-            // QuickSwitchKey and QuickSwitch.
+            // Answer and Speaker share one code, as do Release and End, and QuickSwitchKey and
+            // QuickSwitch.
             AddKey("Answer", "21~", LorritorKeyType.FeatureKey);
             AddKey("Speaker", "21~", LorritorKeyType.FeatureKey);
             AddKey("VolumeDown", "22~", LorritorKeyType.FeatureKey);
@@ -52,7 +52,7 @@ namespace Lorritor.CoreServices.ElroZo.Tapi.Keys
             AddKey("Program", "32~", LorritorKeyType.FeatureKey);
             AddKey("Help", "33~", LorritorKeyType.FeatureKey);
             AddKey("Softkey1", "34~", LorritorKeyType.FeatureKey);
-            AddKey("Hold", "18~", LorritorKeyType.FeatureKey);
+            AddKey("Hold", "35~", LorritorKeyType.FeatureKey);
             AddKey("FlashRedial", "36~", LorritorKeyType.FeatureKey);
             // Command keys may be a sequence of codes, each ending in "~", such as three dial-pad
             // presses.
