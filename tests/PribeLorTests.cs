@@ -91,6 +91,13 @@ namespace Lorritor.Tests
 				Assert.True(buttons[12].Top > buttons[11].Bottom);
 				Assert.Equal(buttons[0].Left, buttons[12].Left);
 			}
+			// A list shorter than the grid: the cells past its end get empty buttons.
+			using (DSSConsoleView view = ConsoleView(Consoles(LorritorPhoneType.Phone24Keys, 20, 0), LorritorConsoleType.PhoneConsole))
+			{
+				List<DSSButtonCtrl> buttons = Buttons(view);
+				Assert.Equal(30, buttons.Count);
+				Assert.Equal("", buttons[29].LorritorDSSKey.CodeValue);
+			}
 		}
 
 		[Fact]
@@ -163,6 +170,8 @@ namespace Lorritor.Tests
 				Assert.Equal(LorritorFeatureKeyType.AcdLogOnOff, Key(logOn).LorritorFeatureKeyType);
 				Assert.Equal("440", Key(logOn).CodeValue);
 				Assert.Equal(new[] { "Carl", "Alice", "bob" }, Texts(Node(Node(features, "Call Forward Destination"), "User Extension")));
+				// the ACD department's call forward key stays a call forward key
+				Assert.Equal(LorritorFeatureKeyType.CallForward, Key(Node(Node(features, "Call Forward Destination"), "Department").Nodes[0]).LorritorFeatureKeyType);
 				Assert.Equal(LorritorFeatureKeyType.DoorUnlock, Key(Node(features, "Door Unlock")).LorritorFeatureKeyType);
 
 				// A standard extension gets neither.

@@ -405,7 +405,6 @@ namespace Lorritor.VIP7.PribeLor
 						if (treeExtensionData.VipType == VipTypes.ACD_Supervisor ||
 							treeExtensionData.VipType == VipTypes.ACD_Agent)
 						{
-							lorritorDSSKey.LorritorFeatureKeyType = LorritorFeatureKeyType.AcdLogOnOff;
 							// AcdDeptOnOffNode returns the same node as AcdAgentOnOffNode, so
 							// department log on/off keys are listed under ACD Agent Log On/Off.
 							// They are added whether or not the list is filtered.

@@ -253,8 +253,9 @@ namespace Lorritor.VIP7.PribeLor
                                 // The colour lookup reads workingButtonList, so ExtensionData must
                                 // be assigned before buttons are created with consoles set. The
                                 // stored colour overrides the key's TextColor; otherwise the
-                                // default colour for the key type applies.
-                                if (!string.IsNullOrEmpty(key.CodeValue))
+                                // default colour for the key type applies. A cell past the end
+                                // of its list has no key and gets an empty button.
+                                if (key != null && !string.IsNullOrEmpty(key.CodeValue))
                                 {
                                     key.TextColor = GetDynamicButtonColor(key.LorritorDssKeyType, key.CodeValue);
                                 }
