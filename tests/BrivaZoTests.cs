@@ -275,6 +275,49 @@ namespace Lorritor.Tests
 		}
 
 		[Fact]
+		public void RemoteModeTakesPortStatusFromTheSwitchsPublicAddress()
+		{
+			CoreTelephony service = (CoreTelephony)FormatterServices.GetUninitializedObject(typeof(CoreTelephony));
+			CoreTelephonySettings settings = CoreTelephony.CoreTelephonySettings;
+			CoreTelephony.CoreTelephonySettings = new CoreTelephonySettings();
+			CoreTelephony.CoreTelephonySettings.ExtensionSettings.LocalOperatingMode = false;
+			CoreTelephony.CoreTelephonySettings.ExtensionSettings.NspPrivateIPAddress = "192.0.2.1";
+			CoreTelephony.CoreTelephonySettings.ExtensionSettings.NspPublicIPAddress = "127.0.0.1";
+			Queue queue = new Queue();
+			Set(service, "clientQ", queue);
+			Set(service, "clientSynchQ", Queue.Synchronized(queue));
+			Set(service, "clientQHandle", new AutoResetEvent(false));
+			Set(service, "clientListDictionary", new Dictionary<int, ClientConnection>());
+			Set(service, "timer", new System.Timers.Timer());
+			Set(service, "attemptConnect", true);
+			Set(service, "runInBackground", true);
+			// a port status broadcast from 127.0.0.1 (bytes 7 to 10), with one byte of port states
+			byte[] status = new byte[18];
+			status[4] = (byte)VspMsgType.PortUpdate;
+			status[7] = 127;
+			status[10] = 1;
+			queue.Enqueue(status);
+			Thread loop = new Thread(() => Call(service, "ClientQueueLoop"));
+			loop.Start();
+			try
+			{
+				for (int i = 0; i < 50 && (bool)Get(service, "attemptConnect"); i++)
+				{
+					Thread.Sleep(100);
+				}
+				Assert.False((bool)Get(service, "attemptConnect"));
+				Assert.True(CoreTelephony.CoreTelephonySettings.LastPortStatusUpdate > DateTime.Now.AddSeconds(-10));
+			}
+			finally
+			{
+				Set(service, "runInBackground", false);
+				loop.Join();
+				((System.Timers.Timer)Get(service, "timer")).Dispose();
+				CoreTelephony.CoreTelephonySettings = settings;
+			}
+		}
+
+		[Fact]
 		public void UdpReceiveSocketGoesOnAfterItsHandlerThrows()
 		{
 			int port = CallsTests.FreeUdpPort();

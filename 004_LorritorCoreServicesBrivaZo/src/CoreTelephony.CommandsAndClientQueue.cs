@@ -616,9 +616,10 @@ namespace Lorritor.CoreServices.BrivaZo
                                     string nspPortMessageIP = string.Format("{0}.{1}.{2}.{3} ", updateMessage.ip1, updateMessage.ip2, updateMessage.ip3, updateMessage.ip4);
 
                                     // Only status from our own switch updates the last-status
-                                    // time.
+                                    // time: the private address in local mode, the public one
+                                    // otherwise.
                                     if ((coreTelephonySettings.ExtensionSettings.LocalOperatingMode && LorritorHelper.CompareIpAddress(nspPortMessageIP, coreTelephonySettings.ExtensionSettings.NspPrivateIPAddress))
-                                        || (!coreTelephonySettings.ExtensionSettings.LocalOperatingMode && LorritorHelper.CompareIpAddress(nspPortMessageIP, coreTelephonySettings.ExtensionSettings.NspPrivateIPAddress)))
+                                        || (!coreTelephonySettings.ExtensionSettings.LocalOperatingMode && LorritorHelper.CompareIpAddress(nspPortMessageIP, coreTelephonySettings.ExtensionSettings.NspPublicIPAddress)))
                                     {
                                         coreTelephonySettings.LastPortStatusUpdate = DateTime.Now;
 
