@@ -428,9 +428,9 @@ namespace Lorritor.Applications.BrireNia.TestControls
                     string strPhone = ParsePhone(cbxXfer.Text);
                     if (strPhone.Length > 0)
                     {
-                        call.BlindTransfer(strPhone, 0);
                         if (call.Features.CanBlindTransfer)
                         {
+                            call.BlindTransfer(strPhone, 0);
                         }
                         else
                         {
