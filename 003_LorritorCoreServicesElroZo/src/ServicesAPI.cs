@@ -124,13 +124,14 @@ namespace Lorritor.CoreServices.ElroZo
         
         public static extern Boolean CloseServiceHandle(IntPtr hSCObject);
         /// <summary>
-        /// The config structure is passed by reference with a fixed layout, and the size arguments
-        /// are plain ints, so the string data the API appends after the structure has no room here.
+        /// The config structure is passed by reference with a fixed layout, so the string data the
+        /// API appends after the structure has no room here; the size it needs comes back in
+        /// pcbBytesNeeded.
         /// </summary>
         [DllImport("advapi32.dll")]
         
         public static extern bool QueryServiceConfigA(int hService, [MarshalAs(UnmanagedType.Struct)] ref 
-                    QUERY_SERVICE_CONFIG lpServiceConfig, int cbBufSize, int pcbBytesNeeded);
+                    QUERY_SERVICE_CONFIG lpServiceConfig, int cbBufSize, out int pcbBytesNeeded);
 
         #region Enums
         public enum ACCESS_TYPE : int

@@ -22,12 +22,11 @@ namespace Lorritor.Shared.Code {
 		public void Dispose() {
 			buffer = null;
 
-			// Shutdown and Close happen only while the socket is connected. The reference is
-			// dropped either way.
+			// Shutdown happens only while the socket is connected; it is closed either way.
 			if (socket.Connected) {
 				socket.Shutdown(SocketShutdown.Both);
-				socket.Close();
 			}
+			socket.Close();
 
 			socket = null;
 		}
